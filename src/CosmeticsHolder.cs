@@ -1,0 +1,150 @@
+using UnityEngine;
+
+public class CosmeticsHolder : MonoBehaviour {
+
+	//arrays of masks for both teams:
+	public GameObject[] MasksObjects;
+	public GameObject[] ShirtsObjects;
+	public GameObject[] PantsObjects;
+
+	//male and female bools for checking if this mask hides hair
+	public bool[] MaleMasksHideHair;
+	public bool[] FemaleMasksHideHair;
+
+	//our hair GO to enable or disable:
+	public GameObject HairObject;
+
+	//body objects to turn off when clothing is worn:
+	public GameObject BodyObject;//male chest
+	public GameObject ArmsObject;//female arms
+	public GameObject LegsObject;//female legs
+
+    //called externally to set the cosmetics for the char:
+	public void DoVisualClothing(string gender, string outfitString, bool isMine = true)
+	{
+
+		//male has shirt and pant combined, female has it separated, so different code:
+		//get ids from outfit string:
+		if (gender == "male")
+		{
+			
+			//OUTFIT STRING CHARACTERS:
+			//[0] = MASK
+			//[1] = SHIRT
+			//[2] = PANTS
+			
+			string _outfitString = outfitString;
+			string[] _charArray = _outfitString.Split(',');
+			
+			//get ids:
+			
+			int _id0 = int.Parse(_charArray[0]);
+			int _id1 = int.Parse(_charArray[1]);
+			int _id2 = int.Parse(_charArray[2]);
+			
+			//do masks:
+			if (MasksObjects[_id0] != null)
+			{
+				MasksObjects[_id0].SetActive(true);
+			}
+			
+			//if this mask hides the hair:
+			if (MaleMasksHideHair[_id0])
+			{
+				//hide hair:
+				HairObject.SetActive(false);
+			}else{
+				//show hair:
+				HairObject.SetActive(true);
+			}
+			
+			
+			//do shirt:
+			if (ShirtsObjects[_id1] != null)
+			{
+				//hide default body:
+				BodyObject.SetActive(false);
+				//turn on shirt:
+				ShirtsObjects[_id1].SetActive(true);
+			}else{
+				//show default body:
+				BodyObject.SetActive(true);
+			}
+			
+			//do pants:
+			if (PantsObjects[_id2] != null)
+			{
+				PantsObjects[_id2].SetActive(true);
+			}
+			
+		}else if (gender == "female")
+		{
+			
+			//OUTFIT STRING CHARACTERS:
+			//[0] = MASK
+			//[1] = SHIRT
+			//[2] = PANTS
+			
+			string _outfitString = outfitString;
+			string[] _charArray = _outfitString.Split(',');
+			
+			//get ids:
+			
+			int _id0 = int.Parse(_charArray[0]);
+			int _id1 = int.Parse(_charArray[1]);
+			int _id2 = int.Parse(_charArray[2]);
+			
+			//do masks:
+			if (MasksObjects[_id0] != null)
+			{
+				MasksObjects[_id0].SetActive(true);
+			}
+			
+			//if this mask hides the hair:
+			if (FemaleMasksHideHair[_id0])
+			{
+				//hide hair:
+				HairObject.SetActive(false);
+			}else{
+				//show hair:
+				HairObject.SetActive(true);
+			}
+			
+			
+			//do shirt:
+			if (ShirtsObjects[_id1] != null)
+			{
+				//hide default body:
+				ArmsObject.SetActive(false);
+				//turn on shirt:
+				ShirtsObjects[_id1].SetActive(true);
+			}else{
+				//show default body:
+				ArmsObject.SetActive(true);
+				
+			}
+			
+			//do pants:
+			if (PantsObjects[_id2] != null)
+			{
+				LegsObject.SetActive(false);
+				PantsObjects[_id2].SetActive(true);
+			}else{
+				LegsObject.SetActive(true);
+			}
+			
+		}
+
+		//tell other players, but just once (remote players receive it in another way):
+		//use rpc to set remote players on this client:
+		if (isMine)
+		{
+			//send my name to other players:
+			string _myName = GameObject.FindWithTag("Player").transform.name;
+			
+			GameObject.Find("MULTIPLAYER").GetComponent<RpcHandler>().SetPlayerClothing(PhotonTargets.Others, _myName, gender, outfitString);
+		}
+		            
+	}
+
+}

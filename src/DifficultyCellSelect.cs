@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class DifficultyCellSelect : MonoBehaviour
+{
+	public string difficultyCell;
+
+    void ButtonAction()
+    {
+        Action();
+    }
+
+    void Action()
+    {
+    }
+}

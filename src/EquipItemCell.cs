@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class EquipItemCell : MonoBehaviour
+{
+	public EquipItemCell()
+	{
+	}
+}

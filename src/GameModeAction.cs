@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class GameModeAction : MonoBehaviour
+{
+	public string currentMode;
+
+	void ButtonAction ()
+	{
+		Action ();
+	}
+	
+	void Action ()
+	{
+	}
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class IngameInventoryButton : MonoBehaviour
+{
+
+    public IngameInventoryButton()
+    {
+    }
+
+    private void Start()
+    {
+        // The button is kept only on phones and tablets.
+        if (SystemInfo.deviceType != DeviceType.Handheld)
+        {
+            base.gameObject.SetActive(false);
+        }
+    }
+}

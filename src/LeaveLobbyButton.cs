@@ -1,0 +1,25 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class LeaveLobbyButton : MonoBehaviour 
+{
+	private void ButtonAction()
+	{	
+		Action();
+	}
+	
+	private void Action()
+	{
+		// When connected, this method loads no scene. Only the offline path goes straight to the
+		// title screen.
+		if(PhotonNetwork.connected)
+		{		
+			PhotonNetwork.LeaveRoom();
+			PhotonNetwork.Disconnect();
+		}
+		else
+		{
+			SceneManager.LoadScene("Titlescreen");
+		}
+	}
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class ShareScoreTwitter : MonoBehaviour {
+	
+	void ButtonAction(){
+		
+		Action();
+		
+	}
+
+	private void Action(){
+		
+		// The ordinal comes from the room's PlayersLeftCount: 1 gives "1st", 4 gives "4th".
+		int placeDigit = (int)PhotonNetwork.room.customProperties["PlayersLeftCount"];
+		
+		string placeDigitText = placeDigit.ToString();
+		
+		if(placeDigit == 1) placeDigitText += "st";
+		else if(placeDigit == 2) placeDigitText += "nd";
+		else if(placeDigit == 3) placeDigitText += "rd";
+		else placeDigitText += "th";
+
+		// The text is already percent-encoded; placeDigitText adds only digits and letters.
+		Application.OpenURL("https://twitter.com/intent/tweet?text=I%20just%20came%20"+placeDigitText+"%20on%20Thrive%20island%20multiplayer!%20%20Play%20with%20me%3A%20%20https%3A%2F%2Fplay.google.com%2Fstore%2Fapps%2Fdetails%3Fid%3Dcom.example.ThriveIslandOnline");
+	}
+}

@@ -1,0 +1,33 @@
+using System;
+
+public class TimeFunctions : UnityEngine.MonoBehaviour
+{
+	public static string GetMinsAndSecsFromSecs(int _secs)
+	{
+		TimeSpan _getSecsRemaining = TimeSpan.FromSeconds((double)_secs);
+		return _getSecsRemaining.ToString();
+	}
+	
+	public static int GetUnixTimestamp()
+	{
+		// Counting from 08:00 makes the result 28,800 less than true Unix seconds.
+		DateTime epochStart = new DateTime(1970, 1, 1, 8, 0, 0);
+		
+		TimeSpan _timestamp = (DateTime.UtcNow - epochStart);
+		return (int)_timestamp.TotalSeconds;
+	}
+	
+	public static string GetReadableTimeFromUnixTime(int _unixTime)
+	{
+		// Unix timestamp is seconds past epoch
+		long __unixTimeStampInTicks = 621355968000000000L;
+		long __tickSeconds = 10000000L;
+		// Ticks are 100 ns, so 10,000,000 per second; e.g. 60 adds 600,000,000 ticks.
+		long __unixTimeTicks = ((long)_unixTime * __tickSeconds) + __unixTimeStampInTicks;
+		DateTime __dtDateTime = new DateTime(__unixTimeTicks, DateTimeKind.Utc);
+		
+		string _readableTime = string.Format("{0:F}", __dtDateTime);
+		
+		return _readableTime;
+	}
+}
