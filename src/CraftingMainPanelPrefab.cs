@@ -221,7 +221,7 @@ public class CraftingMainPanelPrefab : MonoBehaviour {
 					if (currentTabCraftableItems[i].InventoryItemTypeObject == Inventory_Item.InventoryItemType.Clothing) {
 
 						// Any clothing type other than Male gets the female icon.
-						if (currentTabCraftableItems[i].InventoryClothingItemType == Inventory_Item.InventoryClothingItemTypeEnum.Male) {
+						if (currentTabCraftableItems[i].InventoryClothingItemType == Inventory_Item.InventoryClothingType.Male) {
 
 							// show male clothing icon
 							GameObject.Find ("GenderItemImage " + _currentTabDisplayItemNumber.ToString()).GetComponent<GUITexture>().texture = MaleTexture;

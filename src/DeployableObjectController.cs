@@ -2,7 +2,7 @@ using UnityEngine;
 using CodeStage.AntiCheat.ObscuredTypes;
 using Photon;
 
-public class DeployableObjectController : MonoBehaviour {
+public class DeployableObjectController : UnityEngine.MonoBehaviour {
 
     
     public bool TryDeploy()

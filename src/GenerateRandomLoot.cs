@@ -5,7 +5,7 @@ using Photon;
 using System.Linq;
 using UnityEngine.SceneManagement;
 
-public class GenerateRandomLoot : MonoBehaviour
+public class GenerateRandomLoot : UnityEngine.MonoBehaviour
 {
 
     public static List<Inventory_Item> GetListLoot()

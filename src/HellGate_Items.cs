@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Extensions;
 using System;
 
 //Use this for For Inventory items, EG: Logs, raw meat, cooked meat etc

@@ -193,6 +193,12 @@ public class InventoryItemList : MonoBehaviour
                 return new Inventory_HolographicScope();
             case "4x scope":
                 return new Inventory_4xScope();
+            case "M169A":
+                return new Inventory_M169A();
+            case "Heavy sniper":
+                return new Inventory_HeavySniper();
+            case "Heavy glock":
+                return new Inventory_HeavyGlock();
         }
     }
 
@@ -203,7 +209,7 @@ public class InventoryItemList : MonoBehaviour
     {
         // Each case must equal the ItemID its class sets, as 44 does for Inventory_AnimalHide, so
         // that getItemNameFromId(item.ItemID) rebuilds the same type. Gaps such as 2, 4, 34 and
-        // 70–81, negatives and anything above 183 return an empty item.
+        // 70–81, 185, negatives and anything above 187 return an empty item.
         switch (itemID)
         {
             default:
@@ -398,6 +404,12 @@ public class InventoryItemList : MonoBehaviour
                 return new Inventory_HolographicScope();
             case 183:
                 return new Inventory_4xScope();
+            case 184:
+                return new Inventory_M169A();
+            case 186:
+                return new Inventory_HeavySniper();
+            case 187:
+                return new Inventory_HeavyGlock();
         }
     }
 }

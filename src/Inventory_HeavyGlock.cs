@@ -33,7 +33,7 @@ public class Inventory_HeavyGlock : Inventory_Item {
         this.ItemWearable = true;
         this.ItemWornOn = string.Empty;
 
-        this.InventoryItemGunTypeObject = InventoryItemGunType.HeavyGlock;
+        this.InventoryItemGunTypeObject = InventoryItemGunType.Pistol;
 
         this.MaxAmmoPerClip = 9;
         this.CurrentAmmoInClip = 9;

@@ -33,7 +33,7 @@ public class Inventory_HeavySniper : Inventory_Item {
         this.ItemWearable = true;
         this.ItemWornOn = string.Empty;
 
-        this.InventoryItemGunTypeObject = InventoryItemGunType.HeavySniper;
+        this.InventoryItemGunTypeObject = InventoryItemGunType.Rifle;
 
         this.MaxAmmoPerClip = 7;
         this.CurrentAmmoInClip = 7;

@@ -33,7 +33,7 @@ public class Inventory_M169A : Inventory_Item {
         this.ItemWearable = true;
         this.ItemWornOn = string.Empty;
 
-        this.InventoryItemGunTypeObject = InventoryItemGunType.M169A;
+        this.InventoryItemGunTypeObject = InventoryItemGunType.AKG;
 
         this.ScopesAllowed.Add("Red dot scope");
         this.ScopesAllowed.Add("Holographic scope");

@@ -2,7 +2,7 @@ using UnityEngine;
 using CodeStage.AntiCheat.ObscuredTypes;
 using Photon;
 
-public class LootTester : MonoBehaviour {
+public class LootTester : UnityEngine.MonoBehaviour {
 
     // Use this for initialization
     void Start()

@@ -122,7 +122,7 @@ public class SmithingItemDetailsPrefab : MonoBehaviour {
 				}
 			}
 
-			int tmpTimeEstimate = selectedItem.CraftTimePer * currentAmountToSmith;
+			int tmpTimeEstimate = (int)(selectedItem.CraftTimePer * currentAmountToSmith);
 			if (tmpTimeEstimate > 0) {
 				// Integer division. With 10 s per item and quantity 3, the total is 30, so 30 -
 				// 100/30 + 1 = 28 is shown. With a total of 5, 5 - 20 + 1 = -14, which is clamped

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityStandardAssets.Characters.ThirdPerson;
 
 
 
@@ -207,7 +206,7 @@ public class WeaponController : MonoBehaviour
 
 
             //check clothing before wearable because clothing is wearable as a seperate slot
-            if (_item.InventoryItemTypeObject == Inventory_Item.InventoryItemType.Empty || _item.InventoryItemTypeObject == Inventory_Item.InventoryItemType.Smeltable || _item.InventoryItemTypeObject == Inventory_Item.InventoryItemType.Clothing)
+            if (_item.InventoryItemTypeObject == Inventory_Item.InventoryItemType.None || _item.InventoryItemTypeObject == Inventory_Item.InventoryItemType.Smeltable || _item.InventoryItemTypeObject == Inventory_Item.InventoryItemType.Clothing)
             {
                 itemToRemove = _item.ItemName;
                 _item = new Inventory_Empty();
@@ -374,7 +373,7 @@ public class WeaponController : MonoBehaviour
 
         Debug.Log("triggerObject");
 
-        if (CurrentItem.InventoryItemTypeObject == Inventory_Item.InventoryItemType.Empty || (CurrentItem.isCookable && CurrentItem.InventoryItemTypeObject != Inventory_Item.InventoryItemType.ConsumableDrink) || CurrentItem.InventoryItemTypeObject == Inventory_Item.InventoryItemType.Smeltable || CurrentItem.InventoryItemTypeObject == Inventory_Item.InventoryItemType.Clothing)
+        if (CurrentItem.InventoryItemTypeObject == Inventory_Item.InventoryItemType.None || (CurrentItem.isCookable && CurrentItem.InventoryItemTypeObject != Inventory_Item.InventoryItemType.ConsumableDrink) || CurrentItem.InventoryItemTypeObject == Inventory_Item.InventoryItemType.Smeltable || CurrentItem.InventoryItemTypeObject == Inventory_Item.InventoryItemType.Clothing)
         {
             if (Time.time > nextFire && primary)
             {
@@ -615,7 +614,7 @@ public class WeaponController : MonoBehaviour
 
     void CheckRaycastCollisionAction()
     {
-        if (InventoryItemFunctions.GetSelectedConstantInventoryItem().InventoryItemRangeType == Inventory_Item.InventoryItemRange.Melee)
+        if (InventoryItemFunctions.GetSelectedConstantInventoryItem().InventoryItemRangeType == Inventory_Item.InventoryRangeType.Melee)
         {
             bool hitSomething = false;
             if (GameObject.Find("PlayerHitCollider").GetComponent<PlayerHitColliderInteractionController>().currentCollidingObject != null)

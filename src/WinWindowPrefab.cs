@@ -1,7 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using Prime31.SpriteKitMenus;
-using Prime31;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 using ExitGames.Client.Photon;

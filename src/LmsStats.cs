@@ -1,0 +1,61 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// On "LMS_STATS" in a match scene: the match's results table, one entry per player at the same
+/// index in each list, taken from the room's players' properties every frame while in the room.
+/// A rank is the player's "PositionKilled" (-1 while alive, so for the winner). The object is
+/// kept across scene loads (DontDestroyOnLoad) and keeps the last table after the room is left,
+/// so the title scene's stats window (LmsStatsController) can show it; that window then destroys
+/// it. A newer LMS_STATS replaces an older one.
+/// </summary>
+public class LmsStats : MonoBehaviour {
+
+	static LmsStats current;
+
+	public List<int> PlayerIds = new List<int>();
+	public List<string> PlayerNames = new List<string>();
+	public List<int> PlayerKills = new List<int>();
+	public List<int> PlayerDamageDealt = new List<int>();
+	public List<int> PlayerKilledRank = new List<int>();
+
+	void Awake() {
+		if (current != null && current != this) {
+			// Deactivated at once so GameObject.Find("LMS_STATS") finds only this one.
+			current.gameObject.SetActive(false);
+			Destroy(current.gameObject);
+		}
+		current = this;
+		DontDestroyOnLoad(gameObject);
+	}
+
+	void Update() {
+		if (PhotonNetwork.room == null) {
+			return;
+		}
+
+		PhotonPlayer[] _players = PhotonNetwork.playerList;
+
+		PlayerIds.Clear();
+		PlayerNames.Clear();
+		PlayerKills.Clear();
+		PlayerDamageDealt.Clear();
+		PlayerKilledRank.Clear();
+
+		for (int i = 0; i < _players.Length; i++) {
+			PlayerIds.Add(_players[i].ID);
+			PlayerNames.Add(_players[i].NickName);
+			PlayerKills.Add(IntProperty(_players[i], "PlayerKills", 0));
+			PlayerDamageDealt.Add(IntProperty(_players[i], "DamageDealt", 0));
+			PlayerKilledRank.Add(IntProperty(_players[i], "PositionKilled", -1));
+		}
+	}
+
+	static int IntProperty(PhotonPlayer _player, string _key, int _default) {
+		object _value = _player.CustomProperties[_key];
+		if (_value is int) {
+			return (int)_value;
+		}
+		return _default;
+	}
+}

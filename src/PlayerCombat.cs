@@ -1,0 +1,45 @@
+using UnityEngine;
+
+/// <summary>
+/// On each player object. Health is that player's health as this client knows it: for the local
+/// player PlayerFunctions' health, for another player's object the value its owner last sent
+/// (WeaponController reads it for the enemy bar and to tell a killing shot). Animals hit through
+/// DoDamage, other players through the RPC "a" sent to this player's owner. At no health
+/// PlayerFunctions opens the Death window, which runs PlayerDeath.DoDeath.
+/// </summary>
+public class PlayerCombat : Photon.MonoBehaviour {
+
+	public int Health = 100;
+
+	/// <summary>
+	/// _source (e.g. the animal's name) becomes the "KilledBy" of a killing hit; an empty one keeps
+	/// the KilledBy already set.
+	/// </summary>
+	public void DoDamage(int _amount, string _source) {
+		PlayerDeath _death = GetComponent<PlayerDeath>();
+		if (_death != null && _death.isDead) {
+			return;
+		}
+
+		Health = PlayerFunctions.AddPlayerHealth(-_amount, _source);
+		UIFunctions.UpdatePlayerProgressBars();
+
+		// The other clients' copy of this player follows.
+		if (PhotonNetwork.room != null && photonView != null) {
+			photonView.RPC("b", PhotonTargets.Others, Health);
+		}
+	}
+
+	/// <summary>
+	/// A hit from another player's gun. The shooter has already set "KilledBy" if it kills.
+	/// </summary>
+	[PunRPC]
+	void a(int _damage) {
+		DoDamage(_damage, string.Empty);
+	}
+
+	[PunRPC]
+	void b(int _health) {
+		Health = _health;
+	}
+}

@@ -1,0 +1,81 @@
+// Stand-in for the Unity player itself: the host API that the example and the tests use to do the engine's part —
+// register scenes and prefabs, load a scene, step frames, press the mouse or a touch, set axes and keys.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine {
+
+	public static class Host {
+		public static event Action BeforeFrame;
+		public static bool QuitRequested { get; internal set; }
+		public static readonly List<string> OpenedUrls = new List<string> ();
+		public static readonly List<string> Log = new List<string> ();
+		internal static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject> ();
+
+		internal static void RaiseBeforeFrame () { if (BeforeFrame != null) BeforeFrame (); }
+
+		/// <summary>Destroys every object (kept ones too), empties scenes, prefabs and input; time starts at 0.</summary>
+		public static void Reset () {
+			Engine.Reset ();
+			SceneLoader.scenes.Clear ();
+			SceneLoader.current = null;
+			SceneLoader.RunPending ();
+			prefabs.Clear ();
+			Input.Reset ();
+			Time.time = 0; Time.deltaTime = 0; Time.frameCount = 0; Time.timeScale = 1f;
+			QuitRequested = false;
+			OpenedUrls.Clear ();
+			Log.Clear ();
+			Physics.Reset ();
+		}
+
+		/// <summary>Runs the code that creates objects as a scene holds them: their Awake and OnEnable come once all of it
+		/// has run, as when the engine loads a scene whose fields are already set.</summary>
+		public static void Build (Action build) {
+			List<Component> outer = Engine.deferred;
+			List<Component> list = new List<Component> ();
+			Engine.deferred = list;
+			try { if (build != null) build (); }
+			finally { Engine.deferred = outer; }
+			if (outer != null) outer.AddRange (list); else Engine.FlushDeferred (list);
+		}
+
+		public static void RegisterScene (string name, int buildIndex, Action build) {
+			SceneLoader.scenes.RemoveAll (s => s.name == name || s.index == buildIndex);
+			SceneLoader.scenes.Add (new SceneLoader.Scene { name = name, index = buildIndex, build = build });
+		}
+		public static void LoadScene (string name) { SceneLoader.Request (SceneLoader.ByName (name)); }
+		public static void LoadScene (int index) { SceneLoader.Request (SceneLoader.ByIndex (index)); }
+
+		public static void Step (int frames = 1, float deltaTime = 1f / 30f) {
+			for (int i = 0; i < frames; i++) Engine.Frame (deltaTime);
+		}
+		/// <summary>Steps frames until the given seconds of game time have passed.</summary>
+		public static void Wait (float seconds, float deltaTime = 1f / 30f) {
+			Step (Math.Max (1, (int)Math.Ceiling (seconds / deltaTime - 1e-4)), deltaTime);
+		}
+
+		/// <summary>A prefab asset for Resources.Load: taken out of the scene (no messages, not found by Find).</summary>
+		public static void RegisterPrefab (string resourcesPath, GameObject prefab) {
+			prefab.isPrefab = true;
+			prefabs [resourcesPath] = prefab;
+		}
+
+		public static void MouseDown (Vector2 screenPoint) { Input.Press (screenPoint); }
+		public static void MouseUp () { Input.Release (); }
+		public static void Touch (Vector2 screenPoint, TouchPhase phase) { Input.SetTouch (screenPoint, phase); }
+		public static void EndTouch () { Input.touchList.Clear (); }
+		public static void SetAxis (string name, float value) { Input.axes [name] = value; }
+		public static void SetKey (KeyCode key, bool down) { Input.SetKey (key, down); }
+		public static DeviceType DeviceType { get { return SystemInfo.deviceType; } set { SystemInfo.deviceType = value; } }
+
+		/// <summary>Presses the mouse at the centre of a GUITexture's or GUIText's screen rect, then releases it a frame later.</summary>
+		public static void Click (GUIElement element) {
+			Rect r = element.GetScreenRect ();
+			MouseDown (r.center);
+			Step ();
+			MouseUp ();
+		}
+	}
+}

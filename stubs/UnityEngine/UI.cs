@@ -1,0 +1,32 @@
+// Stand-in for Unity's uGUI (UnityEngine.UI Text, Image, InputField, RectTransform) and EventSystems: components that
+// hold their values; the host selects an input field by sending OnSelect/OnDeselect as the event system would.
+namespace UnityEngine {
+	public class RectTransform : Transform {
+		public Vector2 anchoredPosition, sizeDelta, anchorMin, anchorMax, pivot;
+	}
+}
+
+namespace UnityEngine.UI {
+	public class Graphic : Behaviour {
+		public Color color = Color.white;
+	}
+	public class Text : Graphic {
+		public string text = "";
+		public int fontSize = 14;
+	}
+	public class Image : Graphic {
+		public Sprite sprite, overrideSprite;
+		public float fillAmount = 1f;
+	}
+	public class InputField : Behaviour {
+		public string text = "";
+		public int characterLimit;
+	}
+}
+
+namespace UnityEngine.EventSystems {
+	public class BaseEventData { }
+	public interface IEventSystemHandler { }
+	public interface ISelectHandler : IEventSystemHandler { void OnSelect (BaseEventData eventData); }
+	public interface IDeselectHandler : IEventSystemHandler { void OnDeselect (BaseEventData eventData); }
+}

@@ -1,0 +1,54 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+/// <summary>Each test starts from an empty engine, a fresh PlayerPrefs file and an empty Photon server.</summary>
+public abstract class GameTest : IDisposable {
+	protected GameTest () {
+		System.Globalization.CultureInfo.DefaultThreadCurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+		System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+		Host.Reset ();
+		PhotonHost.Reset ();
+		PlayerPrefs.FilePath = Path.Combine (Path.GetTempPath (), "prefs-" + Guid.NewGuid ().ToString ("N") + ".txt");
+		ClientMemory.stringVariables.Clear ();
+		ClientMemory.intVariables.Clear ();
+		ClientMemory.floatVariables.Clear ();
+	}
+
+	public void Dispose () {
+		Host.Reset ();
+		PhotonHost.Reset ();
+		if (File.Exists (PlayerPrefs.FilePath)) File.Delete (PlayerPrefs.FilePath);
+	}
+
+	/// <summary>An object as a scene holds it, with its components.</summary>
+	protected static GameObject Make (string name, params Type[] components) {
+		GameObject go = new GameObject (name);
+		foreach (Type t in components) go.AddComponent (t);
+		return go;
+	}
+
+	/// <summary>A GUITexture button at a viewport point, sized in pixels, with the scripts given.</summary>
+	protected static GameObject Button (string name, float x, float y, params Type[] components) {
+		GameObject go = Make (name, typeof (GUITexture));
+		go.transform.position = new Vector3 (x, y, 0);
+		go.transform.localScale = Vector3.zero;
+		go.GetComponent<GUITexture> ().pixelInset = new Rect (-20, -20, 40, 40);
+		foreach (Type t in components) go.AddComponent (t);
+		return go;
+	}
+
+	/// <summary>Presses the mouse on the object's GUITexture and lets a ButtonEffect's 0.25 s pass.</summary>
+	protected static void Click (GameObject button) {
+		Host.Click (button.GetComponent<GUITexture> ());
+		Host.Wait (0.3f);
+	}
+
+	protected static GUIText Text (string name) {
+		GameObject go = Make (name, typeof (GUIText));
+		return go.GetComponent<GUIText> ();
+	}
+}
