@@ -551,8 +551,14 @@ namespace UnityEngine {
 			if (!(c is MonoBehaviour) || c.destroyed) return false;
 			MethodInfo m = FindMethod (c.GetType (), method, value);
 			if (m == null) return false;
-			object r = Invoke (m, c, value);
-			if (r is IEnumerator) StartCoroutine ((MonoBehaviour)c, (IEnumerator)r);
+			// As in the engine, a script's exception is logged and the frame goes on; the host can read them.
+			try {
+				object r = Invoke (m, c, value);
+				if (r is IEnumerator) StartCoroutine ((MonoBehaviour)c, (IEnumerator)r);
+			} catch (Exception e) {
+				Host.Exceptions.Add (e);
+				Debug.Log (e);
+			}
 			return true;
 		}
 		internal static bool Send (GameObject go, string method, object value) {
@@ -577,8 +583,7 @@ namespace UnityEngine {
 				if (i.mb.destroyed) { invokes.Remove (i); continue; }
 				if (!i.mb.go.activeInHierarchy) continue;
 				if (i.repeat > 0) i.at += i.repeat; else invokes.Remove (i);
-				MethodInfo m = FindMethod (i.mb.GetType (), i.method, null);
-				if (m != null) Invoke (m, i.mb, null);
+				Call (i.mb, i.method);
 			}
 		}
 		internal static Coroutine StartCoroutine (MonoBehaviour owner, IEnumerator routine) {
@@ -621,7 +626,9 @@ namespace UnityEngine {
 				if (c.done || !coroutines.Contains (c)) continue;
 				if (c.owner.destroyed) { Finish (c); continue; }
 				if (!c.owner.go.activeInHierarchy) continue;
-				if (Ready (c)) Advance (c);
+				if (Ready (c)) {
+					try { Advance (c); } catch (Exception e) { Host.Exceptions.Add (e); Debug.Log (e); }
+				}
 			}
 		}
 

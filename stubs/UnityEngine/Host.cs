@@ -11,6 +11,8 @@ namespace UnityEngine {
 		public static bool QuitRequested { get; internal set; }
 		public static readonly List<string> OpenedUrls = new List<string> ();
 		public static readonly List<string> Log = new List<string> ();
+		/// <summary>Exceptions the game's scripts threw inside engine messages (logged, as the engine does).</summary>
+		public static readonly List<Exception> Exceptions = new List<Exception> ();
 		internal static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject> ();
 
 		internal static void RaiseBeforeFrame () { if (BeforeFrame != null) BeforeFrame (); }
@@ -27,6 +29,7 @@ namespace UnityEngine {
 			QuitRequested = false;
 			OpenedUrls.Clear ();
 			Log.Clear ();
+			Exceptions.Clear ();
 			Physics.Reset ();
 		}
 

@@ -16,12 +16,16 @@ public abstract class GameTest : IDisposable {
 		ClientMemory.stringVariables.Clear ();
 		ClientMemory.intVariables.Clear ();
 		ClientMemory.floatVariables.Clear ();
+		PlayerFunctions.ResetPlayerStats ();
 	}
 
 	public void Dispose () {
+		Exception[] thrown = Host.Exceptions.ToArray ();
 		Host.Reset ();
 		PhotonHost.Reset ();
 		if (File.Exists (PlayerPrefs.FilePath)) File.Delete (PlayerPrefs.FilePath);
+		// A script that threw inside an engine message fails the test, as it would break the job.
+		if (thrown.Length > 0) throw thrown [0];
 	}
 
 	/// <summary>An object as a scene holds it, with its components.</summary>
