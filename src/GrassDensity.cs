@@ -17,12 +17,13 @@ public class GrassDensity : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Nothing is written to ClientMemory here. Because Start also calls this, loading raises the
+	/// The choice is stored under GrassDensity. Because Start also calls this, loading raises the
 	/// pending flag too.
 	/// </summary>
 	public void ChangeSetting (string setting)
 	{
 		this.currentSetting = setting;
+		ClientMemory.Set ("GrassDensity", setting);
 		isDueSettingChange = true;
 		
 		for (int i = 0; i < this.Checkboxes.Length; i++) {

@@ -35,5 +35,6 @@ public class SettingCheckbox : MonoBehaviour
 
 	void Clicked ()
 	{
+		SendMessageUpwards ("ChangeSetting", thisSetting, SendMessageOptions.DontRequireReceiver);
 	}
 }
