@@ -57,7 +57,7 @@ public class RedeemPanel : MonoBehaviour
 		if (pass)
 		{
             // store fact that this dude has a unlimited game for now
-            ObscuredPrefs.SetInt("UnlimitedPlayTime", expiryDate);
+            ObscuredPrefs.SetInt("UnlimitedPlays", expiryDate);
         }
     }
 }

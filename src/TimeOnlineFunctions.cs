@@ -6,8 +6,8 @@ public class TimeOnlineFunctions : UnityEngine.MonoBehaviour
 {
 	public static DateTime GetNetworkTime()
 	{
-		//default Windows time server
-        const string ntpServer = "time.windows.com";
+		//default Windows time server, unless the "TimeServer" setting names another
+        string ntpServer = UnityEngine.PlayerPrefs.GetString("TimeServer", "time.windows.com");
 
         // NTP message size (RFC 2030)
         var ntpData = new byte[48];
@@ -24,8 +24,8 @@ public class TimeOnlineFunctions : UnityEngine.MonoBehaviour
 			return default(DateTime);	
 		}
 
-        //The UDP port number assigned to NTP is 123
-        var ipEndPoint = new IPEndPoint(hostAddresses[0], 123);
+        //The UDP port number assigned to NTP is 123, unless the "TimeServerPort" setting gives another
+        var ipEndPoint = new IPEndPoint(hostAddresses[0], UnityEngine.PlayerPrefs.GetInt("TimeServerPort", 123));
 
         //NTP uses UDP
 
