@@ -64,6 +64,8 @@ public static class Program {
 
 		Transform menus = Make ("MainMenus", null, typeof (MainMenuSlider)).transform;
 		Button ("StartButton", menus, 0.5f, 0.6f, "Start Game", typeof (ButtonActionToggleWindowPanel)).GetComponent<ButtonActionToggleWindowPanel> ().window = "StartSinglePlayer";
+		Button ("Button_Config_Window", null, 0.95f, 0.9f, null, typeof (ButtonActionToggleWindowPanel)).GetComponent<ButtonActionToggleWindowPanel> ().window = "Config";
+		Make ("ConfigBackIcon", null, typeof (GUITexture));
 		Button ("SettingsButton", menus, 0.5f, 0.5f, "Settings", typeof (ButtonActionToggleWindowPanel)).GetComponent<ButtonActionToggleWindowPanel> ().window = "Config";
 		Button ("ExitButton", menus, 0.5f, 0.4f, "Exit Game", typeof (ButtonActionToggleWindowPanel)).GetComponent<ButtonActionToggleWindowPanel> ().window = "ConfirmWindowExit";
 		Button ("BuyButton", menus, 0.5f, 0.3f, "Buy", typeof (ButtonActionToggleWindowPanel)).GetComponent<ButtonActionToggleWindowPanel> ().window = "Shop";
@@ -89,10 +91,27 @@ public static class Program {
 			settings.TabObjects [i] = Button ("Tab " + i, window.transform, 0.3f + i * 0.2f, 0.8f, null, typeof (SettingsTabActionButton));
 			Label (names [i] + "TabText", settings.TabObjects [i].transform, 0.3f + i * 0.2f, 0.8f, names [i]);
 			settings.TabContents [i] = Make (names [i] + "Tab", window.transform);
-			Label (names [i] + "TabContent", settings.TabContents [i].transform, 0.5f, 0.6f, names [i] + " settings");
-			settings.TabContents [i].SetActive (i == 0);
 		}
+		Setting (settings.TabContents [0].transform, typeof (FogSetting), "Fog", 0.6f, "Off", "On");
+		Setting (settings.TabContents [0].transform, typeof (GraphicsQuality), "Graphics", 0.5f, "Low", "Medium", "High");
+		Label ("SoundTabContent", settings.TabContents [1].transform, 0.5f, 0.6f, "Sound settings");
+		settings.TabContents [1].SetActive (false);
 		return window;
+	}
+
+	/// <summary>A settings row: the setting component with a tick box per choice, "NAME CHOICE", each with its Tick.</summary>
+	static void Setting (Transform tab, Type component, string name, float y, params string[] choices) {
+		GameObject row = Make (name + "Setting", tab, component);
+		Label (name + "Label", row.transform, 0.2f, y, name);
+		GameObject[] boxes = new GameObject [choices.Length];
+		for (int i = 0; i < choices.Length; i++) {
+			boxes [i] = Button (name + " " + choices [i], row.transform, 0.4f + i * 0.15f, y, null, typeof (SettingCheckbox));
+			UnityEngine.Object.Destroy (boxes [i].GetComponent<ButtonEffect> ());
+			boxes [i].GetComponent<SettingCheckbox> ().thisSetting = choices [i];
+			Label (name + " " + choices [i] + " Text", boxes [i].transform, 0.4f + i * 0.15f, y, choices [i]);
+			Make ("Tick", boxes [i].transform, typeof (GUITexture));
+		}
+		row.GetComponent (component).GetType ().GetField ("Checkboxes").SetValue (row.GetComponent (component), boxes);
 	}
 
 	static GameObject ConfirmExitWindow () {
@@ -105,9 +124,12 @@ public static class Program {
 		return window;
 	}
 
+	/// <summary>The active GUITexts, and which tick boxes are ticked.</summary>
 	static void Show () {
 		foreach (GUIText t in UnityEngine.Object.FindObjectsOfType<GUIText> ())
 			if (t.enabled && t.text != "") Console.WriteLine (t.name + ": " + t.text);
+		foreach (GUITexture t in UnityEngine.Object.FindObjectsOfType<GUITexture> ())
+			if (t.name == "Tick" && t.enabled) Console.WriteLine ("ticked: " + t.transform.parent.name);
 	}
 
 	public static int Main () {
