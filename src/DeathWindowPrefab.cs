@@ -87,7 +87,7 @@ public class DeathWindowPrefab : MonoBehaviour
 		if (GameObject.Find("MULTIPLAYER").GetComponent<GameNetworking>().GetPlayersAliveCount() == 1)
 		{
 			this.SpectateButton.SetActive(false);
-			GameObject.Find("PlayersLeftText").SetActive(false);
+			if (GameObject.Find("PlayersLeftText") != null) GameObject.Find("PlayersLeftText").SetActive(false);
 		}
 
 		GameObject.Find("MULTIPLAYER").GetComponent<GameNetworking>().INPLAY_OBJECT.SetActive(false);

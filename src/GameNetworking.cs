@@ -8,7 +8,7 @@ using Hashtable = ExitGames.Client.Photon.Hashtable;
 /// joins. A player is alive while the "IsAlive" player property is true. When only the local
 /// player is left alive in a match begun by more than one, the Win window opens.
 /// INPLAY_OBJECT holds the in-play HUD and SPECTATOR_OBJECT the spectator's; the player is
-/// spectating while SPECTATOR_OBJECT is active.
+/// spectating while SPECTATOR_OBJECT is active. Leaving the room returns to the title screen.
 /// </summary>
 public class GameNetworking : MonoBehaviour {
 
@@ -56,10 +56,11 @@ public class GameNetworking : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Sends a chat line to every player (ChatFunctions.AddChatMessageToServer).
+	/// Sends a chat line to every other player (ChatFunctions.AddChatMessageToServer); the sender
+	/// shows its own line locally.
 	/// </summary>
 	public void AddChatMessageToAllPlayers(string _msg) {
-		GetComponent<RpcHandler>().SendChatMessage(PhotonTargets.All, _msg);
+		GetComponent<RpcHandler>().SendChatMessage(PhotonTargets.Others, _msg);
 	}
 
 	/// <summary>
@@ -147,5 +148,6 @@ public class GameNetworking : MonoBehaviour {
 
 	void OnLeftRoom() {
 		isMatchRunning = false;
+		Application.LoadLevel("Titlescreen");
 	}
 }

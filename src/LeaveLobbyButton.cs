@@ -10,8 +10,8 @@ public class LeaveLobbyButton : MonoBehaviour
 	
 	private void Action()
 	{
-		// When connected, this method loads no scene. Only the offline path goes straight to the
-		// title screen.
+		// When connected, the title screen loads once the room is left (GameNetworking.OnLeftRoom).
+		// Only the offline path goes straight to the title screen.
 		if(PhotonNetwork.connected)
 		{		
 			PhotonNetwork.LeaveRoom();
