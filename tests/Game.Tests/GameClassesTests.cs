@@ -60,8 +60,12 @@ public class GameClassesTests : GameTest {
 		Host.Step (3);
 		PhotonNetwork.CreateRoom ("room");
 		Host.Step (3);
+		PhotonPlayer bob = PhotonHost.AddRemotePlayer ("Bob");
 		mp.GetComponent<GameNetworking> ().AddChatMessageToAllPlayers ("Ann: 10,20: hello");
-		Assert.Contains ("Ann: 10,20: hello", chat.text);
+		Assert.Equal ("Ann: 10,20: hello", PhotonHost.SentRpcs.Single (r => r.To == bob && r.Method == "ReceiveChatMessage").Args [0]);
+		// Bob's client sends his line the same way; it reaches this client's chat panel.
+		mp.GetComponent<PhotonView> ().RPC ("ReceiveChatMessage", PhotonNetwork.player, "Bob: 5,5: hi");
+		Assert.Contains ("Bob: 5,5: hi", chat.text);
 	}
 
 	[Fact]
