@@ -160,6 +160,17 @@ public class MobBrain : MonoBehaviour {
 		{
 			return;
 		}
+
+		//the mob is dead now, and disappears after a while:
+		IsDead = true;
+		timeToDestroy = Time.time + 60f;
+
+		//stop any roaming or fleeing, and play the death animation:
+		mobRoamComponent.StopAllMovement();
+		mobAnimatorComponent.DoAnimation(MobBrain.MobStates.Death);
+
+		//the body can be looted now, so the action button changes:
+		UIFunctions.DoActionButtonDisplay(InventoryItemFunctions.GetSelectedConstantInventoryItem());
 	}
 	//DEATH END
 

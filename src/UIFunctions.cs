@@ -56,14 +56,15 @@ public class UIFunctions {
 	/// Sets the mode of the action buttons through their names, which ControlPanelActionButton
 	/// reads on each press. While the player touches an object with an InworldItem (crate, door,
 	/// water...), "ActionButtonImage" interacts and "SecondaryActionButtonImage" takes; otherwise
-	/// (trees, rocks and enemies included) the first uses the held item and the second is hidden.
+	/// (trees, rocks and enemies included, a living mob too though its InworldItem is there for its
+	/// loot) the first uses the held item and the second is hidden.
 	/// </summary>
 	public static void DoActionButtonDisplay(Inventory_Item _item) {
 		GameObject _touching = null;
 		GameObject _hitCollider = GameObject.Find("PlayerHitCollider");
 		if (_hitCollider != null && _hitCollider.GetComponent<PlayerHitColliderInteractionController>() != null) {
 			_touching = _hitCollider.GetComponent<PlayerHitColliderInteractionController>().currentCollidingObject;
-			if (_touching != null && _touching.GetComponent<InworldItem>() == null) {
+			if (_touching != null && (_touching.GetComponent<InworldItem>() == null || (_touching.GetComponent<MobBrain>() != null && !_touching.GetComponent<MobBrain>().IsDead))) {
 				_touching = null;
 			}
 		}

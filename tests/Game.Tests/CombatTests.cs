@@ -1,0 +1,366 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using Hashtable = ExitGames.Client.Photon.Hashtable;
+
+public class CombatTests : GameTest {
+
+	GameObject player, hit, mp, manager, controllers, scopeSelected;
+	UnityEngine.UI.Text chat;
+
+	/// <summary>
+	/// A game scene (build index 3) as it holds the player, the weapon controller, the hotbar, the HUD and the
+	/// on-screen action buttons; loaded after the test has set up the room.
+	/// </summary>
+	void World (Action extra = null) {
+		Host.RegisterScene ("Game", 3, delegate {
+			Make ("MEMORY", typeof (MultiplayerMemory));
+			mp = Make ("MULTIPLAYER", typeof (PhotonView), typeof (RpcHandler), typeof (GameNetworking));
+			mp.GetComponent<PhotonView> ().viewID = 1;
+			manager = Make ("_Manager", typeof (MainMenuManager));
+			MainMenuManager m = manager.GetComponent<MainMenuManager> ();
+			m.AndroidController = new GameObject ("AC"); m.PcController = new GameObject ("PC");
+			m.MinimapObject = new GameObject ("MM"); m.coordsObject = new GameObject ("CO"); m.chatObject = new GameObject ("CH");
+			m.playerLeftText = new GameObject ("PL"); m.timeLeftText = new GameObject ("TL");
+			m.CrosshairObject = new GameObject ("Crosshair");
+			Make ("TopBarPanel", typeof (TopPanelEffect));
+			Make ("GC", typeof (GameController));
+			Make ("_PlayerManager", typeof (Player));
+			Make ("BulletEffects", typeof (BulletEffectsSoundsManager));
+			GameObject chatText = Make ("ChatText", typeof (UnityEngine.UI.Text));
+			chat = chatText.GetComponent<UnityEngine.UI.Text> ();
+			Make ("ChatPanel", typeof (ChatPanelPrefab));
+			GameObject enemyUi = Make ("EnemyStatUI", typeof (EnemyStatBar), typeof (TopPanelEnemyEffect));
+			enemyUi.transform.position = new Vector3 (0.5f, 0.9f, 0);
+			Text ("EnemyHealthText");
+			Text ("AmmoInfoText");
+			GameObject cam = Make ("Main Camera", typeof (Camera), typeof (OrbitCamera));
+			cam.tag = "MainCamera";
+			scopeSelected = Make ("ScopeSelected", typeof (ScopeDisplayController));
+			ScopeDisplayController sd = scopeSelected.GetComponent<ScopeDisplayController> ();
+			sd.ScopeDetailsHolder = new GameObject ("SDH");
+			sd.CurrentScopeTexture = Make ("ScopeIcon", typeof (GUITexture)).GetComponent<GUITexture> ();
+			sd.AttachText = Text ("AttachText");
+			sd.EmptyScopeIcon = new Texture2D (1, 1);
+			Make ("ConsumeUI", typeof (ConsumeUI)).GetComponent<ConsumeUI> ().ConsumeHolder = new GameObject ("CH2");
+			controllers = Make ("_Controllers", typeof (GunAmmoManager), typeof (WeaponController));
+			WeaponController wc = controllers.GetComponent<WeaponController> ();
+			wc.crosshairObject = m.CrosshairObject;
+			wc.ScopeChangeHolder = new GameObject ("ScopeChangeHolder");
+			wc.RedDotScope = new GameObject ("RedDotOverlay"); wc.HolographScope = new GameObject ("HoloOverlay"); wc.FourXScope = new GameObject ("FourXOverlay");
+			player = Make ("Player1", typeof (CharacterController), typeof (Animator), typeof (ThirdPersonCharacter), typeof (ThirdPersonUserControl), typeof (PlayerDeath), typeof (PlayerCombat), typeof (PlayerFire));
+			player.tag = "Player";
+			new GameObject ("PlayerVisuals").transform.parent = player.transform;
+			GameObject holder = Make ("WeaponHolder", typeof (WeaponHolder));
+			holder.transform.parent = player.transform;
+			foreach (string model in new[] { "Club", "Stone Hatchet", "Pistol" }) new GameObject (model).transform.parent = holder.transform;
+			Make ("MyFlash", typeof (ParticleSystem)).transform.parent = holder.transform.Find ("Pistol");
+			hit = Make ("PlayerHitCollider", typeof (BoxCollider), typeof (PlayerHitColliderInteractionController));
+			hit.GetComponent<BoxCollider> ().isTrigger = true;
+			hit.transform.parent = player.transform;
+			hit.transform.localPosition = new Vector3 (0, 0, 1);
+			Hotbar ();
+			Button ("ActionButtonImage", 0.9f, 0.2f, typeof (ControlPanelButtonEffect), typeof (ControlPanelActionButton));
+			Button ("ReloadButtonImage", 0.8f, 0.2f, typeof (ControlPanelButtonEffect), typeof (ControlPanelActionButton));
+			Button ("AimActionButtonImage", 0.7f, 0.2f, typeof (ControlPanelButtonEffect), typeof (ControlPanelActionButton));
+			if (extra != null) extra ();
+		});
+		Host.LoadScene ("Game");
+		Host.Step (3);
+	}
+
+	/// <summary>The eight hotbar cells along the bottom of the screen and the large view of the selected one.</summary>
+	static void Hotbar () {
+		ConstantInventoryPrefab bar = Make ("ConstantInventory", typeof (ConstantInventoryPrefab)).GetComponent<ConstantInventoryPrefab> ();
+		bar.SelectedItemBorder = new GameObject ("SelectedItemBorder");
+		bar.MainSelectedItem = new GameObject ("MainSelectedItem");
+		bar.MainItemHealthBar = HealthBar ("MainItemHealthBar");
+		bar.itemHealthBars = new GameObject [8];
+		for (int i = 0; i < 8; i++) {
+			GameObject cell = Button ("ConstantCell " + i, 0.1f + i * 0.05f, 0.05f, typeof (InventoryCellEffect));
+			cell.tag = "ConstantInventoryItem";
+			Make ("ConstantCellImage" + i, typeof (GUITexture));
+			Text ("ConstantCellText" + i);
+			bar.itemHealthBars [i] = HealthBar ("CellHealth" + i);
+		}
+		Make ("MainSelectedItemImage", typeof (GUITexture));
+		Text ("MainSelectedItemNameText");
+	}
+
+	static GameObject HealthBar (string name) {
+		GameObject bar = new GameObject (name);
+		new GameObject ("CellHealthBar").transform.parent = bar.transform;
+		return bar;
+	}
+
+	static void JoinRoomAs (string nick) {
+		PhotonNetwork.ConnectUsingSettings ("1.5");
+		Host.Step (3);
+		PhotonNetwork.CreateRoom ("r1", new RoomOptions { MaxPlayers = 10 }, null);
+		Host.Step (3);
+		PhotonNetwork.player.NickName = nick;
+		// as the name panel sets them before a match
+		PhotonNetwork.player.SetCustomProperties (new Hashtable { { "IsAlive", true }, { "PlayerKills", 0 }, { "DamageDealt", 0 }, { "KilledBy", "Nature" }, { "PositionKilled", -1 } });
+	}
+
+	static PhotonPlayer RemotePlayer (string nick) {
+		PhotonPlayer p = PhotonHost.AddRemotePlayer (nick);
+		p.SetCustomProperties (new Hashtable { { "IsAlive", true }, { "PlayerKills", 0 }, { "DamageDealt", 0 }, { "PositionKilled", -1 } });
+		return p;
+	}
+
+	/// <summary>Another player's character as this client holds it: its view owned by that player.</summary>
+	static GameObject OtherPlayerObject (PhotonPlayer owner, Vector3 position) {
+		GameObject other = Make ("OtherPlayer_" + owner.NickName, typeof (BoxCollider), typeof (PhotonView), typeof (PlayerCombat));
+		other.tag = "OtherPlayer";
+		other.GetComponent<BoxCollider> ().size = new Vector3 (3, 8, 1);
+		other.GetComponent<PhotonView> ().viewID = owner.ID * 1000 + 1;
+		other.transform.position = position;
+		return other;
+	}
+
+	static GameObject Cell (int i) { return GameObject.Find ("ConstantCell " + i); }
+	static GameObject ActionButton () { return GameObject.FindObjectsOfType<ControlPanelActionButton> ().First (b => b.name.StartsWith ("ActionButtonImage")).gameObject; }
+	static List<Inventory_Item> Inventory () { return InventoryItemFunctions.GetInventoryItems (0); }
+	static int Count (string itemName) { return Inventory ().Where (i => i.ItemName == itemName).Sum (i => (int)i.ItemAmount); }
+
+	static void Give (Inventory_Item item, int amount = 1) {
+		item.ItemAmount = amount;
+		InventoryItemFunctions.AddItemToInventory (item);
+	}
+
+	// ---- C1 guns ----
+
+	[Fact]
+	public void AHeldPistolShootsAnotherPlayerReloadsAndAims () {
+		JoinRoomAs ("Me");
+		PhotonPlayer bob = RemotePlayer ("Bob");
+		World ();
+		GameObject other = null;
+		Host.Build (delegate { other = OtherPlayerObject (bob, new Vector3 (0.65f, 1, 10)); });
+		Give (new Inventory_Pistol ());
+		Give (new Inventory_Ammo (), 30);
+		Click (Cell (0));
+		Assert.Equal ("ActionButtonImage_Use", ActionButton ().name);
+		Assert.True (player.transform.Find ("WeaponHolder/Pistol").gameObject.activeSelf);
+		Assert.Equal ("7 / 30", GameObject.Find ("AmmoInfoText").GetComponent<GUIText> ().text);
+
+		Click (ActionButton ());
+		Assert.Equal ("6 / 30", GameObject.Find ("AmmoInfoText").GetComponent<GUIText> ().text);
+		Assert.True (GameObject.Find ("MyFlash").GetComponent<ParticleSystem> ().isPlaying);
+		PhotonHost.SentRpc shot = PhotonHost.SentRpcs.Single (r => r.Method == "a");
+		Assert.Equal (bob, shot.To);
+		Assert.Equal (other.GetComponent<PhotonView> (), shot.View);
+		Assert.Equal (new object[] { 10 }, shot.Args);
+		Assert.Equal (10, PhotonNetwork.player.CustomProperties ["DamageDealt"]);
+		Assert.Equal ("90/100", GameObject.Find ("EnemyHealthText").GetComponent<GUIText> ().text);
+
+		Host.Wait (2.2f); // the reload button takes one press per 2.2 s, counted from the start
+		Click (GameObject.Find ("ReloadButtonImage"));
+		Assert.Equal ("7 / 29", GameObject.Find ("AmmoInfoText").GetComponent<GUIText> ().text);
+
+		Camera cam = Camera.main;
+		Click (GameObject.Find ("AimActionButtonImage"));
+		Assert.Equal (50f, cam.fieldOfView);
+		Assert.True (player.GetComponent<ThirdPersonUserControl> ().IsAimingWeapon);
+		Host.Wait (0.6f);
+		Click (GameObject.Find ("AimActionButtonImage"));
+		Assert.Equal (60f, cam.fieldOfView);
+	}
+
+	// ---- C2 scopes ----
+
+	/// <summary>The Scopes window: one attach button per scope type, each shown only while that scope is carried.</summary>
+	static GameObject ScopesWindowPrefab () {
+		GameObject panel = new GameObject ("ScopesWindow");
+		panel.tag = "ScopeSelectionPanel";
+		ScopePanelController ctl = panel.AddComponent<ScopePanelController> ();
+		GameObject[] buttons = new GameObject [3];
+		for (int i = 0; i < 3; i++) {
+			buttons [i] = new GameObject ("ScopeButton" + i);
+			GUITexture t = buttons [i].AddComponent<GUITexture> ();
+			t.pixelInset = new Rect (-20, -20, 40, 40);
+			buttons [i].transform.localScale = Vector3.zero;
+			buttons [i].transform.position = new Vector3 (0.3f + 0.2f * i, 0.5f, 0);
+			buttons [i].transform.parent = panel.transform;
+			buttons [i].AddComponent<ButtonEffect> ();
+			buttons [i].AddComponent<ScopeAttachButton> ().ScopeNumber = i;
+		}
+		ctl.redDotScope = buttons [0]; ctl.holographicScope = buttons [1]; ctl.fourXScope = buttons [2];
+		Host.RegisterPrefab ("Prefabs/UI/ScopesWindow", panel);
+		return panel;
+	}
+
+	void ScopeWorld () {
+		GameObject window = ScopesWindowPrefab ();
+		World (delegate {
+			manager.GetComponent<MainMenuManager> ().ScopesPrefab = window;
+			Button ("AttachScopeButton", 0.6f, 0.8f, typeof (ButtonEffect), typeof (attachDetachButton));
+			Button ("Button_Config_Window", 0.95f, 0.95f, typeof (ButtonEffect), typeof (ButtonActionToggleWindowPanel)).GetComponent<ButtonActionToggleWindowPanel> ().window = "Config";
+		});
+	}
+
+	GameObject window;
+	GameObject ScopeButton (int i) { return window.transform.Find ("ScopeButton" + i).gameObject; }
+	static Inventory_Item HeldGun () { return GameObject.Find ("_Controllers").GetComponent<GunAmmoManager> ().FindGun (InventoryItemFunctions.GetSelectedConstantInventoryItem ().ItemName); }
+
+	[Fact]
+	public void TheScopesWindowListsCarriedScopesAndMovesOneOntoTheGunAndBack () {
+		ScopeWorld ();
+		Give (new Inventory_Pistol ());
+		Give (new Inventory_RedDotScope ());
+		Give (new Inventory_4xScope ());
+		Click (Cell (0));
+		GUIText attachText = GameObject.Find ("AttachText").GetComponent<GUIText> ();
+		Assert.Equal ("Attach", attachText.text);
+
+		Click (GameObject.Find ("AttachScopeButton"));
+		Assert.Equal ("Scopes", manager.GetComponent<MainMenuManager> ().WindowString);
+		Host.Step ();
+		window = manager.GetComponent<MainMenuManager> ().WindowObject;
+		Assert.True (ScopeButton (0).activeSelf);
+		Assert.False (ScopeButton (1).activeSelf);
+		Assert.True (ScopeButton (2).activeSelf);
+
+		Click (ScopeButton (0));
+		Assert.Equal ("Red dot scope", HeldGun ().CurrentScopeAttached);
+		Assert.Equal (0, Count ("Red dot scope"));
+		Assert.False (ScopeButton (0).activeSelf);
+		Assert.Equal ("Detach", attachText.text);
+		Assert.Equal ("redDotSight", GameObject.Find ("ScopeIcon").GetComponent<GUITexture> ().texture.name);
+
+		Click (GameObject.Find ("Button_Config_Window"));
+		Assert.Equal ("", manager.GetComponent<MainMenuManager> ().WindowString);
+		Click (GameObject.Find ("AttachScopeButton"));
+		Assert.Equal ("", HeldGun ().CurrentScopeAttached);
+		Assert.Equal (1, Count ("Red dot scope"));
+		Assert.Equal ("Attach", attachText.text);
+	}
+
+	// ---- C3 mobs ----
+
+	static GameObject Mob (string name, Vector3 position, int health, bool aggressive) {
+		GameObject mob = Make (name, typeof (CharacterController), typeof (Animation), typeof (MobAnimator), typeof (MobRoam), typeof (MobAttack), typeof (MobController), typeof (MobBrain), typeof (MobHealth), typeof (MobLoot), typeof (InworldItem));
+		mob.tag = "enemy";
+		mob.transform.position = position;
+		MobAnimator anim = mob.GetComponent<MobAnimator> ();
+		anim.IdleAnimations = new[] { "idle" }; anim.WalkingAnimation = "walk"; anim.RunningAnimation = "run"; anim.DeathAnimation = "die"; anim.AttackingAnimations = new[] { "bite" };
+		mob.GetComponent<MobBrain> ().isAggressive = aggressive;
+		mob.GetComponent<MobHealth> ().mobHealth = health;
+		mob.GetComponent<MobLoot> ().ItemsAndAmounts = new List<string> { "Raw bear meat;2;ANY" };
+		mob.GetComponent<InworldItem> ().ItemName = name;
+		return mob;
+	}
+
+	static void RegisterItemLabel () { Host.RegisterPrefab ("Prefabs/UI/InteractiveItemText", new GameObject ("InteractiveItemText")); }
+
+	[Fact]
+	public void AMobHitWithAClubShowsItsHealthDiesAndIsLooted () {
+		RegisterItemLabel ();
+		World ();
+		GameObject mob = null;
+		Host.Build (delegate { mob = Mob ("Bear", new Vector3 (0, 0, 1.2f), 50, true); });
+		Give (new Inventory_Club ());
+		Click (Cell (0));
+		Host.Step (2);
+		Assert.Equal (mob, hit.GetComponent<PlayerHitColliderInteractionController> ().currentCollidingObject);
+		Assert.Equal ("ActionButtonImage_Use", ActionButton ().name);
+
+		Click (ActionButton ());
+		Host.Wait (1f);
+		Assert.Equal (25, mob.GetComponent<MobHealth> ().mobHealth);
+		Assert.Equal ("25/50", GameObject.Find ("EnemyHealthText").GetComponent<GUIText> ().text);
+		Assert.Equal (new Vector3 (0.5f, 0.9f, 0), GameObject.Find ("EnemyStatUI").transform.position);
+		Assert.False (mob.GetComponent<MobBrain> ().IsDead);
+
+		Click (ActionButton ());
+		Host.Wait (1f);
+		Assert.True (mob.GetComponent<MobBrain> ().IsDead);
+		Assert.Equal ("die", mob.GetComponent<Animation> ().playing);
+		Assert.Equal ("0/50", GameObject.Find ("EnemyHealthText").GetComponent<GUIText> ().text);
+		Assert.Equal ("ActionButtonImage_Interact", ActionButton ().name);
+
+		Host.Wait (1f);
+		Click (ActionButton ());
+		Assert.Equal (2, Count ("Raw bear meat"));
+		Assert.Contains ("You got 2", chat.text);
+		Assert.Equal ("InactiveResource", mob.tag);
+
+		Host.Wait (61f, 0.5f);
+		Assert.True (mob == null);
+	}
+
+	// ---- C4 build ----
+
+	static GameObject FoundationPreviewPrefab () {
+		GameObject preview = new GameObject ("Deployable_Wooden foundation");
+		preview.AddComponent<MeshRenderer> ();
+		Deployable_BuildingComponent part = preview.AddComponent<Deployable_BuildingComponent> ();
+		part.StayOnFloor = true;
+		part.DontNeedSnapping = true;
+		preview.AddComponent<DeployableObjectController> ();
+		preview.transform.localScale = new Vector3 (4, 1, 4);
+		Host.RegisterPrefab ("Prefabs/Deployables/Deployable_Wooden foundation", preview);
+		return preview;
+	}
+
+	static GameObject PlacedFoundationPrefab () {
+		GameObject placed = new GameObject ("Deployed_Wooden foundation");
+		placed.AddComponent<BuildingDamageObject> ();
+		GameObject box = new GameObject ("FoundationBox");
+		box.AddComponent<BoxCollider> ().size = new Vector3 (4, 1, 4);
+		box.tag = "BuildingFoundation";
+		box.transform.parent = placed.transform;
+		box.transform.localPosition = new Vector3 (0, 1.25f, 0);
+		Host.RegisterPrefab ("Prefabs/Deployed/Wooden foundation", placed);
+		return placed;
+	}
+
+	static GameObject Ground () {
+		GameObject ground = Make ("WorldFloor", typeof (BoxCollider), typeof (Terrain));
+		ground.GetComponent<BoxCollider> ().size = new Vector3 (400, 1, 400);
+		ground.GetComponent<BoxCollider> ().center = new Vector3 (0, -0.5f, 0);
+		return ground;
+	}
+
+	[Fact]
+	public void AFoundationChosenOnTheHotbarIsPreviewedPlacedAndThenDamaged () {
+		FoundationPreviewPrefab ();
+		PlacedFoundationPrefab ();
+		World (delegate { Ground (); });
+		Give (new Inventory_WoodenFoundation (), 2);
+		Give (new Inventory_StoneHatchet ());
+		// look down at the ground before choosing
+		Host.SetAxis ("Mouse Y", -1f);
+		Host.Step (4);
+		Host.SetAxis ("Mouse Y", 0f);
+		Click (Cell (0));
+		GameObject preview = WeaponController.instance.CurrentDeployingObject;
+		Assert.NotNull (preview);
+		Assert.Equal ("Deployable_Wooden foundation(Clone)", preview.name);
+		Assert.Equal (Color.green, preview.GetComponent<Renderer> ().material.color);
+		Vector3 at = preview.transform.position;
+		Console.WriteLine ("PREVIEW " + at);
+
+		Click (ActionButton ());
+		GameObject placed = GameObject.FindObjectsOfType<BuildingDamageObject> ().Single ().gameObject;
+		Assert.StartsWith ("Wooden foundation_", placed.name);
+		Assert.Equal (at, placed.transform.position);
+		Assert.Equal (1, Count ("Wooden foundation"));
+		Assert.NotNull (WeaponController.instance.CurrentDeployingObject);
+		Assert.True (preview == null);
+
+		Click (Cell (1));
+		Assert.Null (WeaponController.instance.CurrentDeployingObject);
+		Host.SetAxis ("Vertical", 1f);
+		Host.Wait (1.5f);
+		Host.SetAxis ("Vertical", 0f);
+		Console.WriteLine ("PLAYER " + player.transform.position);
+		Click (ActionButton ());
+		Host.Wait (1.1f);
+		Assert.Equal (275, placed.GetComponent<BuildingDamageObject> ().Health);
+		Assert.Contains ("Building health: 275/300", chat.text);
+	}
+}
