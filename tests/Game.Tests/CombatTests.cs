@@ -50,6 +50,7 @@ public class CombatTests : GameTest {
 			wc.crosshairObject = m.CrosshairObject;
 			wc.ScopeChangeHolder = new GameObject ("ScopeChangeHolder");
 			wc.RedDotScope = new GameObject ("RedDotOverlay"); wc.HolographScope = new GameObject ("HoloOverlay"); wc.FourXScope = new GameObject ("FourXOverlay");
+			wc.RedDotScope.SetActive (false); wc.HolographScope.SetActive (false); wc.FourXScope.SetActive (false);
 			player = Make ("Player1", typeof (CharacterController), typeof (Animator), typeof (ThirdPersonCharacter), typeof (ThirdPersonUserControl), typeof (PlayerDeath), typeof (PlayerCombat), typeof (PlayerFire));
 			player.tag = "Player";
 			new GameObject ("PlayerVisuals").transform.parent = player.transform;
@@ -170,6 +171,58 @@ public class CombatTests : GameTest {
 		Assert.Equal (60f, cam.fieldOfView);
 	}
 
+	[Fact]
+	public void AKillingHeadshotDoublesTheDamageAndCountsTheKillForBothPlayersAndTheRoom () {
+		JoinRoomAs ("Me");
+		PhotonPlayer bob = RemotePlayer ("Bob");
+		World ();
+		GameObject other = null;
+		Host.Build (delegate {
+			other = OtherPlayerObject (bob, new Vector3 (0.65f, 1, 10));
+			GameObject head = Make ("Head", typeof (BoxCollider));
+			head.tag = "PlayerHead";
+			head.GetComponent<BoxCollider> ().size = new Vector3 (3, 8, 0.2f);
+			head.transform.parent = other.transform;
+			head.transform.localPosition = new Vector3 (0, 0, -0.6f);
+		});
+		other.GetComponent<PlayerCombat> ().Health = 15;
+		Assert.Equal (2, PhotonNetwork.room.CustomProperties ["PlayersLeftCount"]);
+		Give (new Inventory_Pistol ());
+		Click (Cell (0));
+		Click (ActionButton ());
+
+		Assert.Equal (new object[] { 20 }, PhotonHost.SentRpcs.Single (r => r.Method == "a" && r.To == bob).Args);
+		Assert.Equal (20, PhotonNetwork.player.CustomProperties ["DamageDealt"]);
+		Assert.Equal (1, PhotonNetwork.player.CustomProperties ["PlayerKills"]);
+		Assert.Equal ("Me", bob.CustomProperties ["KilledBy"]);
+		Assert.Equal (1, PhotonNetwork.room.CustomProperties ["PlayersLeftCount"]);
+		Assert.Equal (2, bob.CustomProperties ["PositionKilled"]);
+		Assert.Contains ("You killed Bob with a headshot!", chat.text);
+		Assert.Contains ("Bob has been killed by Me with a headshot!", chat.text);
+	}
+
+	[Fact]
+	public void AnEmptyClipDoesNotFireAndReloadingTakesOnlyTheBulletsCarried () {
+		World ();
+		Give (new Inventory_Pistol ());
+		Click (Cell (0));
+		GUIText ammo = GameObject.Find ("AmmoInfoText").GetComponent<GUIText> ();
+		for (int i = 0; i < 7; i++) Click (ActionButton ());
+		Assert.Equal ("0 / 0", ammo.text);
+		Click (ActionButton ());
+		Assert.Equal ("0 / 0", ammo.text);
+		Assert.Contains ("You have no ammo to reload.", chat.text);
+
+		Host.Wait (2.2f);
+		Click (GameObject.Find ("ReloadButtonImage"));
+		Assert.Equal ("0 / 0", ammo.text);
+		Give (new Inventory_Ammo (), 3);
+		Host.Wait (2.2f);
+		Click (GameObject.Find ("ReloadButtonImage"));
+		Assert.Equal ("3 / 0", ammo.text);
+		Assert.Equal (0, Count ("Ammo"));
+	}
+
 	// ---- C2 scopes ----
 
 	/// <summary>The Scopes window: one attach button per scope type, each shown only while that scope is carried.</summary>
@@ -239,6 +292,45 @@ public class CombatTests : GameTest {
 		Assert.Equal ("Attach", attachText.text);
 	}
 
+	[Fact]
+	public void AScopeTheGunCannotTakeIsRefusedAnotherSwapsPlacesAndAimingLooksThroughIt () {
+		ScopeWorld ();
+		Give (new Inventory_Pistol ());
+		Give (new Inventory_RedDotScope ());
+		Give (new Inventory_HolographicScope ());
+		Give (new Inventory_4xScope ());
+		Click (Cell (0));
+		Click (GameObject.Find ("AttachScopeButton"));
+		Host.Step ();
+		window = manager.GetComponent<MainMenuManager> ().WindowObject;
+
+		Click (ScopeButton (2));
+		Assert.Equal ("", HeldGun ().CurrentScopeAttached);
+		Assert.Equal (1, Count ("4x scope"));
+
+		Click (ScopeButton (0));
+		Click (ScopeButton (1));
+		Assert.Equal ("Holographic scope", HeldGun ().CurrentScopeAttached);
+		Assert.Equal ("Red dot scope", Inventory () [2].ItemName);
+		Assert.Equal (0, Count ("Holographic scope"));
+		Assert.True (ScopeButton (0).activeSelf);
+		Assert.False (ScopeButton (1).activeSelf);
+
+		Click (GameObject.Find ("Button_Config_Window"));
+		WeaponController wc = controllers.GetComponent<WeaponController> ();
+		Click (GameObject.Find ("AimActionButtonImage"));
+		Assert.Equal (30f, Camera.main.fieldOfView);
+		Assert.True (wc.HolographScope.activeSelf);
+		Assert.False (wc.RedDotScope.activeSelf);
+		Assert.False (wc.crosshairObject.activeSelf);
+		Assert.False (player.transform.Find ("PlayerVisuals").gameObject.activeSelf);
+		Host.Wait (0.6f);
+		Click (GameObject.Find ("AimActionButtonImage"));
+		Assert.Equal (60f, Camera.main.fieldOfView);
+		Assert.False (wc.HolographScope.activeSelf);
+		Assert.True (player.transform.Find ("PlayerVisuals").gameObject.activeSelf);
+	}
+
 	// ---- C3 mobs ----
 
 	static GameObject Mob (string name, Vector3 position, int health, bool aggressive) {
@@ -292,6 +384,58 @@ public class CombatTests : GameTest {
 		Assert.True (mob == null);
 	}
 
+	[Fact]
+	public void ATimidMobRunsFromAHitButNotFromItsDeathBlow () {
+		RegisterItemLabel ();
+		World ();
+		GameObject deer = null;
+		Host.Build (delegate { deer = Mob ("Deer", new Vector3 (0, 0, 1.2f), 40, false); });
+		Give (new Inventory_Club ());
+		Click (Cell (0));
+		Host.Step (2);
+		Click (ActionButton ());
+		Host.Wait (1f);
+		Assert.Equal (15, deer.GetComponent<MobHealth> ().mobHealth);
+		Assert.True (deer.GetComponent<MobRoam> ().isFleeing);
+		Assert.Equal ("run", deer.GetComponent<Animation> ().playing);
+		Host.Wait (1f);
+		Assert.True (deer.transform.position.z > 5f, "z " + deer.transform.position.z);
+		Assert.Null (hit.GetComponent<PlayerHitColliderInteractionController> ().currentCollidingObject);
+		Host.Wait (15f, 0.25f);
+		Assert.False (deer.GetComponent<MobRoam> ().isFleeing);
+		Assert.Equal ("idle", deer.GetComponent<Animation> ().playing);
+
+		GameObject rabbit = null;
+		Host.Build (delegate { rabbit = Mob ("Rabbit", new Vector3 (0, 0, 1.2f), 20, false); });
+		Host.Step (2);
+		Click (ActionButton ());
+		Host.Wait (1f);
+		Assert.True (rabbit.GetComponent<MobBrain> ().IsDead);
+		Host.Wait (2f);
+		Assert.Equal (1.2f, rabbit.transform.position.z, 2);
+		Assert.Equal ("die", rabbit.GetComponent<Animation> ().playing);
+	}
+
+	[Fact]
+	public void ARoamingMobWalksAndTurnsBackWithinItsDistance () {
+		World ();
+		GameObject wolf = null;
+		Host.Build (delegate {
+			wolf = Mob ("Wolf", new Vector3 (20, 0, 20), 50, true);
+			MobBrain brain = wolf.GetComponent<MobBrain> ();
+			brain.DoesRoam = true; brain.RoamDistance = 4f; brain.PercentChanceRoam = 100f;
+		});
+		Host.Step ();
+		Assert.Equal ("walk", wolf.GetComponent<Animation> ().playing);
+		float farthest = 0f;
+		for (int i = 0; i < 60; i++) {
+			Host.Step (1, 0.1f);
+			farthest = Mathf.Max (farthest, Vector3.Distance (new Vector3 (20, 0, 20), new Vector3 (wolf.transform.position.x, 0, wolf.transform.position.z)));
+		}
+		Assert.True (farthest > 3f, "farthest " + farthest);
+		Assert.True (farthest < 6f, "farthest " + farthest);
+	}
+
 	// ---- C4 build ----
 
 	static GameObject FoundationPreviewPrefab () {
@@ -342,7 +486,6 @@ public class CombatTests : GameTest {
 		Assert.Equal ("Deployable_Wooden foundation(Clone)", preview.name);
 		Assert.Equal (Color.green, preview.GetComponent<Renderer> ().material.color);
 		Vector3 at = preview.transform.position;
-		Console.WriteLine ("PREVIEW " + at);
 
 		Click (ActionButton ());
 		GameObject placed = GameObject.FindObjectsOfType<BuildingDamageObject> ().Single ().gameObject;
@@ -357,10 +500,50 @@ public class CombatTests : GameTest {
 		Host.SetAxis ("Vertical", 1f);
 		Host.Wait (1.5f);
 		Host.SetAxis ("Vertical", 0f);
-		Console.WriteLine ("PLAYER " + player.transform.position);
 		Click (ActionButton ());
 		Host.Wait (1.1f);
 		Assert.Equal (275, placed.GetComponent<BuildingDamageObject> ().Health);
 		Assert.Contains ("Building health: 275/300", chat.text);
+	}
+
+	[Fact]
+	public void AnObjectPreviewOverAnotherObjectTurnsRedAndIsNotPlacedUntilClear () {
+		GameObject preview = new GameObject ("Deployable_Wooden chest");
+		preview.AddComponent<MeshFilter> ().mesh.bounds = new Bounds (Vector3.zero, new Vector3 (1, 1, 1));
+		preview.AddComponent<MeshRenderer> ();
+		preview.AddComponent<BoxCollider> ().isTrigger = true;
+		DeployableObject_Object obj = preview.AddComponent<DeployableObject_Object> ();
+		obj.DistanceFromPlayer = 3f; obj.TopBoundMultiplier = 1f;
+		preview.AddComponent<DeployableObjectController> ();
+		Host.RegisterPrefab ("Prefabs/Deployables/Deployable_Wooden chest", preview);
+		Host.RegisterPrefab ("Prefabs/Deployed/Wooden chest", new GameObject ("Deployed_Wooden chest"));
+		GameObject rock = null;
+		World (delegate {
+			Ground ();
+			rock = Make ("Boulder", typeof (BoxCollider));
+			rock.transform.position = new Vector3 (10, 0, 3);
+		});
+		Give (new Inventory_WoodenChest ());
+		Click (Cell (0));
+		GameObject shown = WeaponController.instance.CurrentDeployingObject;
+		Assert.Equal (new Vector3 (0, 0.5f, 3), shown.transform.position);
+		Assert.Equal (Color.green, shown.GetComponent<Renderer> ().material.color);
+		rock.transform.position = new Vector3 (0, 0, 3);
+		Host.Step (2);
+		Assert.Equal (Color.red, shown.GetComponent<Renderer> ().material.color);
+
+		Click (ActionButton ());
+		Assert.Contains ("You cannot place this here.", chat.text);
+		Assert.Equal (1, Count ("Wooden chest"));
+		Assert.Empty (GameObject.FindObjectsOfType<PhotonView> ().Where (v => v.name.StartsWith ("Wooden chest_")));
+
+		rock.transform.position = new Vector3 (10, 0, 3);
+		Host.Wait (1f);
+		Assert.Equal (Color.green, shown.GetComponent<Renderer> ().material.color);
+		Click (ActionButton ());
+		GameObject chest = GameObject.FindObjectsOfType<PhotonView> ().Single (v => v.name.StartsWith ("Wooden chest_")).gameObject;
+		Assert.Equal (new Vector3 (0, 0.5f, 3), chest.transform.position);
+		Assert.Equal (0, Count ("Wooden chest"));
+		Assert.True (shown == null);
 	}
 }
