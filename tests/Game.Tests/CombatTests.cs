@@ -198,7 +198,7 @@ public class CombatTests : GameTest {
 		Assert.Equal (1, PhotonNetwork.room.CustomProperties ["PlayersLeftCount"]);
 		Assert.Equal (2, bob.CustomProperties ["PositionKilled"]);
 		Assert.Contains ("You killed Bob with a headshot!", chat.text);
-		Assert.Contains ("Bob has been killed by Me with a headshot!", chat.text);
+		Assert.Contains (PhotonHost.SentRpcs, r => r.Method == "ReceiveChatMessage" && (string)r.Args [0] == "Bob has been killed by Me with a headshot!");
 	}
 
 	[Fact]
