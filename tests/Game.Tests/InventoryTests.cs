@@ -224,6 +224,7 @@ public class InventoryTests : GameTest {
 		open.leftPanel = "Inventory";
 		open.rightPanel = "Crafting";
 		Button ("IngameInventoryButton", 0.95f, 0.15f, typeof (ButtonEffect), typeof (ButtonActionToggleWindowPanel), typeof (IngameInventoryButton));
+		Button ("Button_Config_Window", 0.95f, 0.95f, typeof (ButtonEffect), typeof (ButtonActionToggleWindowPanel)).GetComponent<ButtonActionToggleWindowPanel> ().window = "Config";
 		Make ("TopBarPanel", typeof (TopPanelEffect));
 		Make ("BottomBar", typeof (TopPanelEffect), typeof (BottomBarConstantRelay));
 		Make ("ChatText", typeof (UnityEngine.UI.Text));
@@ -270,6 +271,10 @@ public class InventoryTests : GameTest {
 		});
 		GameObject box = new GameObject ("ItemDropBox", typeof (PhotonView), typeof (InworldItem), typeof (Item_Crate));
 		Host.RegisterPrefab ("Prefabs/Multiplayer/ItemDropBox", box);
+		Host.RegisterPrefab ("Prefabs/UI/InteractiveItemText", new GameObject ("InteractiveItemText", typeof (GUIText)));
+		GameObject status = new GameObject ("StatusBarText", typeof (GUITexture), typeof (StatusBarTextPrefab));
+		Txt (status, "StatusText");
+		Host.RegisterPrefab ("Prefabs/UI/StatusBarText", status);
 		if (inRoom) {
 			PhotonNetwork.ConnectUsingSettings ("1.5");
 			Host.Step (3);
@@ -332,5 +337,62 @@ public class InventoryTests : GameTest {
 		Assert.StartsWith ("7;8;0,0;1;0", (string)dropped.GetComponent<PhotonView> ().instantiationData [0]);
 		Assert.Equal ("", Manager.OverlapWindowString);
 		Assert.Equal ("Crafting", Manager.RightPanelString);
+	}
+
+	// ---------- I2 containers ----------
+
+	/// <summary>A world object in front of the player, touched by its hit collider.</summary>
+	static GameObject InFront (string name, string itemName, params Type[] types) {
+		GameObject go = null;
+		Host.Build (delegate {
+			go = Make (name, new[] { typeof (BoxCollider), typeof (InworldItem) }.Concat (types).ToArray ());
+			go.GetComponent<InworldItem> ().ItemName = itemName;
+			go.transform.position = new Vector3 (0, 0, 1.2f);
+		});
+		Host.Step (2);
+		return go;
+	}
+
+	static string Contents (GameObject crate) { return (string)crate.GetComponent<PhotonView> ().instantiationData [0]; }
+
+	[Fact]
+	public void ACrateIsFilledOnceWithRandomLootIsBusyForTheOthersAndItsItemsAreTakenOneAndAll () {
+		World ("", true);
+		PhotonPlayer bob = PhotonHost.AddRemotePlayer ("Bob");
+		GameObject crate = InFront ("Crate_5", "Crate", typeof (PhotonView), typeof (Item_Crate));
+		crate.GetComponent<InworldItem> ().DoesPopulateRandomLoot = true;
+		UnityEngine.Random.seed = 14;
+		WeaponController.instance.TryInteract (true);
+		InworldItem crateItem = crate.GetComponent<InworldItem> ();
+		Assert.True (crateItem.IsPopulated);
+		Assert.True (crateItem.IsBeingUsed);
+		Assert.Contains (PhotonHost.SentRpcs, r => r.To == bob && r.Method == "SetObjectBusyStatus" && (bool)r.Args [1]);
+		Assert.Equal ("Inventory", Manager.LeftPanelString);
+		Assert.Equal ("ItemInventory", Manager.RightPanelString);
+		string[] loot = Contents (crate).Split (',');
+		Assert.Equal (new[] { "17;1;0", "44;5;0" }, loot.Where (e => e != "0;1;0").OrderBy (e => e));
+		int hides = Array.IndexOf (loot, "44;5;0");
+		Host.Step ();
+		Assert.Equal ("5", Shown ("ItemInventory_CellText" + hides));
+
+		Click (Cell ("ItemInventoryPanel", "RightSidePanel", hides));
+		Assert.Equal ("ItemDetails InventoryLeft", Manager.LeftPanelString);
+		Assert.Equal ("Take", GameObject.FindWithTag ("ItemDetailsPanel").transform.Find ("ItemDetailsButton 1/Label").GetComponent<GUIText> ().text);
+		ClickOn ("ItemDetailsPanel", "ItemDetailsButton 1");
+		Assert.Equal ("44;5;0", Slot (0));
+		Assert.Equal ("0;1;0", Contents (crate).Split (',') [hides]);
+		Assert.Equal ("Inventory", Manager.LeftPanelString);
+
+		ClickOn ("TakeAllButton");
+		Assert.Equal ("17;1;0", Slot (1));
+		Assert.All (Contents (crate).Split (','), e => Assert.Equal ("0;1;0", e));
+		Assert.False (GameObject.FindWithTag ("ItemInventoryPanel").GetComponent<ItemInventoryPrefab> ().TakeAllButtonObject.activeSelf);
+
+		ClickOn ("Button_Config_Window");
+		Assert.Equal ("", Manager.RightPanelString);
+		Assert.False (crateItem.IsBeingUsed);
+		WeaponController.instance.TryInteract (true);
+		Assert.True (crateItem.IsBeingUsed);
+		Assert.All (Contents (crate).Split (','), e => Assert.Equal ("0;1;0", e));
 	}
 }
