@@ -600,8 +600,8 @@ backpackString = backpackString.Remove((backpackString.Length - 1));
 		string loot = (string)lootCreateInstantiationData[0];
 		List <Inventory_Item> lootItems = ParseInventoryItemsFromString(loot);
 		
-		// The crate gets an item built from the name, with amount and health copied across.
-		Inventory_Item itemToPutInLoot = InventoryItemList.getItemClass(inventory[_fromCellNum].ItemName);
+		// The crate gets an item built from the ID, with amount and health copied across.
+		Inventory_Item itemToPutInLoot = InventoryItemList.getItemNameFromId(inventory[_fromCellNum].ItemID);
 		itemToPutInLoot.ItemAmount = inventory[_fromCellNum].ItemAmount;
 		itemToPutInLoot.CurrentHealth = inventory[_fromCellNum].CurrentHealth;
 		

@@ -44,5 +44,11 @@ public class TopPanelEffect : MonoBehaviour {
 	public void ToggleVisible(bool _visible) {
 		isVisible = _visible;
 		wasToggled = true;
+
+		// The bottom bar's BottomBarConstantRelay hears it too: shown again, it re-equips the held item.
+		BottomBarConstantRelay _relay = GetComponent<BottomBarConstantRelay>();
+		if (_relay != null) {
+			_relay.ToggleVisible(_visible);
+		}
 	}
 }

@@ -391,8 +391,40 @@ public class InventoryTests : GameTest {
 		ClickOn ("Button_Config_Window");
 		Assert.Equal ("", Manager.RightPanelString);
 		Assert.False (crateItem.IsBeingUsed);
+		Assert.Null (GameObject.Find ("PlayerHitCollider").GetComponent<PlayerHitColliderInteractionController> ().currentCollidingObject);
+		player.transform.position = new Vector3 (0, 0, -5);
+		Host.Step (2);
+		player.transform.position = Vector3.zero;
+		Host.Step (2);
 		WeaponController.instance.TryInteract (true);
 		Assert.True (crateItem.IsBeingUsed);
 		Assert.All (Contents (crate).Split (','), e => Assert.Equal ("0;1;0", e));
+	}
+
+	[Fact]
+	public void StoreMovesAnItemKnownOnlyByItsIdIntoTheChestAndAFullChestKeepsBoth () {
+		World ("82;1;0,11;4;0");
+		GameObject chest = InFront ("Wooden chest_7", "Wooden chest", typeof (PhotonView), typeof (Item_Crate));
+		chest.GetComponent<PhotonView> ().instantiationData = new object[] { string.Join (",", Enumerable.Repeat ("1;1;0", 15)) + ",0;1;0" };
+		Transform hand = player.transform.Find ("WeaponHolder/Club");
+		Assert.True (hand.gameObject.activeSelf);
+		WeaponController.instance.TryInteract (true);
+		Click (Cell ("InventoryPanel", "LeftSidePanel", 0));
+		Assert.Equal ("Store", GameObject.FindWithTag ("ItemDetailsPanel").transform.Find ("ItemDetailsButton 1/Label").GetComponent<GUIText> ().text);
+		ClickOn ("ItemDetailsPanel", "ItemDetailsButton 1");
+		Assert.Equal ("82;1;0", Contents (chest).Split (',') [15]);
+		Assert.Equal ("0;1;0", Slot (0));
+		Assert.Equal ("ItemInventory", Manager.RightPanelString);
+
+		Click (Cell ("InventoryPanel", "LeftSidePanel", 1));
+		ClickOn ("ItemDetailsPanel", "ItemDetailsButton 1");
+		Assert.Contains ("You can not store this item here.  No empty slots.", Chat ());
+		Assert.Equal ("11;4;0", Slot (1));
+		Assert.DoesNotContain ("11;", Contents (chest));
+
+		ClickOn ("Button_Config_Window");
+		ClickOn ("Button_Config_Window");
+		Assert.Equal ("", Manager.LeftPanelString);
+		Assert.False (hand.gameObject.activeSelf);
 	}
 }
