@@ -448,7 +448,7 @@ backpackString = backpackString.Remove((backpackString.Length - 1));
 		}
 		
 		inventory[cellNum] = item;
-		if (item.ItemName == "empty" && item.ItemDegradable)
+		if (item.ItemName == "empty" && GetInventoryItems()[cellNum].ItemDegradable)
 		{
 			ChatFunctions.AddChatMessage("game", Languages.instance.Translate("Your item has broke") + ".");
 		}

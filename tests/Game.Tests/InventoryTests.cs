@@ -339,6 +339,71 @@ public class InventoryTests : GameTest {
 		Assert.Equal ("Crafting", Manager.RightPanelString);
 	}
 
+	[Fact]
+	public void TheHotbarCellOrTheScrollWheelChoosesTheHeldItem () {
+		World ("3;1;1500,7;5;0,32;1;3000");
+		Transform hand = player.transform.Find ("WeaponHolder");
+		Assert.Null (GameObject.Find ("IngameInventoryButton"));
+		Assert.True (hand.Find ("Stone Hatchet").gameObject.activeSelf);
+		Assert.Equal ("Stone Hatchet", Shown ("MainSelectedItemNameText"));
+		Assert.Equal ("5", Shown ("ConstantCellText1"));
+		Assert.Equal (0.5f * 0.0491675f, GameObject.Find ("ConstantInventory").GetComponent<ConstantInventoryPrefab> ().MainItemHealthBar.transform.Find ("CellHealthBar").localScale.x, 5);
+
+		ClickOn ("ConstantCell 2");
+		Assert.Equal (2, ClientMemory.GetInt ("SelectedConstantInventoryCellNum"));
+		Assert.True (hand.Find ("Stone hammer").gameObject.activeSelf);
+		Assert.False (hand.Find ("Stone Hatchet").gameObject.activeSelf);
+		ClickOn ("ConstantCell 1");
+		Assert.Equal ("Log", Shown ("MainSelectedItemNameText"));
+		Assert.Equal ("empty", WeaponController.instance.CurrentItem.ItemName);
+
+		Host.SetAxis ("Mouse ScrollWheel", 0.1f);
+		Host.Step ();
+		Host.Step ();
+		Host.SetAxis ("Mouse ScrollWheel", 0f);
+		Host.Step ();
+		Assert.Equal (7, ClientMemory.GetInt ("SelectedConstantInventoryCellNum"));
+		Assert.Equal ("", Shown ("MainSelectedItemNameText"));
+	}
+
+	[Fact]
+	public void AHelmetIsWornFromTheDetailsAndTakenOffInTheEquipView () {
+		World ("176;1;0");
+		GameObject helmet = player.transform.Find ("PlayerVisuals/ClothingHolder/Helmet L1").gameObject;
+		ClickOn ("InventoryButton");
+		Click (Cell ("InventoryPanel", "LeftSidePanel", 0));
+		Assert.Equal ("Wear", GameObject.FindWithTag ("ItemDetailsPanel").transform.Find ("ItemDetailsButton 2/Label").GetComponent<GUIText> ().text);
+		ClickOn ("ItemDetailsPanel", "ItemDetailsButton 2");
+		Assert.Equal ("176;1;0", ((string)MultiplayerMemory.instance.PlayerEquip).Split (',') [0]);
+		Assert.Equal ("0;1;0", Slot (0));
+		Assert.True (helmet.activeSelf);
+		Assert.Equal ("Crafting", Manager.RightPanelString);
+
+		ClickOn ("EquipPanelBtn");
+		Assert.Equal ("equip", ClientMemory.GetString ("CraftOrEquipPanel"));
+		Assert.NotNull (GameObject.Find ("EquipCellItemImage 0").GetComponent<GUITexture> ().texture);
+		ClickOn ("EquipCell 0");
+		Assert.Equal ("ItemDetails Equip", Manager.LeftPanelString);
+		Assert.Equal ("Helmet L1", GameObject.FindWithTag ("EquipItemDetailsPanel").GetComponent<EquipItemDetailsPrefab> ().NameText.GetComponent<GUIText> ().text);
+		ClickOn ("TakeOffButton");
+		Assert.Equal ("176;1;0", Slot (0));
+		Assert.Equal ("0;1;0", ((string)MultiplayerMemory.instance.PlayerEquip).Split (',') [0]);
+		Assert.False (helmet.activeSelf);
+		Assert.Equal ("Inventory", Manager.LeftPanelString);
+	}
+
+	[Fact]
+	public void UseWearsAnItemDownToItsReusableFormOrBreaksIt () {
+		World ("43;1;5,32;1;100");
+		for (int i = 0; i < 5; i++) { WeaponController.instance.TriggerObject (true); Host.Wait (1.1f, 0.25f); }
+		Assert.Equal ("42;1;0", Slot (0));
+		ClickOn ("ConstantCell 1");
+		InFront ("Anvil_3", "Anvil", typeof (Anvil_Smith));
+		WeaponController.instance.TryInteract (true);
+		Assert.Equal ("0;1;0", Slot (1));
+		Assert.Contains ("Your item has broke.", Chat ());
+	}
+
 	// ---------- I2 containers ----------
 
 	/// <summary>A world object in front of the player, touched by its hit collider.</summary>
@@ -426,5 +491,49 @@ public class InventoryTests : GameTest {
 		ClickOn ("Button_Config_Window");
 		Assert.Equal ("", Manager.LeftPanelString);
 		Assert.False (hand.gameObject.activeSelf);
+	}
+
+	// ---------- I3 crafting ----------
+
+	/// <summary>The clock moves on: the running job's finish time is now past.</summary>
+	static void FinishTimePasses (string key) { ClientMemory.Set (key, TimeFunctions.GetUnixTimestamp () - 1); }
+
+	static string Label (string tag, string path) { return GameObject.FindWithTag (tag).transform.Find (path).GetComponent<GUIText> ().text; }
+
+	[Fact]
+	public void ARecipeIsChosenCraftedInTheChosenQuantityAndTakenFromThePanel () {
+		World ("82;1;0,7;10;0");
+		ClickOn ("InventoryButton");
+		ClickOn ("CraftTab 2");
+		ClickOn ("CraftItem 2");
+		Assert.Equal ("ItemDetails Craft", Manager.LeftPanelString);
+		CraftingItemDetailsPrefab details = GameObject.FindWithTag ("CraftingItemDetailsPanel").GetComponent<CraftingItemDetailsPrefab> ();
+		Assert.Equal ("Wooden wall", details.NameText.GetComponent<GUIText> ().text);
+		Assert.Equal ("5 Log", Shown ("RecipeText 0"));
+		ClickOn ("AddQuantity");
+		ClickOn ("AddQuantity");
+		Assert.Equal ("2", details.CraftQuantityButton.GetComponent<GUIText> ().text);
+		Assert.Equal ("10 Log", Shown ("RecipeText 0"));
+		ClickOn ("CraftItemDetailsButton Craft");
+		Assert.Equal ("0;1;0", Slot (1));
+		Assert.StartsWith ("27;2;", ClientMemory.GetString ("CurrentCraftingItem"));
+		Assert.InRange (ClientMemory.GetInt ("CraftingFinishTime") - TimeFunctions.GetUnixTimestamp (), 5, 6);
+		Assert.Equal ("Inventory", Manager.LeftPanelString);
+		CraftingProgressPrefab progress = GameObject.FindWithTag ("CraftingProgressPanel").GetComponent<CraftingProgressPrefab> ();
+		Assert.Equal ("Wooden wall", progress.ItemNameCrafting.GetComponent<GUIText> ().text);
+		Assert.Equal ("2", progress.ItemAmountCrafting.GetComponent<GUIText> ().text);
+		Assert.False (progress.TakeButtonObject.activeSelf);
+		Assert.True (GameObject.Find ("GameCrafting").GetComponent<GameCraftingWidget> ().WidgetHolder.activeSelf);
+
+		FinishTimePasses ("CraftingFinishTime");
+		Host.Step ();
+		Assert.Equal (-1, ClientMemory.GetInt ("CraftingFinishTime"));
+		Assert.Equal ("Take", Label ("CraftingProgressPanel", "CraftTakeButton/Label"));
+		ClickOn ("CraftTakeButton");
+		Assert.StartsWith ("27;2;", Slot (1));
+		Assert.Contains ("Successfully took crafted 2 Wooden walls.", Chat ());
+		Assert.Equal (0, ClientMemory.GetInt ("CraftingFinishTime"));
+		Assert.True (GameObject.FindWithTag ("CraftPanel").GetComponent<CraftingPanelPrefab> ().CraftSelectionObject.activeSelf);
+		Assert.False (GameObject.Find ("GameCrafting").GetComponent<GameCraftingWidget> ().WidgetHolder.activeSelf);
 	}
 }
