@@ -536,4 +536,27 @@ public class InventoryTests : GameTest {
 		Assert.True (GameObject.FindWithTag ("CraftPanel").GetComponent<CraftingPanelPrefab> ().CraftSelectionObject.activeSelf);
 		Assert.False (GameObject.Find ("GameCrafting").GetComponent<GameCraftingWidget> ().WidgetHolder.activeSelf);
 	}
+
+	[Fact]
+	public void TheHudWidgetCountsDownARunningCraftAndTakesItOnlyOnceItIsDone () {
+		ClientMemory.Set ("CurrentCraftingItem", "140;2;0");
+		ClientMemory.Set ("CraftingFinishTime", TimeFunctions.GetUnixTimestamp () + 30);
+		ClientMemory.Set ("CraftingTotalTime", 60);
+		World ("");
+		GameCraftingWidget widget = GameObject.Find ("GameCrafting").GetComponent<GameCraftingWidget> ();
+		Assert.True (widget.WidgetHolder.activeSelf);
+		Assert.InRange (widget.ItemTimeLeftTextObject.GetComponent<GUIText> ().text, "00:00:29", "00:00:30");
+		Assert.Equal (0.5f * 0.01116925f, widget.PivotBarObject.transform.localScale.x, 3);
+		ClickOn ("CraftingWidgetTake");
+		Assert.Equal ("0;1;0", Slot (0));
+
+		FinishTimePasses ("CraftingFinishTime");
+		Host.Step ();
+		Assert.Equal ("Take  (F)", widget.TakeTextObject.GetComponent<GUIText> ().text);
+		ClickOn ("CraftingWidgetTake");
+		Assert.Equal ("140;2;0", Slot (0));
+		Assert.Contains ("Successfully took crafted 2 Cloth.", Chat ());
+		Assert.False (widget.WidgetHolder.activeSelf);
+		Assert.Equal ("", ClientMemory.GetString ("CurrentCraftingItem"));
+	}
 }
