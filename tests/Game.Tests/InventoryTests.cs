@@ -559,4 +559,40 @@ public class InventoryTests : GameTest {
 		Assert.False (widget.WidgetHolder.activeSelf);
 		Assert.Equal ("", ClientMemory.GetString ("CurrentCraftingItem"));
 	}
+
+	// ---------- I4 smithing ----------
+
+	[Fact]
+	public void TheAnvilOpensSmithingOnlyWithAHammerHeldAndASmithedPartIsTaken () {
+		World ("82;1;0,32;1;3000,22;2;0");
+		InFront ("Anvil_3", "Anvil", typeof (Anvil_Smith));
+		WeaponController.instance.TryInteract (true);
+		Assert.Contains ("You must be wearing a hammer to use this.", Chat ());
+		Assert.Equal ("", Manager.RightPanelString);
+
+		ClickOn ("ConstantCell 1");
+		Host.Wait (1f);
+		WeaponController.instance.TryInteract (true);
+		Assert.Equal ("32;1;2850", Slot (1));
+		Assert.Equal ("Smithing", Manager.RightPanelString);
+		Host.Step (2);
+		ClickOn ("SmithItem 1");
+		Assert.Equal ("ItemDetails Smith", Manager.LeftPanelString);
+		Assert.Equal ("Iron hammer head", GameObject.FindWithTag ("SmithingItemDetailsPanel").GetComponent<SmithingItemDetailsPrefab> ().NameText.GetComponent<GUIText> ().text);
+		Assert.Equal ("1 Iron ingot", Shown ("RecipeText 0"));
+		ClickOn ("SmithItemDetailsButton Smith");
+		Assert.Equal ("22;1;0", Slot (2));
+		Assert.InRange (ClientMemory.GetInt ("SmithingFinishTime") - TimeFunctions.GetUnixTimestamp (), 4, 5);
+		Assert.Equal ("Inventory", Manager.LeftPanelString);
+		Assert.False (GameObject.FindWithTag ("SmithingProgressPanel").GetComponent<SmithingProgressPrefab> ().TakeButtonObject.activeSelf);
+
+		FinishTimePasses ("SmithingFinishTime");
+		Host.Step ();
+		Assert.Equal ("Take", Label ("SmithingProgressPanel", "SmithTakeButton/Label"));
+		ClickOn ("SmithTakeButton");
+		Assert.Equal ("29;1;0", Slot (3));
+		Assert.Contains ("Successfully smithed 1 Iron hammer head.", Chat ());
+		Assert.Equal (0, ClientMemory.GetInt ("SmithingFinishTime"));
+		Assert.True (GameObject.FindWithTag ("SmithPanel").GetComponent<SmithingPanelPrefab> ().SmithSelectionObject.activeSelf);
+	}
 }
