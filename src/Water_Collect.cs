@@ -23,12 +23,12 @@ public class Water_Collect : MonoBehaviour {
             canWater = true;
         }
         Inventory_Item newItem = null;
-        // "Wooden bucket of water" also maps to a new filled bucket, for the refill branch below.
+        // "Wooden bucket of water" and "Waterskin" also map to a new filled one, for the refill branch below.
         if (interactI.ItemName == "Wooden bucket" || interactI.ItemName == "Wooden bucket of water")
         {
             newItem = new Inventory_WoodenBucketWater();
         }
-        else if (interactI.ItemName == "Empty waterskin")
+        else if (interactI.ItemName == "Empty waterskin" || interactI.ItemName == "Waterskin")
         {
             newItem = new Inventory_Waterskin();
         }

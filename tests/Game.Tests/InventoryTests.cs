@@ -317,6 +317,10 @@ public class InventoryTests : GameTest {
 		Assert.Equal ("ItemDetails InventoryRight", Manager.RightPanelString);
 		Assert.Equal ("Log", Shown ("ItemDetailsNameText"));
 		Assert.Equal ("5", Shown ("ItemDetailsAmountText"));
+		Click (Cell ("InventoryPanel", "LeftSidePanel", 1));
+		Assert.Equal ("Crafting", Manager.RightPanelString);
+		Click (Cell ("InventoryPanel", "LeftSidePanel", 1));
+		Assert.Equal ("Move", GameObject.FindWithTag ("ItemDetailsPanel").transform.Find ("ItemDetailsButton 0/Label").GetComponent<GUIText> ().text);
 		ClickOn ("ItemDetailsPanel", "ItemDetailsButton 0");
 		Assert.True (GameObject.FindWithTag ("InventoryPanel").GetComponent<PlayerInventoryPrefab> ().MovingCellsParent.activeSelf);
 		Click (Cell ("InventoryPanel", "LeftSidePanel", 2));
@@ -594,5 +598,56 @@ public class InventoryTests : GameTest {
 		Assert.Contains ("Successfully smithed 1 Iron hammer head.", Chat ());
 		Assert.Equal (0, ClientMemory.GetInt ("SmithingFinishTime"));
 		Assert.True (GameObject.FindWithTag ("SmithPanel").GetComponent<SmithingPanelPrefab> ().SmithSelectionObject.activeSelf);
+	}
+
+	// ---------- I5 stations ----------
+
+	[Fact]
+	public void TheForgeSmeltsTheHeldOreTheIngotIsTakenInItsWindowAndIsLostAfterIt () {
+		World ("21;2;0");
+		GameObject forge = InFront ("Forge_1", "Forge", typeof (Forge_Smelt));
+		WeaponController.instance.TryInteract (true);
+		Assert.Contains ("You started to smelt Iron ore..", Chat ());
+		Assert.Equal ("21;1;0", Slot (0));
+		Host.Wait (1.2f);
+		Assert.Contains ("Iron ore has been smelted.", Chat ());
+		WeaponController.instance.TryInteract (true);
+		Assert.Contains ("You take Iron ingot.", Chat ());
+		Assert.Equal ("22;1;0", Slot (1));
+		Assert.False (forge.GetComponent<Forge_Smelt> ().checkIfBusy ());
+
+		Host.Wait (1.1f);
+		WeaponController.instance.TryInteract (true);
+		Assert.Equal ("0;1;0", Slot (0));
+		Host.Wait (64f, 1f);
+		Assert.Contains ("Your Iron ore has melted.", Chat ());
+		Assert.False (forge.GetComponent<Forge_Smelt> ().checkIfBusy ());
+		Assert.Equal ("22;1;0", Slot (1));
+	}
+
+	[Fact]
+	public void TheFireCooksRawMeatAndWaterFillsABucketOrTopsUpAWaterskin () {
+		World ("12;1;0,42;1;0,129;1;3");
+		GameObject fire = InFront ("Fire_1", "Firepit", typeof (Fire_Cook));
+		WeaponController.instance.TryInteract (true);
+		Assert.Contains ("You started to heat Raw bear meat..", Chat ());
+		Assert.Equal ("0;1;0", Slot (0));
+		Host.Wait (1.2f);
+		WeaponController.instance.TryInteract (true);
+		Assert.Contains ("You take Cooked bear meat.", Chat ());
+		Assert.Equal ("13;1;0", Slot (0));
+
+		fire.transform.position = new Vector3 (0, 0, 20);
+		Host.Step (2);
+		InFront ("Daylight Water", "Daylight Water", typeof (Water_Collect));
+		ClickOn ("ConstantCell 1");
+		Host.Wait (1f);
+		WeaponController.instance.TryInteract (true);
+		Assert.Equal ("43;1;5", Slot (1));
+		Assert.Contains ("You collected water.", Chat ());
+		ClickOn ("ConstantCell 2");
+		Host.Wait (1f);
+		WeaponController.instance.TryInteract (true);
+		Assert.Equal ("129;1;15", Slot (2));
 	}
 }
