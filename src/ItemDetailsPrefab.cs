@@ -189,6 +189,8 @@ public class ItemDetailsPrefab : MonoBehaviour
 	private Inventory_Item GetInventoryItemFromPlayerPrefsString()
 	{
 		string itemName = ClientMemory.GetString("CurrentSelectedItemDetails");
+		// With nothing selected yet the details show the empty item.
+		if (itemName == string.Empty) itemName = "0";
 
 		List<Inventory_Item> itemDetailsItem = InventoryItemFunctions.ParseInventoryItemsFromString(itemName);
 

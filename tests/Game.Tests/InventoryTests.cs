@@ -303,6 +303,14 @@ public class InventoryTests : GameTest {
 	// ---------- I1 inventory ----------
 
 	[Fact]
+	public void DetailsOpenedWithNothingSelectedShowTheEmptyItem () {
+		World ("7;5;0");
+		Manager.ToggleWindowPanel (string.Empty, "ItemDetails InventoryRight", string.Empty, string.Empty);
+		Host.Step (2);
+		Assert.Equal (new Inventory_Empty ().ItemName, Shown ("ItemDetailsNameText"));
+	}
+
+	[Fact]
 	public void TheInventoryPanelShowsTheSlotsAndACellIsSelectedMergedIntoAnotherAndDropped () {
 		World ("3;1;1500,7;5;0,7;3;0");
 		ClickOn ("InventoryButton");
