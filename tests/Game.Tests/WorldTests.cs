@@ -1,0 +1,224 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The player in the world: move, interact, gather, eat and heal, hazards, animals (P1–P6).</summary>
+public class WorldTests : GameTest {
+
+	GameObject player, hit, manager, chat;
+	GameObject actionButton, takeButton, jumpButton, crouchButton, runButton;
+
+	/// <summary>The game scene (build index 3) as it holds the player: memory with the quick slots given,
+	/// network, menus, HUD with the chat, the quick-slot bar and the control panel, the controllers and
+	/// the player with its hand and the trigger in front of it. more adds objects to the same scene.</summary>
+	void World (Action more, params Inventory_Item[] slots) {
+		Host.RegisterScene ("Game", 3, delegate {
+			List<Inventory_Item> items = new List<Inventory_Item> ();
+			for (int i = 0; i < 16; i++) items.Add (i < slots.Length ? slots [i] : new Inventory_Empty ());
+			Make ("MEMORY", typeof (MultiplayerMemory)).GetComponent<MultiplayerMemory> ().PlayerInventory = InventoryItemFunctions.ParseInventoryItemsToString (items);
+			Make ("MULTIPLAYER", typeof (PhotonView), typeof (RpcHandler), typeof (GameNetworking)).GetComponent<PhotonView> ().viewID = 1;
+			manager = Make ("_Manager", typeof (MainMenuManager));
+			MainMenuManager m = manager.GetComponent<MainMenuManager> ();
+			m.AndroidController = new GameObject ("AndroidController"); m.PcController = new GameObject ("PcController");
+			m.MinimapObject = new GameObject ("MinimapHud"); m.coordsObject = new GameObject ("Coords"); m.chatObject = new GameObject ("ChatHud");
+			m.playerLeftText = new GameObject ("PlayersLeft"); m.timeLeftText = new GameObject ("TimeLeft");
+			m.StatsWindowPrefab = new GameObject ("StatsWindow");
+			Host.RegisterPrefab ("Prefabs/UI/StatsWindow", m.StatsWindowPrefab);
+			m.DeathScreenPrefab = new GameObject ("DeathWindow");
+			Host.RegisterPrefab ("Prefabs/UI/DeathWindow", m.DeathScreenPrefab);
+			Host.RegisterPrefab ("Prefabs/UI/InteractiveItemText", Make ("InteractiveItemText", typeof (TextMesh)));
+			Make ("GameController", typeof (GameController));
+			Make ("TopBarPanel", typeof (TopPanelEffect));
+			Make ("Minimap", typeof (Minimap));
+			Make ("_PlayerManager", typeof (Player));
+			Make ("EnemyStatUI", typeof (EnemyStatBar), typeof (TopPanelEnemyEffect));
+			Make ("ChatText", typeof (UnityEngine.UI.Text));
+			chat = Make ("ChatPanel", typeof (ChatPanelPrefab));
+			Make ("Main Camera", typeof (Camera), typeof (OrbitCamera)).tag = "MainCamera";
+			Make ("ScopeSelected", typeof (ScopeDisplayController)).GetComponent<ScopeDisplayController> ().ScopeDetailsHolder = new GameObject ("ScopeDetails");
+			ConsumeUI consume = Make ("ConsumeUI", typeof (ConsumeUI)).GetComponent<ConsumeUI> ();
+			consume.ConsumeHolder = new GameObject ("ConsumeHolder");
+			consume.ConsumeTimeLeftText = Text ("ConsumeTimeLeftText");
+			consume.PivotBarObject = new GameObject ("ConsumeBar");
+			ConstantInventory ();
+			actionButton = ControlButton ("ActionButtonImage", 0.9f);
+			takeButton = ControlButton ("SecondaryActionButtonImage", 0.8f);
+			jumpButton = ControlButton ("JumpButtonImage", 0.7f);
+			crouchButton = ControlButton ("CrouchButtonImage", 0.6f);
+			runButton = ControlButton ("RunButtonImage", 0.5f);
+			GameObject controllers = Make ("_Controllers", typeof (GunAmmoManager), typeof (WeaponController));
+			controllers.GetComponent<WeaponController> ().crosshairObject = new GameObject ("Crosshair");
+			player = Make ("Player1", typeof (CharacterController), typeof (Animator), typeof (ThirdPersonCharacter), typeof (ThirdPersonUserControl), typeof (PlayerDeath), typeof (PlayerCombat), typeof (PlayerFire));
+			player.tag = "Player";
+			new GameObject ("PlayerVisuals").transform.parent = player.transform;
+			GameObject hand = Make ("WeaponHolder", typeof (WeaponHolder));
+			hand.transform.parent = player.transform;
+			foreach (string model in new[] { "Stone Hatchet", "Stone Pickaxe", "Wooden bucket", "Wooden bucket of water" }) new GameObject (model).transform.parent = hand.transform;
+			hit = Make ("PlayerHitCollider", typeof (BoxCollider), typeof (PlayerHitColliderInteractionController));
+			hit.GetComponent<BoxCollider> ().isTrigger = true;
+			hit.transform.parent = player.transform;
+			hit.transform.localPosition = new Vector3 (0, 0, 1);
+			if (more != null) more ();
+		});
+		Host.LoadScene ("Game");
+		Host.Step (3);
+	}
+
+	static GameObject ControlButton (string name, float x) {
+		return Button (name, x, 0.1f, typeof (ControlPanelButtonEffect), typeof (ControlPanelActionButton));
+	}
+
+	/// <summary>The quick-slot bar: eight cells with their images, texts and health bars, and the large view.</summary>
+	static void ConstantInventory () {
+		ConstantInventoryPrefab bar = Make ("ConstantInventory", typeof (ConstantInventoryPrefab)).GetComponent<ConstantInventoryPrefab> ();
+		bar.SelectedItemBorder = new GameObject ("SelectedItemBorder");
+		bar.MainItemHealthBar = HealthBar ("MainItemHealthBar");
+		bar.itemHealthBars = new GameObject [8];
+		Make ("MainSelectedItemImage", typeof (GUITexture));
+		Text ("MainSelectedItemNameText");
+		for (int i = 0; i < 8; i++) {
+			new GameObject ("ConstantCell " + i);
+			Make ("ConstantCellImage" + i, typeof (GUITexture));
+			Text ("ConstantCellText" + i);
+			bar.itemHealthBars [i] = HealthBar ("CellHealth" + i);
+		}
+	}
+
+	static GameObject HealthBar (string name) {
+		GameObject bar = new GameObject (name);
+		new GameObject ("CellHealthBar").transform.parent = bar.transform;
+		return bar;
+	}
+
+	static Inventory_Item Slot (int cell) { return InventoryItemFunctions.GetInventoryItems (0) [cell]; }
+
+	string Chat { get { return chat.GetComponent<ChatPanelPrefab> ().chatBoxText.text; } }
+
+	/// <summary>Game seconds of walking forward at full input; returns the distance gone.</summary>
+	float Walk (float seconds) {
+		Vector3 from = player.transform.position;
+		Host.SetAxis ("Vertical", 1f);
+		Host.Wait (seconds);
+		Host.SetAxis ("Vertical", 0f);
+		return Vector3.Distance (from, player.transform.position);
+	}
+
+	// ---- P1 move ----
+
+	[Fact]
+	public void TheAxesWalkThePlayerAndTheRunCrouchAndJumpButtonsChangeTheMove () {
+		World (null);
+		Host.Wait (0.5f);
+		Assert.InRange (Walk (1f), 3.8f, 4.2f);
+		Assert.Equal (1f, player.GetComponent<Animator> ().GetFloat ("Forward"), 1);
+
+		Click (runButton);
+		Assert.InRange (Walk (1f), 1.8f, 2.2f);
+
+		Click (crouchButton);
+		Assert.True (player.GetComponent<ThirdPersonUserControl> ().IsCrouching);
+		Assert.InRange (Walk (1f), 0.9f, 1.1f);
+		Assert.True (player.GetComponent<Animator> ().GetBool ("Crouch"));
+
+		Host.Wait (0.3f);
+		Click (jumpButton);
+		Assert.False (player.GetComponent<ThirdPersonUserControl> ().IsCrouching);
+		Host.Wait (0.3f);
+		Assert.Equal (0f, player.transform.position.y);
+		Click (jumpButton);
+		Assert.True (player.transform.position.y > 0.5f, "y " + player.transform.position.y);
+		Assert.False (player.GetComponent<Animator> ().GetBool ("OnGround"));
+		Host.Wait (1f);
+		Assert.Equal (0f, player.transform.position.y);
+	}
+
+	[Fact]
+	public void AnOpenWindowStopsTheWalkAndTheControlButtons () {
+		World (null);
+		Host.Wait (0.5f);
+		manager.GetComponent<MainMenuManager> ().ToggleWindowPanel (string.Empty, string.Empty, "Stats", string.Empty);
+		Assert.True (player.GetComponent<ThirdPersonUserControl> ().IsAnyWindowOpen);
+		Assert.Equal (0f, Walk (1f));
+		Click (runButton);
+		Assert.True (player.GetComponent<ThirdPersonUserControl> ().IsRunning);
+		manager.GetComponent<MainMenuManager> ().ToggleWindowPanel (string.Empty, string.Empty, "Stats", string.Empty);
+		Assert.InRange (Walk (1f), 3.8f, 4.2f);
+	}
+
+	// ---- P2 interact ----
+
+	static GameObject Crate (string name, float z, params string[] loot) {
+		GameObject crate = Make (name, typeof (BoxCollider), typeof (AudioSource), typeof (InworldItem), typeof (Loot_Crate));
+		crate.GetComponent<InworldItem> ().ItemName = "Loot crate";
+		crate.GetComponent<Loot_Crate> ().itemsAndAmounts = new List<string> (loot);
+		crate.GetComponent<Loot_Crate> ().thisItemsAndAmounts = new List<string> ();
+		crate.transform.position = new Vector3 (0, 0, z);
+		return crate;
+	}
+
+	[Fact]
+	public void TheActionButtonTakesALootStackFromTheCrateInFront () {
+		GameObject crate = null;
+		World (delegate { crate = Crate ("Crate_1", 1.2f, "Apple;3", "Log;2"); });
+		Assert.Equal (crate, hit.GetComponent<PlayerHitColliderInteractionController> ().currentCollidingObject);
+		Assert.Equal ("ActionButtonImage_Interact", actionButton.name);
+		Host.Wait (1f);
+		Click (actionButton);
+		Assert.Equal ("Apple", Slot (0).ItemName);
+		Assert.Equal (3, (int)Slot (0).ItemAmount);
+		Assert.Contains ("You got 3 Apples.", Chat);
+		Host.Wait (1f);
+		Click (actionButton);
+		Assert.Equal ("Log", Slot (1).ItemName);
+		Assert.True (crate == null);
+		Assert.Equal ("ActionButtonImage_Use", actionButton.name);
+	}
+
+	[Fact]
+	public void TheActionButtonTurnsADoorAndTheTakeButtonPicksItUp () {
+		GameObject door = null;
+		World (delegate {
+			door = Make ("Door_1", typeof (BoxCollider), typeof (InworldItem), typeof (Door_Open), typeof (Door));
+			door.GetComponent<InworldItem> ().ItemName = "Wooden door";
+			door.transform.position = new Vector3 (0, 0, 1.2f);
+			door.transform.eulerAngles = new Vector3 (0, 30, 0);
+		}, new Inventory_StoneHatchet ());
+		Assert.Equal ("SecondaryActionButtonImage_Interact", takeButton.name);
+		Host.Wait (1f);
+		Click (actionButton);
+		Assert.Equal (120f, door.transform.eulerAngles.y, 1);
+		Host.Wait (1f);
+		Click (actionButton);
+		Assert.Equal (30f, door.transform.eulerAngles.y, 1);
+		Host.Wait (1f);
+		Click (takeButton);
+		Assert.True (door == null);
+		Assert.Equal ("Wooden door", Slot (1).ItemName);
+		Assert.Equal ("SecondaryActionButtonImage", takeButton.name);
+	}
+
+	[Fact]
+	public void WaterFillsAHeldBucketAndRefusesAnythingElse () {
+		GameObject water = null;
+		World (delegate {
+			water = Make ("Daylight Water", typeof (BoxCollider), typeof (InworldItem), typeof (Water_Collect));
+			water.GetComponent<InworldItem> ().ItemName = "Daylight Water";
+			water.transform.position = new Vector3 (0, 0, 1.2f);
+		}, new Inventory_WoodenBucket (), new Inventory_StoneHatchet ());
+		GameObject hand = GameObject.Find ("WeaponHolder");
+		Host.Wait (1f);
+		Click (actionButton);
+		Assert.Equal ("Wooden bucket of water", Slot (0).ItemName);
+		Assert.True (hand.transform.Find ("Wooden bucket of water").gameObject.activeSelf);
+		Assert.Contains ("You collected water.", Chat);
+		Host.Wait (1f);
+		Click (actionButton);
+		Assert.Contains ("This is already full.", Chat);
+		GameObject.Find ("ConstantInventory").GetComponent<ConstantInventoryPrefab> ().SetNewCellActive (1);
+		Host.Wait (1f);
+		Click (actionButton);
+		Assert.Contains ("You must be wearing a bucket to use this.", Chat);
+		Assert.Equal ("Stone Hatchet", Slot (1).ItemName);
+	}
+}
