@@ -221,4 +221,133 @@ public class WorldTests : GameTest {
 		Assert.Contains ("You must be wearing a bucket to use this.", Chat);
 		Assert.Equal ("Stone Hatchet", Slot (1).ItemName);
 	}
+
+	// ---- P3 gather ----
+
+	static GameObject Resource (string name, string tag, Type kind) {
+		GameObject thing = Make (name, typeof (BoxCollider), typeof (AudioSource), kind);
+		thing.tag = tag;
+		thing.transform.position = new Vector3 (0, 0, 1.2f);
+		return thing;
+	}
+
+	/// <summary>Presses the action button and lets the swing (the held tool's fireTime) end.</summary>
+	void Swing () {
+		Click (actionButton);
+		Host.Wait ((float)WeaponController.instance.CurrentItem.fireTime);
+	}
+
+	[Fact]
+	public void SwingingAHatchetAtATreeAddsLogsAndWearsTheHatchet () {
+		World (delegate { Resource ("Tree_1", "tree", typeof (Tree)); }, new Inventory_StoneHatchet ());
+		Assert.Equal ("ActionButtonImage_Use", actionButton.name);
+		UnityEngine.Random.seed = 1;
+		for (int i = 0; i < 6; i++) Swing ();
+		Assert.Equal (3000 - 6 * 30, Slot (0).CurrentHealth);
+		Assert.Equal ("Log", Slot (1).ItemName);
+		Assert.True (Slot (1).ItemAmount > 0);
+		Assert.Contains (" wood!", Chat);
+	}
+
+	[Fact]
+	public void APickaxeMinesARockOfItsKindWhileAHatchetAndObsidianWithoutSteelGiveNothing () {
+		GameObject rock = null;
+		World (delegate { rock = Resource ("Rock_1", "rock", typeof (Rock)); }, new Inventory_StonePickaxe (), new Inventory_StoneHatchet ());
+		rock.GetComponent<Rock> ().typeOfResource = "coal";
+		Swing ();
+		Assert.Equal ("Coal", Slot (2).ItemName);
+		Assert.Equal (2970, Slot (0).CurrentHealth);
+
+		rock.GetComponent<Rock> ().typeOfResource = "obsidian";
+		Swing ();
+		Assert.Contains ("You need to use steel to mine this.", Chat);
+		Assert.Equal ("empty", Slot (3).ItemName);
+
+		GameObject.Find ("ConstantInventory").GetComponent<ConstantInventoryPrefab> ().SetNewCellActive (1);
+		rock.GetComponent<Rock> ().typeOfResource = "coal";
+		int coal = (int)Slot (2).ItemAmount;
+		Swing ();
+		Assert.Equal (coal, (int)Slot (2).ItemAmount);
+		Assert.Equal (3000, Slot (1).CurrentHealth);
+	}
+
+	// ---- P4 eat, drink, heal ----
+
+	static Inventory_Item Stack (Inventory_Item item, int amount) {
+		item.ItemAmount = amount;
+		return item;
+	}
+
+	void Select (int cell) {
+		GameObject.Find ("ConstantInventory").GetComponent<ConstantInventoryPrefab> ().SetNewCellActive (cell);
+	}
+
+	[Fact]
+	public void EatingAnAppleAndDrinkingABucketOfWaterFeedThePlayerAndUseOneOfEach () {
+		World (null, Stack (new Inventory_Apple (), 3), new Inventory_WoodenBucketWater ());
+		PlayerFunctions.AddPlayerHunger (-50);
+		PlayerFunctions.AddPlayerThirst (-50);
+		PlayerFunctions.AddPlayerStamina (-50);
+		Host.Wait (0.5f);
+		Click (actionButton);
+		Assert.Equal (53, PlayerFunctions.GetPlayerHunger ());
+		Assert.InRange (PlayerFunctions.GetPlayerStamina (), 59, 61);
+		Assert.Equal (2, (int)Slot (0).ItemAmount);
+		Assert.Contains ("You consumed Apple.", Chat);
+
+		Select (1);
+		Host.Wait (1f);
+		Click (actionButton);
+		Assert.Equal (70, PlayerFunctions.GetPlayerThirst ());
+		Assert.Equal (4, Slot (1).CurrentHealth);
+		Assert.Contains ("You consumed water.", Chat);
+	}
+
+	[Fact]
+	public void AFirstAidKitHealsWhenItsTimeIsUpAndPainkillersRegenerateHealth () {
+		World (null, Stack (new Inventory_FirstAidKit (), 2), new Inventory_Painkillers ());
+		GameObject holder = GameObject.Find ("ConsumeUI").GetComponent<ConsumeUI> ().ConsumeHolder;
+		PlayerFunctions.AddPlayerHealth (-80);
+		Host.Wait (0.5f);
+		Click (actionButton);
+		Assert.True (holder.activeSelf);
+		Host.Wait (6f);
+		Assert.Equal (20, PlayerFunctions.GetPlayerHealth ());
+		Host.Wait (1f);
+		Assert.Equal (90, PlayerFunctions.GetPlayerHealth ());
+		Assert.Equal (1, (int)Slot (0).ItemAmount);
+		Assert.False (holder.activeSelf);
+		Assert.Equal ("0", GameObject.Find ("ConsumeTimeLeftText").GetComponent<GUIText> ().text);
+
+		Select (1);
+		Host.Wait (1f);
+		Click (actionButton);
+		Host.Wait (3f);
+		Assert.Equal ("empty", Slot (1).ItemName);
+		Assert.Contains ("You used some Painkillers!", Chat);
+		Host.Wait (10f);
+		Assert.Equal (91, PlayerFunctions.GetPlayerHealth ());
+	}
+
+	[Fact]
+	public void WalkingAwayOrTheCancelButtonStopsAHeal () {
+		GameObject cancel = null;
+		World (delegate { cancel = Button ("ConsumeCancelButton", 0.5f, 0.5f, typeof (ButtonEffect), typeof (ConsumeCancelButton)); }, Stack (new Inventory_FirstAidKit (), 2));
+		GameObject holder = GameObject.Find ("ConsumeUI").GetComponent<ConsumeUI> ().ConsumeHolder;
+		PlayerFunctions.AddPlayerHealth (-50);
+		Host.Wait (0.5f);
+		Click (actionButton);
+		Walk (1f);
+		Assert.False (holder.activeSelf);
+		Host.Wait (7f);
+		Assert.Equal (50, PlayerFunctions.GetPlayerHealth ());
+
+		Click (actionButton);
+		Assert.True (holder.activeSelf);
+		Click (cancel);
+		Assert.False (holder.activeSelf);
+		Host.Wait (7f);
+		Assert.Equal (50, PlayerFunctions.GetPlayerHealth ());
+		Assert.Equal (2, (int)Slot (0).ItemAmount);
+	}
 }
