@@ -17,10 +17,10 @@ public class WaterCollision : MonoBehaviour {
 			{
 				//no longer on fire:
 				_collider.GetComponent<PlayerFire>().StopFire();
-			}
 
-			//only hit cooldown once:
-			lastTime = Time.time + 2f;
+				//only hit cooldown once:
+				lastTime = Time.time + 2f;
+			}
 		}
 
 	}

@@ -350,4 +350,122 @@ public class WorldTests : GameTest {
 		Assert.Equal (50, PlayerFunctions.GetPlayerHealth ());
 		Assert.Equal (2, (int)Slot (0).ItemAmount);
 	}
+
+	// ---- P5 hazards ----
+
+	static GameObject Trigger (string name, Vector3 at, Vector3 size, params Type[] components) {
+		GameObject zone = Make (name, typeof (BoxCollider));
+		zone.GetComponent<BoxCollider> ().isTrigger = true;
+		zone.GetComponent<BoxCollider> ().size = size;
+		zone.transform.position = at;
+		foreach (Type t in components) zone.AddComponent (t);
+		return zone;
+	}
+
+	[Fact]
+	public void TheCaveTeleporterTakesThePlayerIntoTheRadiatedCaveAndBackOut () {
+		GameObject world = null, cave = null, camLight = null;
+		AmbienceSoundManager ambience = null;
+		AudioClip caveSound = new AudioClip (), worldSound = new AudioClip ();
+		World (delegate {
+			ambience = Make ("EffectsSoundManager", typeof (AudioSource), typeof (AmbienceSoundManager)).GetComponent<AmbienceSoundManager> ();
+			ambience.WorldAmbienceSound = worldSound;
+			ambience.CaveAmbienceSound = caveSound;
+			world = new GameObject ("WORLD");
+			cave = new GameObject ("CAVE");
+			camLight = new GameObject ("CamLight");
+			camLight.SetActive (false);
+			GameObject radiation = Make ("CAVE RADIATION", typeof (CaveRadiation));
+			radiation.GetComponent<CaveRadiation> ().CamLight = camLight;
+			radiation.GetComponent<CaveRadiation> ().RadFogColor = Color.green;
+			radiation.transform.parent = cave.transform;
+			CaveTeleporter way = Trigger ("CaveEntrance", new Vector3 (0, 0, 5), new Vector3 (4, 2, 1), typeof (CaveTeleporter)).GetComponent<CaveTeleporter> ();
+			way.TeleportToLocation = new Vector3 (100, 0, 100);
+			way.YawDifference = 90f;
+			way.WorldParent = world; way.CaveParent = cave;
+			way.transform.parent = world.transform;
+			way = Trigger ("CaveExit", new Vector3 (105, 0, 100), new Vector3 (1, 2, 4), typeof (CaveTeleporter)).GetComponent<CaveTeleporter> ();
+			way.TeleportToLocation = new Vector3 (0, 0, -5);
+			way.TeleportingToCave = false;
+			way.NormalFogColor = Color.gray;
+			way.WorldParent = world; way.CaveParent = cave;
+			way.transform.parent = cave.transform;
+			cave.SetActive (false);
+		});
+		Assert.Same (worldSound, ambience.GetComponent<AudioSource> ().clip);
+		Walk (1.1f);
+		Assert.True (Vector3.Distance (new Vector3 (100, 0, 100), player.transform.position) < 0.5f, "at " + player.transform.position);
+		Assert.True (cave.activeSelf);
+		Assert.False (world.activeSelf);
+		Assert.True (camLight.activeSelf);
+		Assert.Equal (Color.green, RenderSettings.fogColor);
+		Assert.Same (caveSound, ambience.GetComponent<AudioSource> ().clip);
+		Assert.True (MultiplayerMemory.instance.IsInCave);
+		Assert.True (PlayerPrefsX.GetBool ("IsInCave"));
+		Assert.Contains ("Entering cave.", Chat);
+		Assert.Equal (90f, GameObject.Find ("Main Camera").GetComponent<OrbitCamera> ().GetYaw (), 1);
+
+		Host.Wait (9.5f);
+		Assert.Equal (99, PlayerFunctions.GetPlayerRadiation ());
+		Assert.Equal (100, PlayerFunctions.GetPlayerHealth ());
+
+		Walk (1f);
+		Assert.True (Vector3.Distance (new Vector3 (0, 0, -5), player.transform.position) < 1f, "at " + player.transform.position);
+		Assert.True (world.activeSelf);
+		Assert.False (cave.activeSelf);
+		Assert.False (camLight.activeSelf);
+		Assert.Equal (Color.gray, RenderSettings.fogColor);
+		Assert.Same (worldSound, ambience.GetComponent<AudioSource> ().clip);
+		Assert.False (GameObject.Find ("_PlayerManager").GetComponent<Player> ().IsInRadiation);
+		Assert.False (PlayerPrefsX.GetBool ("IsInCave"));
+	}
+
+	[Fact]
+	public void RadiationHurtsOnceTheProtectionIsGone () {
+		World (delegate {
+			Make ("EffectsSoundManager", typeof (AmbienceSoundManager));
+			Make ("CAVE RADIATION", typeof (CaveRadiation)).GetComponent<CaveRadiation> ().CamLight = new GameObject ("CamLight");
+		});
+		Assert.True (GameObject.Find ("_PlayerManager").GetComponent<Player> ().IsInRadiation);
+		PlayerFunctions.AddPlayerRadiation (-99);
+		Host.Wait (9f);
+		Assert.Equal (0, PlayerFunctions.GetPlayerRadiation ());
+		Assert.Equal (90, PlayerFunctions.GetPlayerHealth ());
+		Host.Wait (9f);
+		Assert.Equal (80, PlayerFunctions.GetPlayerHealth ());
+	}
+
+	[Fact]
+	public void FallingOntoTheDeathFloorKillsThePlayerOnce () {
+		World (delegate { Trigger ("DeathFloor", new Vector3 (0, 0, 3), new Vector3 (4, 1, 1), typeof (DeathFloor)).GetComponent<DeathFloor> ().DontLoseInventory = true; });
+		Walk (1f);
+		Assert.Equal (-10, PlayerFunctions.GetPlayerHealth ());
+		Assert.Equal ("Death", manager.GetComponent<MainMenuManager> ().WindowString);
+		Assert.Equal ("falling", PhotonNetwork.player.CustomProperties ["KilledBy"]);
+		Assert.Equal (1, PlayerPrefs.GetInt ("DontLoseInventory"));
+		player.transform.position = Vector3.zero;
+		Host.Step (2);
+		player.transform.position = new Vector3 (0, 0, 3);
+		Host.Step (2);
+		Assert.Equal (-10, PlayerFunctions.GetPlayerHealth ());
+	}
+
+	[Fact]
+	public void FireSetsThePlayerBurningUntilWaterPutsItOut () {
+		World (delegate {
+			Trigger ("Campfire", new Vector3 (0, 0, 2), new Vector3 (1, 1, 1), typeof (FireCollision));
+			Trigger ("Pond", new Vector3 (0, 0, 8), new Vector3 (4, 1, 1), typeof (WaterCollision));
+		});
+		Walk (0.5f);
+		Assert.True (player.GetComponent<PlayerFire> ().IsOnFire);
+		Assert.Contains ("You are on fire!", Chat);
+		Host.Wait (1.1f);
+		Assert.Equal (97, PlayerFunctions.GetPlayerHealth ());
+		Walk (1.5f);
+		Assert.False (player.GetComponent<PlayerFire> ().IsOnFire);
+		Assert.Contains ("The fire is out.", Chat);
+		int health = PlayerFunctions.GetPlayerHealth ();
+		Host.Wait (3f);
+		Assert.Equal (health, PlayerFunctions.GetPlayerHealth ());
+	}
 }
