@@ -51,6 +51,7 @@ public class WorldTests : GameTest {
 			controllers.GetComponent<WeaponController> ().crosshairObject = new GameObject ("Crosshair");
 			player = Make ("Player1", typeof (CharacterController), typeof (Animator), typeof (ThirdPersonCharacter), typeof (ThirdPersonUserControl), typeof (PlayerDeath), typeof (PlayerCombat), typeof (PlayerFire));
 			player.tag = "Player";
+			player.GetComponent<CharacterController> ().center = new Vector3 (0, 1, 0);
 			new GameObject ("PlayerVisuals").transform.parent = player.transform;
 			GameObject hand = Make ("WeaponHolder", typeof (WeaponHolder));
 			hand.transform.parent = player.transform;
@@ -467,5 +468,105 @@ public class WorldTests : GameTest {
 		int health = PlayerFunctions.GetPlayerHealth ();
 		Host.Wait (3f);
 		Assert.Equal (health, PlayerFunctions.GetPlayerHealth ());
+	}
+
+	// ---- P6 animals ----
+
+	/// <summary>An animal as its prefab holds it: a short body, its animations, a switched-off agent and loot,
+	/// and a wide view trigger on the Ignore Raycast layer. It leaves spawnerPrefab where it dies.</summary>
+	static GameObject Animal (string name, AnimalBrain.ChaseFleeTypes agro, Vector3 at, GameObject spawnerPrefab, params string[] loot) {
+		GameObject animal = Make (name, typeof (CharacterController), typeof (Animation), typeof (UnityEngine.AI.NavMeshAgent), typeof (InworldItem), typeof (AnimalLoot), typeof (AnimalBrain));
+		animal.tag = "animal";
+		animal.transform.position = at;
+		animal.GetComponent<CharacterController> ().height = 0.8f;
+		animal.GetComponent<CharacterController> ().center = new Vector3 (0, 0.4f, 0);
+		animal.GetComponent<UnityEngine.AI.NavMeshAgent> ().enabled = false;
+		animal.GetComponent<AnimalLoot> ().enabled = false;
+		animal.GetComponent<AnimalLoot> ().ItemsAndAmounts.AddRange (loot);
+		animal.GetComponent<InworldItem> ().ItemName = name;
+		AnimalBrain brain = animal.GetComponent<AnimalBrain> ();
+		brain.AgroType = agro;
+		brain.AnimalName = name;
+		brain.AnimalRespawnName = "Spawned_" + name;
+		brain.AnimalSpawner = spawnerPrefab;
+		brain.IdleAnimations.Add ("idle");
+		brain.AttackAnimations.Add ("bite");
+		brain.WalkAnimation = "walk"; brain.RunAnimation = "run"; brain.DeathAnimation = "die";
+		GameObject view = Make ("View", typeof (SphereCollider), typeof (AnimalView));
+		view.layer = 2;
+		view.GetComponent<SphereCollider> ().isTrigger = true;
+		view.GetComponent<SphereCollider> ().radius = 10f;
+		view.transform.parent = animal.transform;
+		view.transform.localPosition = Vector3.zero;
+		return animal;
+	}
+
+	static GameObject SpawnerPrefab (float delay) {
+		GameObject prefab = Make ("AnimalSpawner", typeof (AnimalSpawner));
+		prefab.GetComponent<AnimalSpawner> ().RespawnDelay = delay;
+		Host.RegisterPrefab ("Prefabs/Animals/AnimalSpawner", prefab);
+		return prefab;
+	}
+
+	[Fact]
+	public void AWolfThatSeesThePlayerChasesAndBitesAndDeadLeavesItsLootAndARespawner () {
+		GameObject wolf = null;
+		UnityEngine.Random.seed = 2;
+		World (delegate {
+			wolf = Animal ("Wolf", AnimalBrain.ChaseFleeTypes.ChaseAttackWhenSee, new Vector3 (0, 0, 8), SpawnerPrefab (20f), "Wolf skin;1;Sharp");
+			Host.RegisterPrefab ("Prefabs/Animals/Spawned_Wolf", new GameObject ("WolfPrefab"));
+			new GameObject ("AnimalSpawners");
+		}, new Inventory_StoneHatchet ());
+		AnimalBrain brain = wolf.GetComponent<AnimalBrain> ();
+		Host.Wait (4f);
+		Assert.Equal (AnimalBrain.CurrentStates.Attack, brain.CurrentState);
+		Assert.Equal ("bite", wolf.GetComponent<Animation> ().playing);
+		Assert.InRange (PlayerFunctions.GetPlayerHealth (), 80, 95);
+
+		Assert.True (brain.GetHit (150) < 1);
+		Host.Step ();
+		Assert.Equal ("die", wolf.GetComponent<Animation> ().playing);
+		Assert.False (brain.enabled);
+		Assert.True (wolf.GetComponent<AnimalLoot> ().enabled);
+		Transform spawner = GameObject.Find ("AnimalSpawners").transform.GetChild (0);
+		Assert.Equal ("Spawned_Wolf", spawner.GetComponent<AnimalSpawner> ().AnimalToRespawn);
+
+		Assert.Equal (wolf, hit.GetComponent<PlayerHitColliderInteractionController> ().currentCollidingObject);
+		Host.Wait (1f);
+		Click (actionButton);
+		Assert.Equal ("Wolf skin", Slot (1).ItemName);
+		Assert.Equal ("InactiveResource", wolf.tag);
+
+		Host.Wait (20f);
+		Assert.NotNull (GameObject.Find ("Spawned_Wolf"));
+		Assert.True (spawner == null);
+	}
+
+	[Fact]
+	public void ADeerFleesOnSightWhileABoarOnlyChargesOnceHitAndAWallHidesThePlayer () {
+		GameObject deer = null, boar = null, wolf = null;
+		UnityEngine.Random.seed = 3;
+		World (delegate {
+			deer = Animal ("Deer", AnimalBrain.ChaseFleeTypes.Flee, new Vector3 (8, 0, 0), null);
+			boar = Animal ("Boar", AnimalBrain.ChaseFleeTypes.ChaseAttackWhenHit, new Vector3 (-8, 0, 0), null);
+			wolf = Animal ("Wolf", AnimalBrain.ChaseFleeTypes.ChaseAttackWhenSee, new Vector3 (0, 0, -7), null);
+			wolf.transform.eulerAngles = new Vector3 (0, 180, 0);
+			Make ("Wall", typeof (BoxCollider)).GetComponent<BoxCollider> ().size = new Vector3 (6, 4, 0.5f);
+			GameObject.Find ("Wall").transform.position = new Vector3 (0, 1, -3);
+		});
+		Host.Wait (2f);
+		Assert.Equal (AnimalBrain.CurrentStates.Flee, deer.GetComponent<AnimalBrain> ().CurrentState);
+		Assert.Equal ("run", deer.GetComponent<Animation> ().playing);
+		Assert.True (deer.transform.position.magnitude > 12f, "deer at " + deer.transform.position);
+		AnimalBrain.CurrentStates[] calm = { AnimalBrain.CurrentStates.Idle, AnimalBrain.CurrentStates.Roam };
+		Assert.Contains (boar.GetComponent<AnimalBrain> ().CurrentState, calm);
+		Assert.Contains (wolf.GetComponent<AnimalBrain> ().CurrentState, calm);
+		Assert.Equal (100, PlayerFunctions.GetPlayerHealth ());
+
+		boar.GetComponent<AnimalBrain> ().GetHit (10);
+		Assert.Equal (AnimalBrain.CurrentStates.Chase, boar.GetComponent<AnimalBrain> ().CurrentState);
+		Host.Wait (4f);
+		Assert.Equal (AnimalBrain.CurrentStates.Attack, boar.GetComponent<AnimalBrain> ().CurrentState);
+		Assert.True (PlayerFunctions.GetPlayerHealth () < 100);
 	}
 }
