@@ -53,8 +53,7 @@ public class AnimalObstacle : MonoBehaviour {
     }
 
     void FixedUpdate() {
-        // RotateAnimal is only called when isDebugLogging is also set.
-        if (isColliding == true && isDebugLogging) {
+        if (isColliding == true) {
             myBrain.RotateAnimal();
         }
     }

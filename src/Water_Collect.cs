@@ -28,7 +28,7 @@ public class Water_Collect : MonoBehaviour {
         {
             newItem = new Inventory_WoodenBucketWater();
         }
-        else if (interactI.ItemName == "Empty waterskin")
+        else if (interactI.ItemName == "Empty waterskin" || interactI.ItemName == "Waterskin")
         {
             newItem = new Inventory_Waterskin();
         }

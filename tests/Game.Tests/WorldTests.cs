@@ -33,6 +33,7 @@ public class WorldTests : GameTest {
 			Make ("Minimap", typeof (Minimap));
 			Make ("_PlayerManager", typeof (Player));
 			Make ("EnemyStatUI", typeof (EnemyStatBar), typeof (TopPanelEnemyEffect));
+			new GameObject ("HungerBar").transform.localScale = Vector3.one;
 			Make ("ChatText", typeof (UnityEngine.UI.Text));
 			chat = Make ("ChatPanel", typeof (ChatPanelPrefab));
 			Make ("Main Camera", typeof (Camera), typeof (OrbitCamera)).tag = "MainCamera";
@@ -92,7 +93,22 @@ public class WorldTests : GameTest {
 		return bar;
 	}
 
+	static Inventory_Item Stack (Inventory_Item item, int amount) {
+		item.ItemAmount = amount;
+		return item;
+	}
+
+	static Inventory_Item Worn (Inventory_Item item, int health) {
+		item.CurrentHealth = health;
+		return item;
+	}
+
 	static Inventory_Item Slot (int cell) { return InventoryItemFunctions.GetInventoryItems (0) [cell]; }
+
+	/// <summary>Picks a quick-slot cell as a press on it does.</summary>
+	static void Select (int cell) {
+		GameObject.Find ("ConstantInventory").GetComponent<ConstantInventoryPrefab> ().SetNewCellActive (cell);
+	}
 
 	string Chat { get { return chat.GetComponent<ChatPanelPrefab> ().chatBoxText.text; } }
 
@@ -164,6 +180,7 @@ public class WorldTests : GameTest {
 		World (delegate { crate = Crate ("Crate_1", 1.2f, "Apple;3", "Log;2"); });
 		Assert.Equal (crate, hit.GetComponent<PlayerHitColliderInteractionController> ().currentCollidingObject);
 		Assert.Equal ("ActionButtonImage_Interact", actionButton.name);
+		Assert.NotNull (crate.transform.Find ("InteractiveItemText(Clone)"));
 		Host.Wait (1f);
 		Click (actionButton);
 		Assert.Equal ("Apple", Slot (0).ItemName);
@@ -206,7 +223,7 @@ public class WorldTests : GameTest {
 			water = Make ("Daylight Water", typeof (BoxCollider), typeof (InworldItem), typeof (Water_Collect));
 			water.GetComponent<InworldItem> ().ItemName = "Daylight Water";
 			water.transform.position = new Vector3 (0, 0, 1.2f);
-		}, new Inventory_WoodenBucket (), new Inventory_StoneHatchet ());
+		}, new Inventory_WoodenBucket (), new Inventory_StoneHatchet (), Worn (new Inventory_Waterskin (), 4));
 		GameObject hand = GameObject.Find ("WeaponHolder");
 		Host.Wait (1f);
 		Click (actionButton);
@@ -216,11 +233,16 @@ public class WorldTests : GameTest {
 		Host.Wait (1f);
 		Click (actionButton);
 		Assert.Contains ("This is already full.", Chat);
-		GameObject.Find ("ConstantInventory").GetComponent<ConstantInventoryPrefab> ().SetNewCellActive (1);
+		Select (1);
 		Host.Wait (1f);
 		Click (actionButton);
 		Assert.Contains ("You must be wearing a bucket to use this.", Chat);
 		Assert.Equal ("Stone Hatchet", Slot (1).ItemName);
+		Select (2);
+		Host.Wait (1f);
+		Click (actionButton);
+		Assert.Equal ("Waterskin", Slot (2).ItemName);
+		Assert.Equal (15, Slot (2).CurrentHealth);
 	}
 
 	// ---- P3 gather ----
@@ -264,7 +286,7 @@ public class WorldTests : GameTest {
 		Assert.Contains ("You need to use steel to mine this.", Chat);
 		Assert.Equal ("empty", Slot (3).ItemName);
 
-		GameObject.Find ("ConstantInventory").GetComponent<ConstantInventoryPrefab> ().SetNewCellActive (1);
+		Select (1);
 		rock.GetComponent<Rock> ().typeOfResource = "coal";
 		int coal = (int)Slot (2).ItemAmount;
 		Swing ();
@@ -273,15 +295,6 @@ public class WorldTests : GameTest {
 	}
 
 	// ---- P4 eat, drink, heal ----
-
-	static Inventory_Item Stack (Inventory_Item item, int amount) {
-		item.ItemAmount = amount;
-		return item;
-	}
-
-	void Select (int cell) {
-		GameObject.Find ("ConstantInventory").GetComponent<ConstantInventoryPrefab> ().SetNewCellActive (cell);
-	}
 
 	[Fact]
 	public void EatingAnAppleAndDrinkingABucketOfWaterFeedThePlayerAndUseOneOfEach () {
@@ -292,6 +305,7 @@ public class WorldTests : GameTest {
 		Host.Wait (0.5f);
 		Click (actionButton);
 		Assert.Equal (53, PlayerFunctions.GetPlayerHunger ());
+		Assert.Equal (0.53f * 0.0491675f, GameObject.Find ("HungerBar").transform.localScale.x, 4);
 		Assert.InRange (PlayerFunctions.GetPlayerStamina (), 59, 61);
 		Assert.Equal (2, (int)Slot (0).ItemAmount);
 		Assert.Contains ("You consumed Apple.", Chat);
@@ -312,7 +326,9 @@ public class WorldTests : GameTest {
 		Host.Wait (0.5f);
 		Click (actionButton);
 		Assert.True (holder.activeSelf);
-		Host.Wait (6f);
+		Host.Wait (3f);
+		Assert.InRange (float.Parse (GameObject.Find ("ConsumeTimeLeftText").GetComponent<GUIText> ().text), 3.5f, 4f);
+		Host.Wait (3f);
 		Assert.Equal (20, PlayerFunctions.GetPlayerHealth ());
 		Host.Wait (1f);
 		Assert.Equal (90, PlayerFunctions.GetPlayerHealth ());
@@ -568,5 +584,31 @@ public class WorldTests : GameTest {
 		Host.Wait (4f);
 		Assert.Equal (AnimalBrain.CurrentStates.Attack, boar.GetComponent<AnimalBrain> ().CurrentState);
 		Assert.True (PlayerFunctions.GetPlayerHealth () < 100);
+	}
+
+	[Fact]
+	public void ARoamingAnimalTurnsAroundAtARockInItsWay () {
+		GameObject boar = null, rock = null;
+		UnityEngine.Random.seed = 1;
+		World (delegate {
+			boar = Animal ("Boar", AnimalBrain.ChaseFleeTypes.ChaseAttackWhenHit, new Vector3 (0, 0, 50), null);
+			boar.transform.GetChild (0).GetComponent<SphereCollider> ().radius = 0.1f;
+			GameObject feeler = Make ("Feeler", typeof (BoxCollider), typeof (AnimalObstacle));
+			feeler.GetComponent<BoxCollider> ().isTrigger = true;
+			feeler.GetComponent<BoxCollider> ().size = new Vector3 (0.6f, 0.6f, 0.6f);
+			feeler.transform.parent = boar.transform;
+			feeler.transform.localPosition = new Vector3 (0, 0.4f, 1f);
+			rock = Make ("Rock_1", typeof (BoxCollider));
+			rock.tag = "rock";
+			rock.transform.position = new Vector3 (0, 0, -100);
+		});
+		Assert.Equal (AnimalBrain.CurrentStates.Roam, boar.GetComponent<AnimalBrain> ().CurrentState);
+		float yaw = boar.transform.eulerAngles.y;
+		rock.transform.position = boar.transform.position + boar.transform.forward * 1.6f;
+		Host.Step (3);
+		Assert.Equal (180f, Mathf.Abs (Mathf.DeltaAngle (yaw, boar.transform.eulerAngles.y)), 1);
+		float near = Vector3.Distance (rock.transform.position, boar.transform.position);
+		Host.Wait (0.5f);
+		Assert.True (Vector3.Distance (rock.transform.position, boar.transform.position) > near + 2f);
 	}
 }
