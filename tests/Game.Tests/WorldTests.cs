@@ -567,8 +567,9 @@ public class WorldTests : GameTest {
 			boar = Animal ("Boar", AnimalBrain.ChaseFleeTypes.ChaseAttackWhenHit, new Vector3 (-8, 0, 0), null);
 			wolf = Animal ("Wolf", AnimalBrain.ChaseFleeTypes.ChaseAttackWhenSee, new Vector3 (0, 0, -7), null);
 			wolf.transform.eulerAngles = new Vector3 (0, 180, 0);
-			Make ("Wall", typeof (BoxCollider)).GetComponent<BoxCollider> ().size = new Vector3 (6, 4, 0.5f);
-			GameObject.Find ("Wall").transform.position = new Vector3 (0, 1, -3);
+			GameObject wall = Make ("Wall", typeof (BoxCollider));
+			wall.GetComponent<BoxCollider> ().size = new Vector3 (6, 4, 0.5f);
+			wall.transform.position = new Vector3 (0, 1, -3);
 		});
 		Host.Wait (2f);
 		Assert.Equal (AnimalBrain.CurrentStates.Flee, deer.GetComponent<AnimalBrain> ().CurrentState);
