@@ -488,7 +488,7 @@ public static class PhotonNetwork {
 		PhotonView[] goViews = go.GetComponentsInChildren<PhotonView> (true);
 		foreach (PhotonView v in goViews) RegisterView (v);
 		instantiated.Add (go);
-		Send (go.GetComponentsInChildren<UnityEngine.MonoBehaviour> (true), "OnPhotonInstantiate", true, new PhotonMessageInfo (localPlayer, time, goViews [0]));
+		go.BroadcastMessage ("OnPhotonInstantiate", new PhotonMessageInfo (localPlayer, time, goViews [0]), SendMessageOptions.DontRequireReceiver);
 		return go;
 	}
 
@@ -551,29 +551,10 @@ public static class PhotonNetwork {
 
 	internal static void ClearPending () { pending.Clear (); }
 
-	/// <summary>As PUN's SendMonoMessage: one value is passed as it is, several as an object[].</summary>
+	/// <summary>As PUN's SendMonoMessage, to every script on an active object through the engine's own message
+	/// dispatch: one value is passed as it is, several as an object[].</summary>
 	internal static void SendToAll (string method, params object[] parameters) {
-		UnityEngine.Object[] all = UnityEngine.Object.FindObjectsOfType (typeof (UnityEngine.MonoBehaviour));
-		Send (all.Cast<UnityEngine.MonoBehaviour> (), method, parameters.Length > 0, parameters.Length == 1 ? parameters [0] : parameters);
-	}
-
-	/// <summary>Calls, on each script, the most derived method of that name (any visibility) that takes the value
-	/// or nothing — once, so an override or a hiding method of a PunBehaviour is not called twice.</summary>
-	static void Send (IEnumerable<UnityEngine.MonoBehaviour> targets, string method, bool hasArg, object arg) {
-		foreach (UnityEngine.MonoBehaviour mb in targets.ToList ()) {
-			if (mb == null) continue;
-			for (Type t = mb.GetType (); t != null && t != typeof (UnityEngine.MonoBehaviour); t = t.BaseType) {
-				MethodInfo withArg = null, noArg = null;
-				foreach (MethodInfo m in t.GetMethods (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-					if (m.Name != method) continue;
-					ParameterInfo[] ps = m.GetParameters ();
-					if (ps.Length == 0) noArg = m;
-					else if (hasArg && ps.Length == 1 && Fits (ps [0].ParameterType, arg)) withArg = m;
-				}
-				if (withArg != null) { Invoke (withArg, mb, new object[] { arg }); break; }
-				if (noArg != null) { Invoke (noArg, mb, null); break; }
-			}
-		}
+		UnityEngine.Engine.Broadcast (method, parameters.Length == 0 ? null : parameters.Length == 1 ? parameters [0] : parameters);
 	}
 
 	internal static bool Fits (Type type, object value) {

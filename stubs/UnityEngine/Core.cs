@@ -20,7 +20,7 @@ namespace UnityEngine {
 		public virtual string name { get { return objName; } set { objName = value; } }
 		public int GetInstanceID () { return id; }
 		public override string ToString () { return name; }
-		public override bool Equals (object o) { return this == (o as Object) && (o == null || o is Object); }
+		public override bool Equals (object o) { return (o == null || o is Object) && this == (Object)o; }
 		public override int GetHashCode () { return id; }
 
 		static bool IsNull (Object o) { return (object)o == null || o.destroyed; }
@@ -42,12 +42,11 @@ namespace UnityEngine {
 
 		public static Object Instantiate (Object original) {
 			if (IsNull (original)) throw new ArgumentException ("The Object you want to instantiate is null.");
-			if (original is GameObject) return Engine.Clone ((GameObject)original, null, null);
+			Engine.CloneMap m;
+			if (original is GameObject) return Engine.Clone ((GameObject)original, out m);
 			if (original is Component) {
-				Component c = (Component)original;
-				Engine.CloneMap m;
-				Engine.Clone (c.gameObject, out m);
-				return m.Counterpart (c);
+				Engine.Clone (((Component)original).gameObject, out m);
+				return m.Counterpart ((Component)original);
 			}
 			return (Object)original.MemberwiseClone ();
 		}
@@ -668,10 +667,6 @@ namespace UnityEngine {
 		internal sealed class CloneMap {
 			internal readonly Dictionary<Object, Object> map = new Dictionary<Object, Object> ();
 			internal Component Counterpart (Component c) { return (Component)map [c]; }
-		}
-		internal static GameObject Clone (GameObject original, Vector3? pos, Quaternion? rot) {
-			CloneMap m;
-			return Clone (original, out m);
 		}
 		internal static GameObject Clone (GameObject original, out CloneMap cm) {
 			CloneMap m = new CloneMap ();
