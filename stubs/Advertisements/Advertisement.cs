@@ -44,14 +44,11 @@ namespace UnityEngine.Advertisements
 			isShowing = true;
 			UnityEngine.Debug.Log("[Unity Ads] " + (testMode ? "test " : "") + "ad shown for game " + gameId + ", placement "
 				+ (placementId ?? "(default)"));
-			Action handler = null;
-			handler = () => {
-				Host.BeforeFrame -= handler;
+			Host.Later(() => {
 				isShowing = false;
 				if (callback != null)
 					callback(ShowResult.Finished);
-			};
-			Host.BeforeFrame += handler;
+			});
 		}
 	}
 }

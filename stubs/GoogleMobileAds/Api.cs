@@ -32,20 +32,6 @@ namespace GoogleMobileAds.Api
 		}
 	}
 
-	static class AdFrames
-	{
-		// Runs the action at the start of the next stepped frame.
-		internal static void Later(Action action)
-		{
-			Action handler = null;
-			handler = () => {
-				UnityEngine.Host.BeforeFrame -= handler;
-				action();
-			};
-			UnityEngine.Host.BeforeFrame += handler;
-		}
-	}
-
 	public class BannerView
 	{
 		// Banners shown so far, and banners shown now (not hidden or destroyed).
@@ -68,7 +54,7 @@ namespace GoogleMobileAds.Api
 
 		public void LoadAd(AdRequest request)
 		{
-			AdFrames.Later(() => {
+			UnityEngine.Host.Later(() => {
 				if (destroyed || IsShown)
 					return;
 				UnityEngine.Debug.Log("[AdMob] banner " + adUnitId + " loaded and shown (" + size.Width + "x" + size.Height + ", " + position + ")");
@@ -110,7 +96,7 @@ namespace GoogleMobileAds.Api
 
 		public void LoadAd(AdRequest request)
 		{
-			AdFrames.Later(() => {
+			UnityEngine.Host.Later(() => {
 				if (!destroyed)
 					loaded = true;
 			});

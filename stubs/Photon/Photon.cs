@@ -1,7 +1,7 @@
 // Stand-in for Photon PUN classic (one machine, in-process): PhotonNetwork, PhotonView, PhotonPlayer, Room, RoomOptions,
 // PunRPC, Photon.MonoBehaviour/PunBehaviour and ExitGames' Hashtable. No server: rooms live in this process, the local
 // player is the only real client. Connect, lobby, join, create, leave and disconnect answer on a later frame
-// (Host.BeforeFrame) with PUN's callbacks sent to every MonoBehaviour on an active object; RPCs run on this machine
+// (Host.Later) with PUN's callbacks sent to every MonoBehaviour on an active object; RPCs run on this machine
 // for targets that include the local player, and those meant for remote players are recorded (PhotonHost.SentRpcs).
 using System;
 using System.Collections;
@@ -287,7 +287,6 @@ public static class PhotonNetwork {
 	internal static readonly Dictionary<int, PhotonView> views = new Dictionary<int, PhotonView> ();
 	internal static readonly Dictionary<int, int> lastViewSubId = new Dictionary<int, int> ();
 	internal static readonly List<GameObject> instantiated = new List<GameObject> ();
-	static readonly List<Action> pending = new List<Action> ();
 
 	public static bool autoJoinLobby = true;
 	public static string gameVersion { get; set; }
@@ -536,20 +535,7 @@ public static class PhotonNetwork {
 
 	// --- answers on a later frame, and PUN's way of sending callbacks ---
 
-	internal static void Later (Action a) {
-		pending.Add (a);
-		Host.BeforeFrame -= Dispatch;
-		Host.BeforeFrame += Dispatch;
-	}
-
-	static void Dispatch () {
-		if (pending.Count == 0) return;
-		Action[] now = pending.ToArray ();
-		pending.Clear ();
-		foreach (Action a in now) a ();
-	}
-
-	internal static void ClearPending () { pending.Clear (); }
+	internal static void Later (Action a) { Host.Later (a); }
 
 	/// <summary>As PUN's SendMonoMessage, to every script on an active object through the engine's own message
 	/// dispatch: one value is passed as it is, several as an object[].</summary>

@@ -50,9 +50,8 @@ public static class PhotonHost {
 		}
 	}
 
-	/// <summary>Back to a fresh, disconnected client: no rooms, views, pending answers or recorded RPCs.</summary>
+	/// <summary>Back to a fresh, disconnected client: no rooms, views or recorded RPCs (Host.Reset drops answers still pending).</summary>
 	public static void Reset () {
-		PhotonNetwork.ClearPending ();
 		PhotonNetwork.state = PhotonNetwork.State.Disconnected;
 		PhotonNetwork.inLobby = false;
 		PhotonNetwork.currentRoom = null;

@@ -180,7 +180,7 @@ namespace UnityEngine.Purchasing
 		public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
 		{
 			var definitions = builder.products.ToArray();
-			StoreHost.Later(() => {
+			Host.Later(() => {
 				if (definitions.Length == 0) {
 					listener.OnInitializeFailed(InitializationFailureReason.NoProductsAvailable);
 					return;
@@ -215,16 +215,16 @@ namespace UnityEngine.Purchasing
 		public void InitiatePurchase(Product product)
 		{
 			if (product == null || !product.availableToPurchase) {
-				StoreHost.Later(() => listener.OnPurchaseFailed(product, PurchaseFailureReason.ProductUnavailable));
+				Host.Later(() => listener.OnPurchaseFailed(product, PurchaseFailureReason.ProductUnavailable));
 				return;
 			}
 			if (inProgress != null) {
-				StoreHost.Later(() => listener.OnPurchaseFailed(product, PurchaseFailureReason.ExistingPurchasePending));
+				Host.Later(() => listener.OnPurchaseFailed(product, PurchaseFailureReason.ExistingPurchasePending));
 				return;
 			}
 			inProgress = product;
 			UnityEngine.Debug.Log("[Unity IAP] purchase of " + product.definition.id + " started");
-			StoreHost.Later(() => {
+			Host.Later(() => {
 				inProgress = null;
 				if (!StoreHost.TakePaid()) {
 					UnityEngine.Debug.Log("[Unity IAP] purchase of " + product.definition.id + " not paid");
@@ -249,7 +249,7 @@ namespace UnityEngine.Purchasing
 		// Only non-consumables are restored, and this store has recorded none: nothing is replayed.
 		public void RestoreTransactions(Action<bool> callback)
 		{
-			StoreHost.Later(() => callback(true));
+			Host.Later(() => callback(true));
 		}
 	}
 
@@ -269,17 +269,6 @@ namespace UnityEngine.Purchasing
 			bool paid = nextPaid;
 			nextPaid = false;
 			return paid;
-		}
-
-		// Runs the action at the start of the next stepped frame.
-		internal static void Later(Action action)
-		{
-			Action handler = null;
-			handler = () => {
-				Host.BeforeFrame -= handler;
-				action();
-			};
-			Host.BeforeFrame += handler;
 		}
 	}
 }

@@ -645,7 +645,7 @@ namespace UnityEngine {
 				Time.deltaTime = dt * Time.timeScale;
 				Time.time += Time.deltaTime;
 				Time.frameCount++;
-				Host.RaiseBeforeFrame ();
+				Host.RunLater ();
 				foreach (MonoBehaviour mb in Active ())
 					if (!mb.started && mb.awoken && mb.isEnabled && !mb.destroyed && mb.go.activeInHierarchy) { mb.started = true; Call (mb, "Start"); }
 				Each ("FixedUpdate");

@@ -7,7 +7,6 @@ using System.Linq;
 namespace UnityEngine {
 
 	public static class Host {
-		public static event Action BeforeFrame;
 		public static bool QuitRequested { get; internal set; }
 		public static readonly List<string> OpenedUrls = new List<string> ();
 		public static readonly List<string> Log = new List<string> ();
@@ -15,7 +14,16 @@ namespace UnityEngine {
 		public static readonly List<Exception> Exceptions = new List<Exception> ();
 		internal static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject> ();
 
-		internal static void RaiseBeforeFrame () { if (BeforeFrame != null) BeforeFrame (); }
+		static readonly List<Action> later = new List<Action> ();
+
+		/// <summary>Runs the action at the start of the next stepped frame: how the library stand-ins answer later.</summary>
+		internal static void Later (Action action) { later.Add (action); }
+
+		internal static void RunLater () {
+			Action[] now = later.ToArray ();
+			later.Clear ();
+			foreach (Action a in now) a ();
+		}
 
 		/// <summary>Destroys every object (kept ones too), empties scenes, prefabs and input; time starts at 0.</summary>
 		public static void Reset () {
@@ -24,6 +32,7 @@ namespace UnityEngine {
 			SceneLoader.current = null;
 			SceneLoader.RunPending ();
 			prefabs.Clear ();
+			later.Clear ();
 			Input.Reset ();
 			Time.time = 0; Time.deltaTime = 0; Time.frameCount = 0; Time.timeScale = 1f;
 			QuitRequested = false;
