@@ -5,9 +5,9 @@ using UnityEngine;
 using Xunit;
 using Hashtable = ExitGames.Client.Photon.Hashtable;
 
-public class CombatTests : GameTest {
+public class CombatTests : GameSceneTest {
 
-	GameObject player, hit, mp, manager, controllers, scopeSelected;
+	GameObject player, hit, manager, controllers;
 	UnityEngine.UI.Text chat;
 
 	/// <summary>
@@ -16,53 +16,29 @@ public class CombatTests : GameTest {
 	/// </summary>
 	void World (Action extra = null) {
 		Host.RegisterScene ("Game", 3, delegate {
-			Make ("MEMORY", typeof (MultiplayerMemory));
-			mp = Make ("MULTIPLAYER", typeof (PhotonView), typeof (RpcHandler), typeof (GameNetworking));
-			mp.GetComponent<PhotonView> ().viewID = 1;
-			manager = Make ("_Manager", typeof (MainMenuManager));
-			MainMenuManager m = manager.GetComponent<MainMenuManager> ();
-			m.AndroidController = new GameObject ("AC"); m.PcController = new GameObject ("PC");
-			m.MinimapObject = new GameObject ("MM"); m.coordsObject = new GameObject ("CO"); m.chatObject = new GameObject ("CH");
-			m.playerLeftText = new GameObject ("PL"); m.timeLeftText = new GameObject ("TL");
-			m.CrosshairObject = new GameObject ("Crosshair");
-			Make ("TopBarPanel", typeof (TopPanelEffect));
-			Make ("GC", typeof (GameController));
+			GameScene scene = SharedScene ();
+			manager = scene.Manager;
+			controllers = scene.Controllers;
+			chat = scene.ChatText.GetComponent<UnityEngine.UI.Text> ();
+			WeaponController wc = controllers.GetComponent<WeaponController> ();
+			manager.GetComponent<MainMenuManager> ().CrosshairObject = wc.crosshairObject;
 			Make ("_PlayerManager", typeof (Player));
 			Make ("BulletEffects", typeof (BulletEffectsSoundsManager));
-			GameObject chatText = Make ("ChatText", typeof (UnityEngine.UI.Text));
-			chat = chatText.GetComponent<UnityEngine.UI.Text> ();
-			Make ("ChatPanel", typeof (ChatPanelPrefab));
-			GameObject enemyUi = Make ("EnemyStatUI", typeof (EnemyStatBar), typeof (TopPanelEnemyEffect));
-			enemyUi.transform.position = new Vector3 (0.5f, 0.9f, 0);
+			scene.EnemyUi.transform.position = new Vector3 (0.5f, 0.9f, 0);
 			Text ("EnemyHealthText");
 			Text ("AmmoInfoText");
-			GameObject cam = Make ("Main Camera", typeof (Camera), typeof (OrbitCamera));
-			cam.tag = "MainCamera";
-			scopeSelected = Make ("ScopeSelected", typeof (ScopeDisplayController));
-			ScopeDisplayController sd = scopeSelected.GetComponent<ScopeDisplayController> ();
-			sd.ScopeDetailsHolder = new GameObject ("SDH");
+			ScopeDisplayController sd = scene.ScopeSelected.GetComponent<ScopeDisplayController> ();
 			sd.CurrentScopeTexture = Make ("ScopeIcon", typeof (GUITexture)).GetComponent<GUITexture> ();
 			sd.AttachText = Text ("AttachText");
 			sd.EmptyScopeIcon = new Texture2D (1, 1);
-			Make ("ConsumeUI", typeof (ConsumeUI)).GetComponent<ConsumeUI> ().ConsumeHolder = new GameObject ("CH2");
-			controllers = Make ("_Controllers", typeof (GunAmmoManager), typeof (WeaponController));
-			WeaponController wc = controllers.GetComponent<WeaponController> ();
-			wc.crosshairObject = m.CrosshairObject;
 			wc.ScopeChangeHolder = new GameObject ("ScopeChangeHolder");
 			wc.RedDotScope = new GameObject ("RedDotOverlay"); wc.HolographScope = new GameObject ("HoloOverlay"); wc.FourXScope = new GameObject ("FourXOverlay");
 			wc.RedDotScope.SetActive (false); wc.HolographScope.SetActive (false); wc.FourXScope.SetActive (false);
-			player = Make ("Player1", typeof (CharacterController), typeof (Animator), typeof (ThirdPersonCharacter), typeof (ThirdPersonUserControl), typeof (PlayerDeath), typeof (PlayerCombat), typeof (PlayerFire));
-			player.tag = "Player";
-			new GameObject ("PlayerVisuals").transform.parent = player.transform;
-			GameObject holder = Make ("WeaponHolder", typeof (WeaponHolder));
-			holder.transform.parent = player.transform;
-			foreach (string model in new[] { "Club", "Stone Hatchet", "Pistol" }) new GameObject (model).transform.parent = holder.transform;
-			Make ("MyFlash", typeof (ParticleSystem)).transform.parent = holder.transform.Find ("Pistol");
-			hit = Make ("PlayerHitCollider", typeof (BoxCollider), typeof (PlayerHitColliderInteractionController));
-			hit.GetComponent<BoxCollider> ().isTrigger = true;
-			hit.transform.parent = player.transform;
-			hit.transform.localPosition = new Vector3 (0, 0, 1);
-			Hotbar ();
+			AddPlayer (scene, "Club", "Stone Hatchet", "Pistol");
+			player = scene.Player;
+			hit = scene.Hit;
+			Make ("MyFlash", typeof (ParticleSystem)).transform.parent = scene.WeaponHolder.transform.Find ("Pistol");
+			Hotbar (pressableCells: true);
 			Button ("ActionButtonImage", 0.9f, 0.2f, typeof (ControlPanelButtonEffect), typeof (ControlPanelActionButton));
 			Button ("ReloadButtonImage", 0.8f, 0.2f, typeof (ControlPanelButtonEffect), typeof (ControlPanelActionButton));
 			Button ("AimActionButtonImage", 0.7f, 0.2f, typeof (ControlPanelButtonEffect), typeof (ControlPanelActionButton));
@@ -70,30 +46,6 @@ public class CombatTests : GameTest {
 		});
 		Host.LoadScene ("Game");
 		Host.Step (3);
-	}
-
-	/// <summary>The eight hotbar cells along the bottom of the screen and the large view of the selected one.</summary>
-	static void Hotbar () {
-		ConstantInventoryPrefab bar = Make ("ConstantInventory", typeof (ConstantInventoryPrefab)).GetComponent<ConstantInventoryPrefab> ();
-		bar.SelectedItemBorder = new GameObject ("SelectedItemBorder");
-		bar.MainSelectedItem = new GameObject ("MainSelectedItem");
-		bar.MainItemHealthBar = HealthBar ("MainItemHealthBar");
-		bar.itemHealthBars = new GameObject [8];
-		for (int i = 0; i < 8; i++) {
-			GameObject cell = Button ("ConstantCell " + i, 0.1f + i * 0.05f, 0.05f, typeof (InventoryCellEffect));
-			cell.tag = "ConstantInventoryItem";
-			Make ("ConstantCellImage" + i, typeof (GUITexture));
-			Text ("ConstantCellText" + i);
-			bar.itemHealthBars [i] = HealthBar ("CellHealth" + i);
-		}
-		Make ("MainSelectedItemImage", typeof (GUITexture));
-		Text ("MainSelectedItemNameText");
-	}
-
-	static GameObject HealthBar (string name) {
-		GameObject bar = new GameObject (name);
-		new GameObject ("CellHealthBar").transform.parent = bar.transform;
-		return bar;
 	}
 
 	static void JoinRoomAs (string nick) {

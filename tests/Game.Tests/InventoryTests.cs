@@ -6,7 +6,7 @@ using Xunit;
 
 /// <summary>Jobs I1–I5: the inventory panel and hotbar, containers, crafting, smithing, and the forge, fire and water
 /// stations, in a game scene built as the scene holds it (HUD, player, weapon controller and the menu prefabs).</summary>
-public class InventoryTests : GameTest {
+public class InventoryTests : GameSceneTest {
 
 	GameObject manager, player;
 
@@ -225,21 +225,16 @@ public class InventoryTests : GameTest {
 		open.rightPanel = "Crafting";
 		Button ("IngameInventoryButton", 0.95f, 0.15f, typeof (ButtonEffect), typeof (ButtonActionToggleWindowPanel), typeof (IngameInventoryButton));
 		Button ("Button_Config_Window", 0.95f, 0.95f, typeof (ButtonEffect), typeof (ButtonActionToggleWindowPanel)).GetComponent<ButtonActionToggleWindowPanel> ().window = "Config";
-		Make ("TopBarPanel", typeof (TopPanelEffect));
 		Make ("BottomBar", typeof (TopPanelEffect), typeof (BottomBarConstantRelay));
-		Make ("ChatText", typeof (UnityEngine.UI.Text));
-		Make ("ChatPanel", typeof (ChatPanelPrefab));
 	}
 
 	/// <summary>The game scene (build index 3) with the given player inventory; in a Photon room when asked.</summary>
 	void World (string inventory, bool inRoom = false) {
 		Host.RegisterScene ("Game", 3, delegate {
-			Make ("MEMORY", typeof (MultiplayerMemory));
-			Make ("MULTIPLAYER", typeof (PhotonView), typeof (RpcHandler), typeof (GameNetworking)).GetComponent<PhotonView> ().viewID = 1;
-			manager = Make ("_Manager", typeof (MainMenuManager));
+			GameScene scene = SharedScene ();
+			manager = scene.Manager;
 			MainMenuManager m = manager.GetComponent<MainMenuManager> ();
-			foreach (string f in new[] { "AndroidController", "PcController", "CrosshairObject", "MinimapObject", "coordsObject", "chatObject", "playerLeftText", "timeLeftText" })
-				typeof (MainMenuManager).GetField (f).SetValue (m, Obj (manager, f));
+			m.CrosshairObject = Obj (manager, "CrosshairObject");
 			m.InventoryPanelPrefab = InventoryPanel ();
 			m.ItemInventoryPanelPrefab = ItemInventoryPanel ();
 			m.ItemDetailsPrefabRight = ItemDetails ("ui/DetailsRight");
@@ -250,23 +245,12 @@ public class InventoryTests : GameTest {
 			m.EquipItemDetailsPrefab = EquipDetails ();
 			m.SmithingPanelPrefab = Smithing ();
 			m.SmithingItemDetailsPrefab = SmithDetails ();
-			Make ("GC", typeof (GameController));
-			Make ("EnemyStatUI", typeof (EnemyStatBar), typeof (TopPanelEnemyEffect));
-			Make ("Main Camera", typeof (Camera), typeof (OrbitCamera)).tag = "MainCamera";
-			Make ("ScopeSelected", typeof (ScopeDisplayController)).GetComponent<ScopeDisplayController> ().ScopeDetailsHolder = new GameObject ("SDH");
-			Make ("ConsumeUI", typeof (ConsumeUI)).GetComponent<ConsumeUI> ().ConsumeHolder = new GameObject ("CH2");
-			Make ("_Controllers", typeof (GunAmmoManager), typeof (WeaponController)).GetComponent<WeaponController> ().crosshairObject = new GameObject ("Crosshair");
-			player = Make ("Player1", typeof (CharacterController), typeof (Animator), typeof (ThirdPersonCharacter), typeof (ThirdPersonUserControl), typeof (PlayerDeath), typeof (PlayerCombat), typeof (PlayerFire));
-			player.tag = "Player";
-			ClothesHolderHandler clothes = Obj (Obj (player, "PlayerVisuals"), "ClothingHolder", typeof (ClothesHolderHandler)).GetComponent<ClothesHolderHandler> ();
+			AddPlayer (scene, "Stone Hatchet", "Stone hammer", "Club");
+			player = scene.Player;
+			ClothesHolderHandler clothes = Obj (scene.PlayerVisuals, "ClothingHolder", typeof (ClothesHolderHandler)).GetComponent<ClothesHolderHandler> ();
 			clothes.clothingObjectArray = new[] { Obj (clothes.gameObject, "Helmet L1") };
 			clothes.clothingObjectArray [0].SetActive (false);
 			clothes.hairGameObject = Obj (clothes.gameObject, "Hair");
-			GameObject holder = Obj (player, "WeaponHolder", typeof (WeaponHolder));
-			foreach (string model in new[] { "Stone Hatchet", "Stone hammer", "Club" }) Obj (holder, model);
-			GameObject hit = Obj (player, "PlayerHitCollider", typeof (BoxCollider), typeof (PlayerHitColliderInteractionController));
-			hit.GetComponent<BoxCollider> ().isTrigger = true;
-			hit.transform.localPosition = new Vector3 (0, 0, 1);
 			Hud ();
 		});
 		GameObject box = new GameObject ("ItemDropBox", typeof (PhotonView), typeof (InworldItem), typeof (Item_Crate));

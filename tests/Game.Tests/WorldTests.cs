@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>The player in the world: move, interact, gather, eat and heal, hazards, animals (P1–P6).</summary>
-public class WorldTests : GameTest {
+public class WorldTests : GameSceneTest {
 
 	GameObject player, hit, manager, chat;
 	GameObject actionButton, takeButton, jumpButton, crouchButton, runButton;
@@ -14,53 +14,34 @@ public class WorldTests : GameTest {
 	/// the player with its hand and the trigger in front of it. more adds objects to the same scene.</summary>
 	void World (Action more, params Inventory_Item[] slots) {
 		Host.RegisterScene ("Game", 3, delegate {
+			GameScene scene = SharedScene ();
+			manager = scene.Manager;
+			chat = scene.ChatPanel;
 			List<Inventory_Item> items = new List<Inventory_Item> ();
 			for (int i = 0; i < 16; i++) items.Add (i < slots.Length ? slots [i] : new Inventory_Empty ());
-			Make ("MEMORY", typeof (MultiplayerMemory)).GetComponent<MultiplayerMemory> ().PlayerInventory = InventoryItemFunctions.ParseInventoryItemsToString (items);
-			Make ("MULTIPLAYER", typeof (PhotonView), typeof (RpcHandler), typeof (GameNetworking)).GetComponent<PhotonView> ().viewID = 1;
-			manager = Make ("_Manager", typeof (MainMenuManager));
+			scene.Memory.GetComponent<MultiplayerMemory> ().PlayerInventory = InventoryItemFunctions.ParseInventoryItemsToString (items);
 			MainMenuManager m = manager.GetComponent<MainMenuManager> ();
-			m.AndroidController = new GameObject ("AndroidController"); m.PcController = new GameObject ("PcController");
-			m.MinimapObject = new GameObject ("MinimapHud"); m.coordsObject = new GameObject ("Coords"); m.chatObject = new GameObject ("ChatHud");
-			m.playerLeftText = new GameObject ("PlayersLeft"); m.timeLeftText = new GameObject ("TimeLeft");
 			m.StatsWindowPrefab = new GameObject ("StatsWindow");
 			Host.RegisterPrefab ("Prefabs/UI/StatsWindow", m.StatsWindowPrefab);
 			m.DeathScreenPrefab = new GameObject ("DeathWindow");
 			Host.RegisterPrefab ("Prefabs/UI/DeathWindow", m.DeathScreenPrefab);
 			Host.RegisterPrefab ("Prefabs/UI/InteractiveItemText", Make ("InteractiveItemText", typeof (TextMesh)));
-			Make ("GameController", typeof (GameController));
-			Make ("TopBarPanel", typeof (TopPanelEffect));
 			Make ("Minimap", typeof (Minimap));
 			Make ("_PlayerManager", typeof (Player));
-			Make ("EnemyStatUI", typeof (EnemyStatBar), typeof (TopPanelEnemyEffect));
 			new GameObject ("HungerBar").transform.localScale = Vector3.one;
-			Make ("ChatText", typeof (UnityEngine.UI.Text));
-			chat = Make ("ChatPanel", typeof (ChatPanelPrefab));
-			Make ("Main Camera", typeof (Camera), typeof (OrbitCamera)).tag = "MainCamera";
-			Make ("ScopeSelected", typeof (ScopeDisplayController)).GetComponent<ScopeDisplayController> ().ScopeDetailsHolder = new GameObject ("ScopeDetails");
-			ConsumeUI consume = Make ("ConsumeUI", typeof (ConsumeUI)).GetComponent<ConsumeUI> ();
-			consume.ConsumeHolder = new GameObject ("ConsumeHolder");
+			ConsumeUI consume = scene.ConsumeUi.GetComponent<ConsumeUI> ();
 			consume.ConsumeTimeLeftText = Text ("ConsumeTimeLeftText");
 			consume.PivotBarObject = new GameObject ("ConsumeBar");
-			ConstantInventory ();
+			Hotbar (pressableCells: false);
 			actionButton = ControlButton ("ActionButtonImage", 0.9f);
 			takeButton = ControlButton ("SecondaryActionButtonImage", 0.8f);
 			jumpButton = ControlButton ("JumpButtonImage", 0.7f);
 			crouchButton = ControlButton ("CrouchButtonImage", 0.6f);
 			runButton = ControlButton ("RunButtonImage", 0.5f);
-			GameObject controllers = Make ("_Controllers", typeof (GunAmmoManager), typeof (WeaponController));
-			controllers.GetComponent<WeaponController> ().crosshairObject = new GameObject ("Crosshair");
-			player = Make ("Player1", typeof (CharacterController), typeof (Animator), typeof (ThirdPersonCharacter), typeof (ThirdPersonUserControl), typeof (PlayerDeath), typeof (PlayerCombat), typeof (PlayerFire));
-			player.tag = "Player";
+			AddPlayer (scene, "Stone Hatchet", "Stone Pickaxe", "Wooden bucket", "Wooden bucket of water");
+			player = scene.Player;
+			hit = scene.Hit;
 			player.GetComponent<CharacterController> ().center = new Vector3 (0, 1, 0);
-			new GameObject ("PlayerVisuals").transform.parent = player.transform;
-			GameObject hand = Make ("WeaponHolder", typeof (WeaponHolder));
-			hand.transform.parent = player.transform;
-			foreach (string model in new[] { "Stone Hatchet", "Stone Pickaxe", "Wooden bucket", "Wooden bucket of water" }) new GameObject (model).transform.parent = hand.transform;
-			hit = Make ("PlayerHitCollider", typeof (BoxCollider), typeof (PlayerHitColliderInteractionController));
-			hit.GetComponent<BoxCollider> ().isTrigger = true;
-			hit.transform.parent = player.transform;
-			hit.transform.localPosition = new Vector3 (0, 0, 1);
 			if (more != null) more ();
 		});
 		Host.LoadScene ("Game");
@@ -69,28 +50,6 @@ public class WorldTests : GameTest {
 
 	static GameObject ControlButton (string name, float x) {
 		return Button (name, x, 0.1f, typeof (ControlPanelButtonEffect), typeof (ControlPanelActionButton));
-	}
-
-	/// <summary>The quick-slot bar: eight cells with their images, texts and health bars, and the large view.</summary>
-	static void ConstantInventory () {
-		ConstantInventoryPrefab bar = Make ("ConstantInventory", typeof (ConstantInventoryPrefab)).GetComponent<ConstantInventoryPrefab> ();
-		bar.SelectedItemBorder = new GameObject ("SelectedItemBorder");
-		bar.MainItemHealthBar = HealthBar ("MainItemHealthBar");
-		bar.itemHealthBars = new GameObject [8];
-		Make ("MainSelectedItemImage", typeof (GUITexture));
-		Text ("MainSelectedItemNameText");
-		for (int i = 0; i < 8; i++) {
-			new GameObject ("ConstantCell " + i);
-			Make ("ConstantCellImage" + i, typeof (GUITexture));
-			Text ("ConstantCellText" + i);
-			bar.itemHealthBars [i] = HealthBar ("CellHealth" + i);
-		}
-	}
-
-	static GameObject HealthBar (string name) {
-		GameObject bar = new GameObject (name);
-		new GameObject ("CellHealthBar").transform.parent = bar.transform;
-		return bar;
 	}
 
 	static Inventory_Item Stack (Inventory_Item item, int amount) {
