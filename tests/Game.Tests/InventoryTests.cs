@@ -541,8 +541,10 @@ public class InventoryTests : GameSceneTest {
 		World ("");
 		GameCraftingWidget widget = GameObject.Find ("GameCrafting").GetComponent<GameCraftingWidget> ();
 		Assert.True (widget.WidgetHolder.activeSelf);
-		Assert.InRange (widget.ItemTimeLeftTextObject.GetComponent<GUIText> ().text, "00:00:29", "00:00:30");
-		Assert.Equal (0.5f * 0.01116925f, widget.PivotBarObject.transform.localScale.x, 3);
+		string left = widget.ItemTimeLeftTextObject.GetComponent<GUIText> ().text;
+		Assert.InRange (left, "00:00:29", "00:00:30");
+		// The bar is the time left shown over the 60 s total (the clock may have ticked once since the craft was set).
+		Assert.Equal (int.Parse (left.Substring (6)) / 60f * 0.01116925f, widget.PivotBarObject.transform.localScale.x, 4);
 		ClickOn ("CraftingWidgetTake");
 		Assert.Equal ("0;1;0", Slot (0));
 
