@@ -3,7 +3,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// On "LMS_STATS" in a match scene: the match's results table, one entry per player at the same
-/// index in each list, taken from the room's players' properties every frame while in the room.
+/// index in each list, kept by player ID and taken from the player's properties every frame while
+/// that player is in the room, so a player who left stays in the table.
 /// A rank is the player's "PositionKilled" (-1 while alive, so for the winner). The object is
 /// kept across scene loads (DontDestroyOnLoad) and keeps the last table after the room is left,
 /// so the title scene's stats window (LmsStatsController) can show it; that window then destroys
@@ -36,18 +37,20 @@ public class LmsStats : MonoBehaviour {
 
 		PhotonPlayer[] _players = PhotonNetwork.playerList;
 
-		PlayerIds.Clear();
-		PlayerNames.Clear();
-		PlayerKills.Clear();
-		PlayerDamageDealt.Clear();
-		PlayerKilledRank.Clear();
-
 		for (int i = 0; i < _players.Length; i++) {
-			PlayerIds.Add(_players[i].ID);
-			PlayerNames.Add(_players[i].NickName);
-			PlayerKills.Add(IntProperty(_players[i], "PlayerKills", 0));
-			PlayerDamageDealt.Add(IntProperty(_players[i], "DamageDealt", 0));
-			PlayerKilledRank.Add(IntProperty(_players[i], "PositionKilled", -1));
+			int _row = PlayerIds.IndexOf(_players[i].ID);
+			if (_row == -1) {
+				_row = PlayerIds.Count;
+				PlayerIds.Add(_players[i].ID);
+				PlayerNames.Add(string.Empty);
+				PlayerKills.Add(0);
+				PlayerDamageDealt.Add(0);
+				PlayerKilledRank.Add(-1);
+			}
+			PlayerNames[_row] = _players[i].NickName;
+			PlayerKills[_row] = IntProperty(_players[i], "PlayerKills", 0);
+			PlayerDamageDealt[_row] = IntProperty(_players[i], "DamageDealt", 0);
+			PlayerKilledRank[_row] = IntProperty(_players[i], "PositionKilled", -1);
 		}
 	}
 

@@ -493,6 +493,30 @@ public class NetworkTests : GameTest {
 	}
 
 	[Fact]
+	public void APlayerWhoLeftBeforeTheEndStaysInTheResultsTable () {
+		RegisterScenes ();
+		GoOnline ("Ann", 1, 30);
+		PhotonPlayer bob = Remote ("Bob");
+		PhotonPlayer al = Remote ("Al");
+		Host.LoadScene ("LOBBY");
+		Host.Step (2);
+		al.SetCustomProperties (new Hashtable { { "IsAlive", false }, { "PositionKilled", 3 }, { "PlayerKills", 1 }, { "DamageDealt", 20 } });
+		Host.Step ();
+		PhotonHost.RemoveRemotePlayer (al);
+		Host.Step ();
+		bob.SetCustomProperties (new Hashtable { { "IsAlive", false }, { "PositionKilled", 2 } });
+		Click (GameObject.Find ("LeaveButton"));
+		Host.Step (2);
+
+		Click (GameObject.Find ("StatsButton"));
+		Transform third = GameObject.Find ("StatsWindow(Clone)").GetComponent<LmsStatsController> ().PlayerCells [2].transform;
+		Assert.True (third.gameObject.activeSelf);
+		Assert.Equal ("Al", third.Find ("PlayerNameText").GetComponent<GUIText> ().text);
+		Assert.Equal ("1", third.Find ("PlayerKillsText").GetComponent<GUIText> ().text);
+		Assert.Equal ("20", third.Find ("PlayerDamageText").GetComponent<GUIText> ().text);
+	}
+
+	[Fact]
 	public void DyingWithOneOtherPlayerLeftHidesSpectating () {
 		RegisterScenes ();
 		GoOnline ("Ann", 0, 0);
