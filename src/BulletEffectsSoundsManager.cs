@@ -60,8 +60,11 @@ public class BulletEffectsSoundsManager : MonoBehaviour {
 		return _effect;
 	}
 
+	/// <summary>
+	/// No effect is shown while the stored "ParticleSetting" is "Off" (ParticleSetting).
+	/// </summary>
 	public void ShowParticleEffect(int _effect, Vector3 _point) {
-		if (_effect <= NoEffect || _effect >= ImpactEffectPrefabs.Length || ImpactEffectPrefabs[_effect] == null) {
+		if (ClientMemory.GetString("ParticleSetting") == "Off" || _effect <= NoEffect || _effect >= ImpactEffectPrefabs.Length || ImpactEffectPrefabs[_effect] == null) {
 			return;
 		}
 		GameObject _effectObject = (GameObject)Instantiate(ImpactEffectPrefabs[_effect], _point, Quaternion.identity);

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Three tick boxes in order Low, Medium, High. The choice is stored under GraphicsSetting.
+/// Three tick boxes in order Low, Medium, High. The choice is stored under GraphicsSetting and,
+/// once per change, set as the engine's quality level.
 /// </summary>
 public class GraphicsQuality : MonoBehaviour
 {
@@ -29,6 +30,14 @@ public class GraphicsQuality : MonoBehaviour
 			return;
 		}
 		isDueSettingChange = false;
+		// The engine's quality levels: 0 Fastest, 2 Simple, 5 Fantastic.
+		if (this.currentSetting == "Low") {
+			QualitySettings.SetQualityLevel (0);
+		} else if (this.currentSetting == "Medium") {
+			QualitySettings.SetQualityLevel (2);
+		} else if (this.currentSetting == "High") {
+			QualitySettings.SetQualityLevel (5);
+		}
 	}
 
 	void DoCheckboxes (string currentSetting)

@@ -46,5 +46,17 @@ public class GrassDensity : MonoBehaviour
 			return;
 		}
 		isDueSettingChange = false;
+		// The density of the active terrain's details (grass), when the scene has a terrain.
+		if (Terrain.activeTerrain != null) {
+			if (this.currentSetting == "None") {
+				Terrain.activeTerrain.detailObjectDensity = 0f;
+			} else if (this.currentSetting == "Low") {
+				Terrain.activeTerrain.detailObjectDensity = 0.25f;
+			} else if (this.currentSetting == "Medium") {
+				Terrain.activeTerrain.detailObjectDensity = 0.5f;
+			} else if (this.currentSetting == "High") {
+				Terrain.activeTerrain.detailObjectDensity = 1f;
+			}
+		}
 	}
 }

@@ -370,6 +370,29 @@ public class MenuTests : GameTest, IDisposable {
 	}
 
 	[Fact]
+	public void TheGraphicsGrassAndParticleChoicesAreApplied () {
+		Terrain terrain = null;
+		BulletEffectsSoundsManager effects = null;
+		Title (m => {
+			m.ConfigWindowPrefab = SettingsWindow ();
+			terrain = Make ("Terrain", typeof (Terrain)).GetComponent<Terrain> ();
+			effects = Make ("BulletEffects", typeof (BulletEffectsSoundsManager)).GetComponent<BulletEffectsSoundsManager> ();
+			effects.ImpactEffectPrefabs [BulletEffectsSoundsManager.GroundEffect] = Prefab ("GroundImpact");
+		});
+		Click (Find ("Button_Config_Window"));
+		Click (Find ("GraphicsQuality Low"));
+		Click (Find ("GrassDensity None"));
+		Click (Find ("ParticleSetting Off"));
+		Assert.Equal (0, QualitySettings.GetQualityLevel ());
+		Assert.Equal (0f, terrain.detailObjectDensity);
+		effects.DoParticleEffects (Vector3.zero, "Sand", "");
+		Assert.Null (Find ("GroundImpact(Clone)"));
+		Click (Find ("ParticleSetting On"));
+		effects.DoParticleEffects (Vector3.zero, "Sand", "");
+		Assert.NotNull (Find ("GroundImpact(Clone)"));
+	}
+
+	[Fact]
 	public void TheCameraSensitivityKnobSetsTheCameraOfTheNextGame () {
 		Title (m => m.ConfigWindowPrefab = SettingsWindow ());
 		Host.RegisterScene ("Island", 3, delegate {
