@@ -7,6 +7,7 @@ public class CustomizeCharacterToggle : MonoBehaviour {
 	private GUITexture myTexture;
 	public Texture2D shirtIconTexture;
 	public bool isShowingCustomization = false;
+	private GameObject genderButton;
 	
 	void Start()
 	{
@@ -19,8 +20,8 @@ public class CustomizeCharacterToggle : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Only opens the panel: nothing here resets isShowingCustomization, so later taps do nothing.
-	/// Once hidden, Gender can no longer be found by GameObject.Find.
+	/// The first tap opens the panel; the next closes it, shows the gender button again (kept, as
+	/// once hidden Gender can no longer be found by GameObject.Find) and saves the outfit.
 	/// </summary>
 	public void Action()
 	{
@@ -40,10 +41,19 @@ public class CustomizeCharacterToggle : MonoBehaviour {
 			_charCustomizationInfo.BuyPantsHolder.SetActive(false);
 			
 			//Hide the gender button, Male, Female etc
-			GameObject.Find("Gender").gameObject.SetActive(false);
+			genderButton = GameObject.Find("Gender");
+			genderButton.SetActive(false);
 			
 			//Clear the icon texture
 			myTexture.texture = null;
+		}
+		else
+		{
+			isShowingCustomization = false;
+			GameObject.Find("Customization").GetComponent<CharacterCustomization>().SaveCharacter();
+			ClothingCustomizer.SetActive(false);
+			genderButton.SetActive(true);
+			myTexture.texture = shirtIconTexture;
 		}
 	}
 }

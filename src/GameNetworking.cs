@@ -40,6 +40,7 @@ public class GameNetworking : MonoBehaviour {
 		hasWon = false;
 		TimeGameStarted = Time.time;
 		SetPlayerCounts();
+		WearSavedOutfit();
 	}
 
 	/// <summary>
@@ -53,6 +54,18 @@ public class GameNetworking : MonoBehaviour {
 		_counts.Add("PlayersStartCount", PhotonNetwork.playerList.Length);
 		_counts.Add("PlayersLeftCount", GetPlayersAliveCount());
 		PhotonNetwork.room.SetCustomProperties(_counts);
+	}
+
+	/// <summary>
+	/// The local player wears the outfit saved for the saved gender (CharacterCustomization);
+	/// CosmeticsHolder also shows it to the other players.
+	/// </summary>
+	void WearSavedOutfit() {
+		CosmeticsHolder _cosmetics = GameObject.FindWithTag("Player").GetComponentInChildren<CosmeticsHolder>();
+		if (_cosmetics != null) {
+			string _gender = PlayerPrefs.GetString("CurrentGameGender");
+			_cosmetics.DoVisualClothing(_gender, CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString(_gender == "male" ? "MaleOutfit" : "FemaleOutfit"));
+		}
 	}
 
 	/// <summary>

@@ -477,6 +477,27 @@ public class StoreTests : GameTest {
 	}
 
 	[Fact]
+	public void TheSecondTapOfTheToggleClosesThePanelAndSavesTheOutfitForTheNextRun () {
+		Wardrobe w = BuildWardrobe ();
+		GameObject shirtRight = w.Switch ("shirt", "right");
+		Texture2D icon = new Texture2D (1, 1);
+		w.Toggle.GetComponent<CustomizeCharacterToggle> ().shirtIconTexture = icon;
+		Click (w.Toggle);
+		Click (shirtRight);
+		Click (w.Toggle);
+		Assert.False (w.Panel.activeSelf);
+		Assert.True (w.Gender.activeSelf);
+		Assert.Same (icon, w.Toggle.GetComponent<GUITexture> ().texture);
+		Assert.Equal ("0,1,0", (string)ObscuredPrefs.GetString ("MaleOutfit"));
+
+		// Next run of the game: the character wears the saved shirt.
+		Host.Reset ();
+		w = BuildWardrobe ();
+		Assert.True (w.Custom.MaleShirts [1].activeSelf);
+		Assert.False (w.Custom.MaleTorsoObject.activeSelf);
+	}
+
+	[Fact]
 	public void TheGenderToggleShowsAndSavesItsChoice () {
 		GameObject button = null, male = null, female = null;
 		Texture2D maleImage = new Texture2D (1, 1), femaleImage = new Texture2D (1, 1);
@@ -536,24 +557,29 @@ public class StoreTests : GameTest {
 		Assert.Equal (new object[] { "Player_Ann", "176;0;0;0;0;161" }, sent.Args);
 	}
 
+	/// <summary>The local player "Player_Ann" (tag Player) with its cosmetics: slot 0 of each gallery is "nothing worn".</summary>
+	static CosmeticsHolder CosmeticsPlayer () {
+		GameObject player = new GameObject ("Player_Ann");
+		player.tag = "Player";
+		CosmeticsHolder cosmetics = Child (Make ("Cosmetics", typeof (CosmeticsHolder)), player).GetComponent<CosmeticsHolder> ();
+		cosmetics.MasksObjects = new[] { null, Piece ("Veil", player, false) };
+		cosmetics.ShirtsObjects = new[] { null, Piece ("Blouse", player, false) };
+		cosmetics.PantsObjects = new[] { null, Piece ("Skirt", player, false) };
+		cosmetics.MaleMasksHideHair = new[] { false, false };
+		cosmetics.FemaleMasksHideHair = new[] { false, true };
+		cosmetics.HairObject = Piece ("Hair", player, true);
+		cosmetics.BodyObject = Piece ("Chest", player, true);
+		cosmetics.ArmsObject = Piece ("Arms", player, true);
+		cosmetics.LegsObject = Piece ("Legs", player, true);
+		return cosmetics;
+	}
+
 	[Fact]
 	public void TheCharacterCosmeticsAreShownAndSentToTheOthersOnly () {
-		GameObject player = null;
 		CosmeticsHolder cosmetics = null;
 		Host.Build (delegate {
 			Multiplayer ();
-			player = new GameObject ("Player_Ann");
-			player.tag = "Player";
-			cosmetics = Child (Make ("Cosmetics", typeof (CosmeticsHolder)), player).GetComponent<CosmeticsHolder> ();
-			cosmetics.MasksObjects = new[] { null, Piece ("Veil", player, false) };
-			cosmetics.ShirtsObjects = new[] { null, Piece ("Blouse", player, false) };
-			cosmetics.PantsObjects = new[] { null, Piece ("Skirt", player, false) };
-			cosmetics.MaleMasksHideHair = new[] { false, false };
-			cosmetics.FemaleMasksHideHair = new[] { false, true };
-			cosmetics.HairObject = Piece ("Hair", player, true);
-			cosmetics.BodyObject = Piece ("Chest", player, true);
-			cosmetics.ArmsObject = Piece ("Arms", player, true);
-			cosmetics.LegsObject = Piece ("Legs", player, true);
+			cosmetics = CosmeticsPlayer ();
 		});
 		Host.Step ();
 		JoinRoom ();
@@ -568,5 +594,26 @@ public class StoreTests : GameTest {
 		Assert.Equal ("SetPlayerCosmetics", sent.Method);
 		Assert.Same (bob, sent.To);
 		Assert.Equal (new object[] { "Player_Ann", "female", "1,1,0" }, sent.Args);
+	}
+
+	[Fact]
+	public void AMatchStartPutsTheSavedOutfitOnThePlayerAndSendsItToTheOthers () {
+		PlayerPrefs.SetString ("CurrentGameGender", "female");
+		ObscuredPrefs.SetString ("FemaleOutfit", "0,1,1");
+		CosmeticsHolder cosmetics = null;
+		Host.RegisterScene ("Game", 3, delegate {
+			Multiplayer ().AddComponent<GameNetworking> ();
+			cosmetics = CosmeticsPlayer ();
+		});
+		JoinRoom ();
+		PhotonPlayer bob = PhotonHost.AddRemotePlayer ("Bob");
+		Load ("Game");
+		Assert.True (cosmetics.ShirtsObjects [1].activeSelf);
+		Assert.False (cosmetics.ArmsObject.activeSelf);
+		Assert.True (cosmetics.PantsObjects [1].activeSelf);
+		Assert.False (cosmetics.LegsObject.activeSelf);
+		PhotonHost.SentRpc sent = PhotonHost.SentRpcs.Find (r => r.Method == "SetPlayerCosmetics");
+		Assert.Same (bob, sent.To);
+		Assert.Equal (new object[] { "Player_Ann", "female", "0,1,1" }, sent.Args);
 	}
 }
