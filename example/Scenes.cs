@@ -39,4 +39,13 @@ public static partial class Scenes {
 		Host.RegisterPrefab ("Example/" + name, go);
 		return go;
 	}
+
+	/// <summary>The status bar every scene's warnings use (Resources "Prefabs/UI/StatusBarText"): a bar with its text,
+	/// which fades and goes after three seconds.</summary>
+	public static GameObject StatusBarPrefab () {
+		GameObject bar = Make ("StatusBarText", null, typeof (GUITexture), typeof (StatusBarTextPrefab));
+		Label ("StatusText", bar.transform, 0.5f, 0.08f, "");
+		Host.RegisterPrefab ("Prefabs/UI/StatusBarText", bar);
+		return bar;
+	}
 }
