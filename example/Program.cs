@@ -19,6 +19,10 @@ public static class Program {
 
 	public static int Main () {
 		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		// The redeem key asks a time server: the local stand-in, so no run reaches the internet.
+		TimeServer timeServer = new TimeServer (System.Net.IPAddress.Loopback, 0);
+		PlayerPrefs.SetString ("TimeServer", "127.0.0.1");
+		PlayerPrefs.SetInt ("TimeServerPort", timeServer.Port);
 		Host.RegisterScene ("Titlescreen", 0, Scenes.BuildTitle);
 		Host.LoadScene ("Titlescreen");
 		Host.Step (2);
