@@ -26,6 +26,7 @@ public static class Program {
 		Host.RegisterScene ("Titlescreen", 0, Scenes.BuildTitle);
 		Host.LoadScene ("Titlescreen");
 		Host.Step (2);
+		Scenes.RemoteSettingsArrive ();
 		Console.WriteLine ("Titlescreen loaded. Commands: click NAME, wait SECONDS, show, quit");
 		string line;
 		while (!Host.QuitRequested && (line = Console.ReadLine ()) != null) {

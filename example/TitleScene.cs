@@ -35,6 +35,7 @@ public static partial class Scenes {
 		manager.StatsWindowPrefab = StatsWindow ();
 		manager.ContactPrefab = ContactWindow ();
 		manager.RedeemKeyPrefab = RedeemWindow ();
+		manager.UpdatesScreenPrefab = UpdatesWindow ();
 		// The in-game HUD parts the manager hides and shows while a MULTIPLAYER object exists.
 		manager.MinimapObject = Make ("Minimap", null);
 		manager.coordsObject = Make ("Coords", null);
@@ -55,6 +56,9 @@ public static partial class Scenes {
 		MenuButton ("SettingsButton", menus, 0.5f, 0.35f, "Settings", "Config");
 		MenuButton ("ExitButton", menus, 0.5f, 0.26f, "Exit Game", "ConfirmWindowExit");
 		Button ("FreeGameButton", menus, 0.5f, 0.17f, "Free game", typeof (SinglePlayerBtn));
+		MenuButton ("Button_Updates", menus, 0.15f, 0.08f, "Updates", "Updates");
+		DevMessagePanel ();
+		GetPlaysPrompt ();
 		CharacterCustomisation (menus);
 
 		// While anything is open the config button is Back.
@@ -350,5 +354,37 @@ public static partial class Scenes {
 		GameObject piece = Label (name, character.transform, 0.85f, y, text ?? name).gameObject;
 		piece.SetActive (active);
 		return piece;
+	}
+
+	/// <summary>The recent-changes window: it grows open; its rate button shows on Android only, the close button shuts it.</summary>
+	public static GameObject UpdatesWindow () {
+		GameObject updates = Prefab ("UpdatesWindow", "Untagged", typeof (WindowSlider), typeof (UpdatesPanel));
+		updates.transform.localScale = Vector3.one * 0.5f;
+		updates.GetComponent<UpdatesPanel> ().RateButton = Button ("Button_Rate", updates.transform, 0.35f, 0.3f, "Rate", typeof (RateButton));
+		Button ("Button_Changes", updates.transform, 0.5f, 0.3f, "Changes", typeof (ChangesButton));
+		Button ("Button_CloseUpdates", updates.transform, 0.65f, 0.3f, "Close", typeof (CloseUpdatesButton));
+		return updates;
+	}
+
+	/// <summary>The developer's message panel, hidden until the remote settings carry a message.</summary>
+	static void DevMessagePanel () {
+		DevMessage dev = Make ("DevMessage", null, typeof (DevMessage)).GetComponent<DevMessage> ();
+		dev.PanelHolder = Make ("DevMessagePanel", null);
+		dev.panelText = Label ("DevMessageText", dev.PanelHolder.transform, 0.5f, 0.03f, "");
+	}
+
+	/// <summary>The remote-settings server's part, once the game has started: the developer's four messages arrive.</summary>
+	public static void RemoteSettingsArrive () {
+		RemoteSettings.Arrive (new System.Collections.Generic.Dictionary<string, object> {
+			{ "DevMsg0", "Servers restart at noon" }, { "DevMsg1", "New island soon" }, { "DevMsg2", "Thanks for playing" }, { "DevMsg3", "Report cheaters" } });
+	}
+
+	/// <summary>The "get more plays" prompt (tag PlaysPanel) as the title holds it: "yes" opens the shop, "no" closes it.</summary>
+	static void GetPlaysPrompt () {
+		GameObject prompt = Make ("GetPlaysPrompt", null);
+		prompt.tag = "PlaysPanel";
+		Label ("GetPlaysText", prompt.transform, 0.85f, 0.22f, "Get more plays?");
+		Button ("yes", prompt.transform, 0.8f, 0.15f, "Yes", typeof (GetPlaysButtons));
+		Button ("no", prompt.transform, 0.9f, 0.15f, "No", typeof (GetPlaysButtons));
 	}
 }
