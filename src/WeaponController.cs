@@ -601,6 +601,8 @@ public class WeaponController : MonoBehaviour
                     collider = collider.transform.parent.GetComponent<Collider>();
                     damage = damage * 2;
                     DamageOtherPlayer(collider, damage, true);
+                } else if (tag == "enemy") {
+                    collider.GetComponent<MobHealth>().GetHit(damage);
                 } else {
                     DamageOtherPlayer(collider, damage);
                 }
