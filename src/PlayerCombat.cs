@@ -31,6 +31,19 @@ public class PlayerCombat : Photon.MonoBehaviour {
 	}
 
 	/// <summary>
+	/// The local player's health also changes by healing, fire, radiation and hunger: its copy
+	/// follows, and so does the other clients' copy of this player.
+	/// </summary>
+	void Update() {
+		if (tag == "Player" && Health != PlayerFunctions.GetPlayerHealth()) {
+			Health = PlayerFunctions.GetPlayerHealth();
+			if (PhotonNetwork.room != null && photonView != null) {
+				photonView.RPC("b", PhotonTargets.Others, Health);
+			}
+		}
+	}
+
+	/// <summary>
 	/// A hit from another player's gun. The shooter has already set "KilledBy" if it kills.
 	/// </summary>
 	[PunRPC]
