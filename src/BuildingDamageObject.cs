@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// On a building piece (the parent of its "BuildingWood" or "BuildingFoundation" colliders). Each
 /// hit with a tool that can be used on it (WeaponController) takes DamagePerHit from Health; at
-/// no health the piece is destroyed.
+/// no health the piece is removed for every player (RpcHandler).
 /// </summary>
 public class BuildingDamageObject : MonoBehaviour {
 
@@ -20,7 +20,7 @@ public class BuildingDamageObject : MonoBehaviour {
 
 		if (Health < 1) {
 			ChatFunctions.AddChatMessage("game", "You destroyed this.");
-			Destroy(gameObject);
+			GameObject.Find("MULTIPLAYER").GetComponent<RpcHandler>().RemoveObject(PhotonTargets.AllBuffered, gameObject.name);
 		} else {
 			ChatFunctions.AddChatMessage("game", "Building health: " + Health + "/" + MaxHealth);
 		}
