@@ -175,6 +175,37 @@ public class CombatTests : GameSceneTest {
 		Assert.Equal (0, Count ("Ammo"));
 	}
 
+	[Fact]
+	public void APistolShotAtAMobHurtsIt () {
+		World ();
+		GameObject mob = null;
+		Host.Build (delegate { mob = Mob ("Bear", new Vector3 (0.65f, 1, 10), 50, false); });
+		Give (new Inventory_Pistol ());
+		Click (Cell (0));
+		Click (ActionButton ());
+		Assert.Equal (40, mob.GetComponent<MobHealth> ().mobHealth);
+		Assert.Equal ("40/50", GameObject.Find ("EnemyHealthText").GetComponent<GUIText> ().text);
+	}
+
+	[Fact]
+	public void AHealIsSentToTheOtherPlayersAsTheShotWas () {
+		JoinRoomAs ("Me");
+		PhotonPlayer bob = RemotePlayer ("Bob");
+		World (delegate {
+			player.AddComponent<PhotonView> ().viewID = PhotonNetwork.player.ID * 1000 + 1;
+			ConsumeUI consume = GameObject.Find ("ConsumeUI").GetComponent<ConsumeUI> ();
+			consume.ConsumeTimeLeftText = Text ("ConsumeTimeLeftText");
+			consume.PivotBarObject = new GameObject ("ConsumeBar");
+		});
+		player.GetComponent<PhotonView> ().RPC ("a", PhotonNetwork.player, 30);
+		Give (new Inventory_Bandage ());
+		Click (Cell (0));
+		Click (ActionButton ());
+		Host.Wait (4.5f);
+		Assert.Equal (80, player.GetComponent<PlayerCombat> ().Health);
+		Assert.Equal (80, PhotonHost.SentRpcs.Last (r => r.Method == "b" && r.To == bob).Args [0]);
+	}
+
 	// ---- C2 scopes ----
 
 	/// <summary>The Scopes window: one attach button per scope type, each shown only while that scope is carried.</summary>
@@ -497,5 +528,22 @@ public class CombatTests : GameSceneTest {
 		Assert.Equal (new Vector3 (0, 0.5f, 3), chest.transform.position);
 		Assert.Equal (0, Count ("Wooden chest"));
 		Assert.True (shown == null);
+	}
+
+	[Fact]
+	public void ABrokenBuildingPieceIsRemovedForEveryPlayer () {
+		JoinRoomAs ("Me");
+		PhotonPlayer bob = RemotePlayer ("Bob");
+		GameObject prefab = PlacedFoundationPrefab ();
+		World ();
+		GameObject placed = null;
+		Host.Build (delegate { placed = (GameObject)UnityEngine.Object.Instantiate (prefab, new Vector3 (0.65f, 1, 3), Quaternion.identity); placed.name = "Wooden foundation_48213377"; });
+		placed.GetComponent<BuildingDamageObject> ().Health = 25;
+		Give (new Inventory_StoneHatchet ());
+		Click (Cell (0));
+		Click (ActionButton ());
+		Host.Wait (1.1f);
+		Assert.True (placed == null);
+		Assert.Contains (PhotonHost.SentRpcs, r => r.Method == "RemoveWorldObject" && r.To == bob && (string)r.Args [0] == "Wooden foundation_48213377");
 	}
 }
