@@ -13,7 +13,7 @@ public class AnimalSpawner : MonoBehaviour {
 	public bool isARespawnedRespawner = false;
 
 	public float RespawnDelay = 300f;
-	public string AnimalPrefabFolder = "Prefabs/Animals/";
+	string AnimalPrefabFolder = "Prefabs/Animals/";
 
 	float respawnTime;
 

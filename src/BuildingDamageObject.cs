@@ -9,7 +9,7 @@ public class BuildingDamageObject : MonoBehaviour {
 
 	public int MaxHealth = 300;
 	public int Health = 300;
-	public int DamagePerHit = 25;
+	int DamagePerHit = 25;
 
 	public void UseObject() {
 		Health -= DamagePerHit;

@@ -11,19 +11,19 @@ public class BulletEffectsSoundsManager : MonoBehaviour {
 
 	public static BulletEffectsSoundsManager instance;
 
-	public const int NoEffect = 0;
-	public const int BloodEffect = 1;
-	public const int WoodEffect = 2;
-	public const int StoneEffect = 3;
-	public const int WaterEffect = 4;
-	public const int GroundEffect = 5;
+	const int NoEffect = 0;
+	const int BloodEffect = 1;
+	const int WoodEffect = 2;
+	const int StoneEffect = 3;
+	const int WaterEffect = 4;
+	const int GroundEffect = 5;
 
 	public GameObject[] ImpactEffectPrefabs = new GameObject[6];
 
 	/// <summary>
 	/// Seconds an impact effect stays before it is removed.
 	/// </summary>
-	public float EffectLifeTime = 2f;
+	float EffectLifeTime = 2f;
 
 	public AudioClip MyRifleShotSound;
 	public AudioClip MyPistolShotSound;

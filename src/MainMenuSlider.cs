@@ -8,7 +8,7 @@ public class MainMenuSlider : MonoBehaviour {
 	/// <summary>
 	/// Viewport offset of the closed place; 1 to the left takes the menu off the screen.
 	/// </summary>
-	public Vector3 ClosedOffset = new Vector3(-1f, 0f, 0f);
+	Vector3 ClosedOffset = new Vector3(-1f, 0f, 0f);
 
 	public float SlideSpeed = 4f;
 

@@ -12,9 +12,9 @@ public class PlayerDeath : MonoBehaviour {
 	/// <summary>
 	/// Seconds for the sway to the side, then the same again for the fall.
 	/// </summary>
-	public float FallTime = 0.5f;
+	float FallTime = 0.5f;
 
-	public float SwayAngle = 15f;
+	float SwayAngle = 15f;
 
 	public void DoDeath() {
 		// A second call does not fall again.

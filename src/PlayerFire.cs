@@ -9,9 +9,9 @@ public class PlayerFire : MonoBehaviour {
 
 	public bool IsOnFire = false;
 
-	public float BurnTime = 10f;
-	public float BurnTickTime = 1f;
-	public int BurnDamage = 3;
+	float BurnTime = 10f;
+	float BurnTickTime = 1f;
+	int BurnDamage = 3;
 
 	/// <summary>
 	/// Flames shown on the player while burning, if set.

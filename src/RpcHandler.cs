@@ -14,31 +14,35 @@ public class RpcHandler : Photon.MonoBehaviour {
 	/// <summary>
 	/// Resources path of the box a dropped item lies in; it needs an InworldItem and an Item_Crate.
 	/// </summary>
-	public string DropBoxPrefab = "Prefabs/Multiplayer/ItemDropBox";
+	string DropBoxPrefab = "Prefabs/Multiplayer/ItemDropBox";
 
 	/// <summary>
 	/// A deployed item's object is the prefab at this folder + its ItemName, e.g.
 	/// "Prefabs/Deployed/Wooden chest".
 	/// </summary>
-	public string DeployedPrefabFolder = "Prefabs/Deployed/";
+	string DeployedPrefabFolder = "Prefabs/Deployed/";
 
 	/// <summary>
 	/// Empty slots a deployed container (CanStoreItems) starts with.
 	/// </summary>
-	public int ContainerSlots = 16;
+	int ContainerSlots = 16;
 
-	static bool ReachesThisClient(PhotonTargets _targets) {
-		return _targets != PhotonTargets.Others && _targets != PhotonTargets.OthersBuffered;
+	/// <summary>
+	/// In a room the RPC _method goes to _targets; outside one, _here makes the change on this
+	/// client when the targets include it.
+	/// </summary>
+	void Send(PhotonTargets _targets, System.Action _here, string _method, params object[] _args) {
+		if (PhotonNetwork.room != null) {
+			photonView.RPC(_method, _targets, _args);
+		} else if (_targets != PhotonTargets.Others && _targets != PhotonTargets.OthersBuffered) {
+			_here();
+		}
 	}
 
 	#region object busy flag
 
 	public void ChangeObjectUsingBusyStatus(PhotonTargets _targets, string _objectName, bool _isBusy) {
-		if (PhotonNetwork.room != null) {
-			photonView.RPC("SetObjectBusyStatus", _targets, _objectName, _isBusy);
-		} else if (ReachesThisClient(_targets)) {
-			SetObjectBusyStatus(_objectName, _isBusy);
-		}
+		Send(_targets, () => SetObjectBusyStatus(_objectName, _isBusy), "SetObjectBusyStatus", _objectName, _isBusy);
 	}
 
 	[PunRPC]
@@ -58,11 +62,7 @@ public class RpcHandler : Photon.MonoBehaviour {
 	/// becomes the object's PhotonView instantiationData[0], where the item inventory reads it.
 	/// </summary>
 	public void ChangeObjectLootContents(PhotonTargets _targets, string _objectName, string _contents) {
-		if (PhotonNetwork.room != null) {
-			photonView.RPC("SetObjectLootContents", _targets, _objectName, _contents);
-		} else if (ReachesThisClient(_targets)) {
-			SetObjectLootContents(_objectName, _contents);
-		}
+		Send(_targets, () => SetObjectLootContents(_objectName, _contents), "SetObjectLootContents", _objectName, _contents);
 	}
 
 	[PunRPC]
@@ -78,11 +78,7 @@ public class RpcHandler : Photon.MonoBehaviour {
 	/// populated; the player who opened it then goes on into it (InworldItem.ActivateAfterPopulating).
 	/// </summary>
 	public void SetRandomLootContents(PhotonTargets _targets, string _objectName, string _contents) {
-		if (PhotonNetwork.room != null) {
-			photonView.RPC("SetObjectRandomLoot", _targets, _objectName, _contents);
-		} else if (ReachesThisClient(_targets)) {
-			PopulateRandomLoot(_objectName, _contents, true);
-		}
+		Send(_targets, () => PopulateRandomLoot(_objectName, _contents, true), "SetObjectRandomLoot", _objectName, _contents);
 	}
 
 	[PunRPC]
@@ -135,11 +131,7 @@ public class RpcHandler : Photon.MonoBehaviour {
 	/// Asks the master client to put a box holding _itemList (an inventory string) at _position.
 	/// </summary>
 	public void DeployBoxItems(PhotonTargets _targets, Vector3 _position, Quaternion _rotation, string _itemList) {
-		if (PhotonNetwork.room != null) {
-			photonView.RPC("SpawnDropBox", _targets, _position, _rotation, _itemList);
-		} else if (ReachesThisClient(_targets)) {
-			SpawnDropBox(_position, _rotation, _itemList);
-		}
+		Send(_targets, () => SpawnDropBox(_position, _rotation, _itemList), "SpawnDropBox", _position, _rotation, _itemList);
 	}
 
 	[PunRPC]
@@ -152,11 +144,7 @@ public class RpcHandler : Photon.MonoBehaviour {
 	/// with ContainerSlots empty slots.
 	/// </summary>
 	public void DeployObj(PhotonTargets _targets, string _itemName, Vector3 _position, Quaternion _rotation, bool _canStoreItems) {
-		if (PhotonNetwork.room != null) {
-			photonView.RPC("SpawnDeployedObject", _targets, _itemName, _position, _rotation, _canStoreItems);
-		} else if (ReachesThisClient(_targets)) {
-			SpawnDeployedObject(_itemName, _position, _rotation, _canStoreItems);
-		}
+		Send(_targets, () => SpawnDeployedObject(_itemName, _position, _rotation, _canStoreItems), "SpawnDeployedObject", _itemName, _position, _rotation, _canStoreItems);
 	}
 
 	[PunRPC]
@@ -176,11 +164,7 @@ public class RpcHandler : Photon.MonoBehaviour {
 	/// Run by the master client: all clients, and those joining later (buffered), make the object.
 	/// </summary>
 	void SpawnForEveryone(string _prefab, string _objectName, Vector3 _position, Quaternion _rotation, string _contents) {
-		if (PhotonNetwork.room != null) {
-			photonView.RPC("SpawnWorldObject", PhotonTargets.AllBuffered, _prefab, _objectName, _position, _rotation, _contents);
-		} else {
-			SpawnWorldObject(_prefab, _objectName, _position, _rotation, _contents);
-		}
+		Send(PhotonTargets.AllBuffered, () => SpawnWorldObject(_prefab, _objectName, _position, _rotation, _contents), "SpawnWorldObject", _prefab, _objectName, _position, _rotation, _contents);
 	}
 
 	/// <summary>
@@ -216,11 +200,7 @@ public class RpcHandler : Photon.MonoBehaviour {
 	/// Removes a world object (one taken by a player) everywhere.
 	/// </summary>
 	public void RemoveObject(PhotonTargets _targets, string _objectName) {
-		if (PhotonNetwork.room != null) {
-			photonView.RPC("RemoveWorldObject", _targets, _objectName);
-		} else if (ReachesThisClient(_targets)) {
-			RemoveWorldObject(_objectName);
-		}
+		Send(_targets, () => RemoveWorldObject(_objectName), "RemoveWorldObject", _objectName);
 	}
 
 	[PunRPC]
@@ -246,11 +226,7 @@ public class RpcHandler : Photon.MonoBehaviour {
 	/// player object named _playerName.
 	/// </summary>
 	public void SetClothingAppearance(PhotonTargets _targets, string _playerName, string _itemIds) {
-		if (PhotonNetwork.room != null) {
-			photonView.RPC("SetPlayerClothingItems", _targets, _playerName, _itemIds);
-		} else if (ReachesThisClient(_targets)) {
-			SetPlayerClothingItems(_playerName, _itemIds);
-		}
+		Send(_targets, () => SetPlayerClothingItems(_playerName, _itemIds), "SetPlayerClothingItems", _playerName, _itemIds);
 	}
 
 	[PunRPC]
@@ -266,11 +242,7 @@ public class RpcHandler : Photon.MonoBehaviour {
 	/// CosmeticsHolder on the player object named _playerName.
 	/// </summary>
 	public void SetPlayerClothing(PhotonTargets _targets, string _playerName, string _gender, string _outfitString) {
-		if (PhotonNetwork.room != null) {
-			photonView.RPC("SetPlayerCosmetics", _targets, _playerName, _gender, _outfitString);
-		} else if (ReachesThisClient(_targets)) {
-			SetPlayerCosmetics(_playerName, _gender, _outfitString);
-		}
+		Send(_targets, () => SetPlayerCosmetics(_playerName, _gender, _outfitString), "SetPlayerCosmetics", _playerName, _gender, _outfitString);
 	}
 
 	[PunRPC]
@@ -291,11 +263,7 @@ public class RpcHandler : Photon.MonoBehaviour {
 	/// (BulletEffectsSoundsManager).
 	/// </summary>
 	public void TellOtherPlayersBulletData(PhotonTargets _targets, Vector3 _from, Vector3 _to, int _effect) {
-		if (PhotonNetwork.room != null) {
-			photonView.RPC("ShowBulletData", _targets, _from, _to, _effect);
-		} else if (ReachesThisClient(_targets)) {
-			ShowBulletData(_from, _to, _effect);
-		}
+		Send(_targets, () => ShowBulletData(_from, _to, _effect), "ShowBulletData", _from, _to, _effect);
 	}
 
 	[PunRPC]
@@ -315,11 +283,7 @@ public class RpcHandler : Photon.MonoBehaviour {
 	/// A chat line from the game (GameNetworking), shown in each reached player's chat panel.
 	/// </summary>
 	public void SendChatMessage(PhotonTargets _targets, string _message) {
-		if (PhotonNetwork.room != null) {
-			photonView.RPC("ReceiveChatMessage", _targets, _message);
-		} else if (ReachesThisClient(_targets)) {
-			ReceiveChatMessage(_message);
-		}
+		Send(_targets, () => ReceiveChatMessage(_message), "ReceiveChatMessage", _message);
 	}
 
 	[PunRPC]

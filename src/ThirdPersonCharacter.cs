@@ -12,16 +12,16 @@ public class ThirdPersonCharacter : MonoBehaviour {
 
 	public Animator m_Animator;
 
-	public float m_MovingTurnSpeed = 360f;
-	public float m_StationaryTurnSpeed = 180f;
+	float m_MovingTurnSpeed = 360f;
+	float m_StationaryTurnSpeed = 180f;
 
 	/// <summary>
 	/// Units per second at full input; crouching moves at m_CrouchSpeedMultiplier of it.
 	/// </summary>
-	public float m_MoveSpeed = 4f;
-	public float m_CrouchSpeedMultiplier = 0.5f;
-	public float m_JumpPower = 6f;
-	public float m_GravityPower = 20f;
+	float m_MoveSpeed = 4f;
+	float m_CrouchSpeedMultiplier = 0.5f;
+	float m_JumpPower = 6f;
+	float m_GravityPower = 20f;
 
 	CharacterController m_Controller;
 	bool m_IsGrounded = true;

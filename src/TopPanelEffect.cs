@@ -6,7 +6,7 @@ using UnityEngine;
 /// buttons are out of reach while hidden.
 /// </summary>
 public class TopPanelEffect : MonoBehaviour {
-	public bool StartVisible = true;
+	bool StartVisible = true;
 
 	/// <summary>
 	/// Viewport offset of the hidden place; 1 up takes any on-screen panel off the top.

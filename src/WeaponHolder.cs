@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class WeaponHolder : MonoBehaviour {
 
-	public string CurrentWeaponName = string.Empty;
+	string CurrentWeaponName = string.Empty;
 
 	/// <summary>
 	/// With _playSound the holder's AudioSource (the draw sound), if any, plays when the held item

@@ -377,7 +377,7 @@ public class MenuTests : GameTest, IDisposable {
 			m.ConfigWindowPrefab = SettingsWindow ();
 			terrain = Make ("Terrain", typeof (Terrain)).GetComponent<Terrain> ();
 			effects = Make ("BulletEffects", typeof (BulletEffectsSoundsManager)).GetComponent<BulletEffectsSoundsManager> ();
-			effects.ImpactEffectPrefabs [BulletEffectsSoundsManager.GroundEffect] = Prefab ("GroundImpact");
+			effects.ImpactEffectPrefabs [5] = Prefab ("GroundImpact");
 		});
 		Click (Find ("Button_Config_Window"));
 		Click (Find ("GraphicsQuality Low"));
