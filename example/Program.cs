@@ -1,42 +1,89 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
 
 /// <summary>
-/// The start: does the engine's part for the title scene. It creates the Titlescreen objects the title scripts look
-/// up, loads the scene, steps frames and reads commands from standard input: click NAME, wait SECONDS, show, quit.
+/// The start: does the engine's part. It registers the scenes the game loads (title, loading, match), loads the title,
+/// steps frames and reads commands from standard input: click NAME, wait SECONDS, axis NAME VALUE, join NAME,
+/// leave NAME, show, quit.
 /// </summary>
 public static class Program {
 
-	/// <summary>The active GUITexts, and which tick boxes are ticked.</summary>
+	/// <summary>The active GUITexts and uGUI texts, which tick boxes are ticked, and in a game scene the player's
+	/// needs, position and inventory, read through the game's own functions.</summary>
 	static void Show () {
 		foreach (GUIText t in UnityEngine.Object.FindObjectsOfType<GUIText> ())
 			if (t.enabled && t.text != "") Console.WriteLine (t.name + ": " + t.text);
+		foreach (UnityEngine.UI.Text t in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text> ())
+			if (t.enabled && t.text != "") Console.WriteLine (t.name + ": " + t.text);
 		foreach (GUITexture t in UnityEngine.Object.FindObjectsOfType<GUITexture> ())
 			if (t.name == "Tick" && t.enabled) Console.WriteLine ("ticked: " + t.transform.parent.name);
+		GameObject player = GameObject.FindWithTag ("Player");
+		if (player == null) return;
+		Vector3 p = player.transform.position;
+		Console.WriteLine ("player: health " + PlayerFunctions.GetPlayerHealth () + ", hunger " + PlayerFunctions.GetPlayerHunger ()
+			+ ", thirst " + PlayerFunctions.GetPlayerThirst () + ", at " + p.x.ToString ("0.0") + " " + p.y.ToString ("0.0") + " " + p.z.ToString ("0.0"));
+		List<Inventory_Item> items = InventoryItemFunctions.GetInventoryItems (0);
+		string inventory = string.Join (", ", Enumerable.Range (0, items.Count).Where (i => items [i].ItemName != "empty")
+			.Select (i => i + ": " + items [i].ItemName + ((int)items [i].ItemAmount > 1 ? " x" + (int)items [i].ItemAmount : "")));
+		Console.WriteLine ("inventory: " + (inventory == "" ? "empty" : inventory));
+	}
+
+	/// <summary>The button by its name; a control button renamed by its mode ("ActionButtonImage_Use") by the first part.</summary>
+	static GUITexture FindButton (string name) {
+		GameObject go = GameObject.Find (name);
+		if (go != null) return go.GetComponent<GUITexture> ();
+		return UnityEngine.Object.FindObjectsOfType<GUITexture> ().FirstOrDefault (t => t.name.StartsWith (name + "_"));
+	}
+
+	static PhotonPlayer RemotePlayer (string name) {
+		return PhotonNetwork.otherPlayers.FirstOrDefault (p => p.NickName == name);
 	}
 
 	public static int Main () {
 		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Host.RegisterScene ("Titlescreen", 0, Scenes.BuildTitle);
+		Host.RegisterScene ("LoadingScreen", 2, Scenes.BuildLoading);
+		Host.RegisterScene ("LOBBY", 3, Scenes.BuildMatch);
 		Host.LoadScene ("Titlescreen");
 		Host.Step (2);
-		Console.WriteLine ("Titlescreen loaded. Commands: click NAME, wait SECONDS, show, quit");
+		Console.WriteLine ("Titlescreen loaded. Commands: click NAME, wait SECONDS, axis NAME VALUE, join NAME, leave NAME, show, quit");
+		string scene = Application.loadedLevelName;
 		string line;
 		while (!Host.QuitRequested && (line = Console.ReadLine ()) != null) {
 			string[] parts = line.Trim ().Split (new[] { ' ' }, 2);
 			string arg = parts.Length > 1 ? parts [1] : "";
 			switch (parts [0]) {
 			case "click":
-				GameObject go = GameObject.Find (arg);
-				if (go == null || go.GetComponent<GUITexture> () == null) { Console.WriteLine ("no button " + arg); break; }
-				Host.Click (go.GetComponent<GUITexture> ());
+				GUITexture button = FindButton (arg);
+				if (button == null) { Console.WriteLine ("no button " + arg); break; }
+				Host.Click (button);
 				Host.Wait (0.3f);
 				Console.WriteLine ("clicked " + arg);
 				break;
 			case "wait":
 				Host.Wait (float.Parse (arg, CultureInfo.InvariantCulture));
+				break;
+			case "axis":
+				int space = arg.LastIndexOf (' ');
+				float value;
+				if (space < 0 || !float.TryParse (arg.Substring (space + 1), NumberStyles.Float, CultureInfo.InvariantCulture, out value)) { Console.WriteLine ("axis NAME VALUE"); break; }
+				Host.SetAxis (arg.Substring (0, space), value);
+				break;
+			case "join":
+				if (!PhotonNetwork.inRoom) { Console.WriteLine ("not in a room"); break; }
+				// The other player's client sets the properties its name panel gives before a match.
+				PhotonHost.AddRemotePlayer (arg).SetCustomProperties (new ExitGames.Client.Photon.Hashtable { { "IsAlive", true }, { "PlayerKills", 0 }, { "DamageDealt", 0 }, { "KilledBy", "Nature" }, { "PositionKilled", -1 } });
+				Host.Step ();
+				Console.WriteLine (arg + " joined the room");
+				break;
+			case "leave":
+				if (RemotePlayer (arg) == null) { Console.WriteLine ("no player " + arg + " in the room"); break; }
+				PhotonHost.RemoveRemotePlayer (RemotePlayer (arg));
+				Host.Step ();
+				Console.WriteLine (arg + " left the room");
 				break;
 			case "show":
 				Show ();
@@ -48,6 +95,10 @@ public static class Program {
 			default:
 				Console.WriteLine ("unknown command " + parts [0]);
 				break;
+			}
+			if (Application.loadedLevelName != scene) {
+				scene = Application.loadedLevelName;
+				Console.WriteLine (scene + " loaded.");
 			}
 		}
 		if (Host.QuitRequested) Console.WriteLine ("The game quit.");
