@@ -250,14 +250,6 @@ public static partial class Scenes {
 		return go;
 	}
 
-	/// <summary>The status bar the game shows warnings in (Resources "Prefabs/UI/StatusBarText").</summary>
-	public static GameObject StatusBarPrefab () {
-		GameObject status = Make ("StatusBarText", null, typeof (GUITexture), typeof (StatusBarTextPrefab));
-		Label ("StatusText", status.transform, 0.5f, 0.75f, "");
-		Host.RegisterPrefab ("Prefabs/UI/StatusBarText", status);
-		return status;
-	}
-
 	/// <summary>The label above a world object the player touches (Resources "Prefabs/UI/InteractiveItemText").</summary>
 	public static GameObject ItemLabelPrefab () {
 		GameObject label = Make ("InteractiveItemText", null, typeof (TextMesh));
