@@ -38,6 +38,7 @@ public static partial class Scenes {
 		Make ("EffectsSoundManager", null, typeof (AudioSource), typeof (AmbienceSoundManager));
 		StatusBarPrefab ();
 		ItemLabelPrefab ();
+		DropBoxPrefab ();
 
 		GameObject inplay = Make ("INPLAY", null);
 		GameNetworking net = s.Multiplayer.GetComponent<GameNetworking> ();
@@ -255,6 +256,14 @@ public static partial class Scenes {
 		GameObject label = Make ("InteractiveItemText", null, typeof (TextMesh));
 		Host.RegisterPrefab ("Prefabs/UI/InteractiveItemText", label);
 		return label;
+	}
+
+	/// <summary>The box a dropped item lies in (Resources "Prefabs/Multiplayer/ItemDropBox"), opened like a crate.</summary>
+	public static GameObject DropBoxPrefab () {
+		GameObject box = Make ("ItemDropBox", null, typeof (PhotonView), typeof (BoxCollider), typeof (InworldItem), typeof (Item_Crate));
+		box.GetComponent<InworldItem> ().ItemName = "Item drop box";
+		Host.RegisterPrefab ("Prefabs/Multiplayer/ItemDropBox", box);
+		return box;
 	}
 
 	/// <summary>The spectator HUD (SPECTATOR, inactive until the dead player spectates): whom, the next/previous
