@@ -2,7 +2,8 @@
 // PunRPC, Photon.MonoBehaviour/PunBehaviour and ExitGames' Hashtable. No server: rooms live in this process, the local
 // player is the only real client. Connect, lobby, join, create, leave and disconnect answer on a later frame
 // (Host.Later) with PUN's callbacks sent to every MonoBehaviour on an active object; RPCs run on this machine
-// for targets that include the local player, and those meant for remote players are recorded (PhotonHost.SentRpcs).
+// for targets that include the local player, and those meant for remote players are recorded (PhotonHost.SentRpcs),
+// as are this client's networked instantiations (PhotonHost.SentInstantiations).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -408,16 +409,16 @@ public static class PhotonNetwork {
 	}
 
 	/// <summary>Loads the prefab through Resources, clones it, gives its PhotonViews the local player as owner and new
-	/// view IDs, and sends OnPhotonInstantiate to its scripts.</summary>
+	/// view IDs, and sends OnPhotonInstantiate to its scripts; the others' copy is recorded (PhotonHost.SentInstantiations).</summary>
 	public static GameObject Instantiate (string prefabName, Vector3 position, Quaternion rotation, byte group, object[] data) {
 		if (!inRoom) { Debug.LogError ("Failed to Instantiate prefab: " + prefabName + ". Client should be in a room. Current connectionStateDetailed: " + state); return null; }
-		return NetworkInstantiate (prefabName, position, rotation, data, localPlayer.ID);
+		return NetworkInstantiate (prefabName, position, rotation, data, localPlayer.ID, localPlayer);
 	}
 
 	public static GameObject InstantiateSceneObject (string prefabName, Vector3 position, Quaternion rotation, byte group, object[] data) {
 		if (!inRoom) { Debug.LogError ("Failed to InstantiateSceneObject prefab: " + prefabName + ". Client should be in a room."); return null; }
 		if (!isMasterClient) { Debug.LogError ("Failed to InstantiateSceneObject prefab: " + prefabName + ". Client is not the MasterClient in this room."); return null; }
-		return NetworkInstantiate (prefabName, position, rotation, data, 0);
+		return NetworkInstantiate (prefabName, position, rotation, data, 0, localPlayer);
 	}
 
 	public static void Destroy (PhotonView targetView) {
@@ -474,7 +475,8 @@ public static class PhotonNetwork {
 		SendToAll ("OnLeftRoom");
 	}
 
-	static GameObject NetworkInstantiate (string prefabName, Vector3 position, Quaternion rotation, object[] data, int ownerActor) {
+	/// <summary>The instantiation as it runs on this machine, sent by sender (this client's own are recorded as sent to the others).</summary>
+	internal static GameObject NetworkInstantiate (string prefabName, Vector3 position, Quaternion rotation, object[] data, int ownerActor, PhotonPlayer sender) {
 		GameObject prefab = Resources.Load (prefabName, typeof (GameObject)) as GameObject;
 		if (prefab == null) { Debug.LogError ("Failed to Instantiate prefab: " + prefabName + ". Verify the Prefab is in a Resources folder (and not in a subfolder)"); return null; }
 		PhotonView[] prefabViews = prefab.GetComponentsInChildren<PhotonView> (true);
@@ -487,7 +489,8 @@ public static class PhotonNetwork {
 		PhotonView[] goViews = go.GetComponentsInChildren<PhotonView> (true);
 		foreach (PhotonView v in goViews) RegisterView (v);
 		instantiated.Add (go);
-		go.BroadcastMessage ("OnPhotonInstantiate", new PhotonMessageInfo (localPlayer, time, goViews [0]), SendMessageOptions.DontRequireReceiver);
+		if (sender.IsLocal) PhotonHost.SentInstantiations.Add (goViews [0]);
+		go.BroadcastMessage ("OnPhotonInstantiate", new PhotonMessageInfo (sender, time, goViews [0]), SendMessageOptions.DontRequireReceiver);
 		return go;
 	}
 

@@ -1,5 +1,5 @@
 // Stand-in for Photon PUN classic (one machine, in-process): the host side for tests — remote players joining and
-// leaving the current room, the RPCs sent to them, and a reset of all Photon state.
+// leaving the current room and instantiating, the RPCs and instantiations sent to them, and a reset of all Photon state.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,6 +17,9 @@ public static class PhotonHost {
 
 	public static readonly List<SentRpc> SentRpcs = new List<SentRpc> ();
 
+	/// <summary>The first PhotonView of each object this client network-instantiated: the others make the same.</summary>
+	public static readonly List<PhotonView> SentInstantiations = new List<PhotonView> ();
+
 	internal static void Record (PhotonPlayer to, PhotonView view, string method, object[] args) {
 		SentRpcs.Add (new SentRpc { To = to, View = view, Method = method, Args = args ?? new object[0] });
 	}
@@ -29,6 +32,14 @@ public static class PhotonHost {
 		r.players.Add (p);
 		PhotonNetwork.SendToAll ("OnPhotonPlayerConnected", p);
 		return p;
+	}
+
+	/// <summary>A remote player's PhotonNetwork.Instantiate as it arrives here: the prefab through Resources, its views
+	/// owned by that player, OnPhotonInstantiate sent by that player.</summary>
+	public static GameObject Instantiate (PhotonPlayer from, string prefabName, Vector3 position, Quaternion rotation, object[] data) {
+		Room r = PhotonNetwork.room;
+		if (from == null || from.IsLocal || r == null || !r.players.Contains (from)) throw new ArgumentException ("PhotonHost.Instantiate: not a remote player of the current room: " + from);
+		return PhotonNetwork.NetworkInstantiate (prefabName, position, rotation, data, from.ID, from);
 	}
 
 	/// <summary>A remote player leaves: its objects are destroyed (PUN's auto clean-up), OnPhotonPlayerDisconnected is
@@ -50,7 +61,7 @@ public static class PhotonHost {
 		}
 	}
 
-	/// <summary>Back to a fresh, disconnected client: no rooms, views or recorded RPCs (Host.Reset drops answers still pending).</summary>
+	/// <summary>Back to a fresh, disconnected client: no rooms, views or recorded RPCs and instantiations (Host.Reset drops answers still pending).</summary>
 	public static void Reset () {
 		PhotonNetwork.state = PhotonNetwork.State.Disconnected;
 		PhotonNetwork.inLobby = false;
@@ -63,5 +74,6 @@ public static class PhotonHost {
 		PhotonNetwork.autoJoinLobby = true;
 		PhotonNetwork.gameVersion = null;
 		SentRpcs.Clear ();
+		SentInstantiations.Clear ();
 	}
 }
