@@ -40,6 +40,16 @@ public class GameNetworking : MonoBehaviour {
 		hasWon = false;
 		TimeGameStarted = Time.time;
 		SetPlayerCounts();
+		InstantiateAvatar();
+	}
+
+	/// <summary>
+	/// The local player's avatar on every other machine: the Resources prefab "PlayerAvatar",
+	/// given the local player object's name (PlayerCombat.OnPhotonInstantiate).
+	/// </summary>
+	void InstantiateAvatar() {
+		Transform _player = GameObject.FindWithTag("Player").transform;
+		PhotonNetwork.Instantiate("PlayerAvatar", _player.position, _player.rotation, 0, new object[] { _player.name });
 	}
 
 	/// <summary>

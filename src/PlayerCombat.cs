@@ -42,4 +42,17 @@ public class PlayerCombat : Photon.MonoBehaviour {
 	void b(int _health) {
 		Health = _health;
 	}
+
+	/// <summary>
+	/// On the avatar GameNetworking instantiates for each player (tag OtherPlayer): on the other
+	/// machines it takes the name that player's object has on its own machine, for the RPCs that
+	/// find a player by name; on the owner's it is hidden, only taking the hits sent to its view.
+	/// </summary>
+	void OnPhotonInstantiate(PhotonMessageInfo _info) {
+		if (photonView.isMine) {
+			gameObject.SetActive(false);
+		} else {
+			name = (string)photonView.instantiationData[0];
+		}
+	}
 }

@@ -64,16 +64,6 @@ public class CombatTests : GameSceneTest {
 		return p;
 	}
 
-	/// <summary>Another player's character as this client holds it: its view owned by that player.</summary>
-	static GameObject OtherPlayerObject (PhotonPlayer owner, Vector3 position) {
-		GameObject other = Make ("OtherPlayer_" + owner.NickName, typeof (BoxCollider), typeof (PhotonView), typeof (PlayerCombat));
-		other.tag = "OtherPlayer";
-		other.GetComponent<BoxCollider> ().size = new Vector3 (3, 8, 1);
-		other.GetComponent<PhotonView> ().viewID = owner.ID * 1000 + 1;
-		other.transform.position = position;
-		return other;
-	}
-
 	static GameObject Cell (int i) { return GameObject.Find ("ConstantCell " + i); }
 	static GameObject ActionButton () { return GameObject.FindObjectsOfType<ControlPanelActionButton> ().First (b => b.name.StartsWith ("ActionButtonImage")).gameObject; }
 	static List<Inventory_Item> Inventory () { return InventoryItemFunctions.GetInventoryItems (0); }
@@ -91,8 +81,7 @@ public class CombatTests : GameSceneTest {
 		JoinRoomAs ("Me");
 		PhotonPlayer bob = RemotePlayer ("Bob");
 		World ();
-		GameObject other = null;
-		Host.Build (delegate { other = OtherPlayerObject (bob, new Vector3 (0.65f, 1, 10)); });
+		GameObject other = RemoteAvatar (bob, new Vector3 (0.65f, 0, 10));
 		Give (new Inventory_Pistol ());
 		Give (new Inventory_Ammo (), 30);
 		Click (Cell (0));
@@ -128,15 +117,7 @@ public class CombatTests : GameSceneTest {
 		JoinRoomAs ("Me");
 		PhotonPlayer bob = RemotePlayer ("Bob");
 		World ();
-		GameObject other = null;
-		Host.Build (delegate {
-			other = OtherPlayerObject (bob, new Vector3 (0.65f, 1, 10));
-			GameObject head = Make ("Head", typeof (BoxCollider));
-			head.tag = "PlayerHead";
-			head.GetComponent<BoxCollider> ().size = new Vector3 (3, 8, 0.2f);
-			head.transform.parent = other.transform;
-			head.transform.localPosition = new Vector3 (0, 0, -0.6f);
-		});
+		GameObject other = RemoteAvatar (bob, new Vector3 (0.65f, 0, 4)); // nearer: the aim, falling from the camera above, meets the head
 		other.GetComponent<PlayerCombat> ().Health = 15;
 		Assert.Equal (2, PhotonNetwork.room.CustomProperties ["PlayersLeftCount"]);
 		Give (new Inventory_Pistol ());
@@ -151,6 +132,50 @@ public class CombatTests : GameSceneTest {
 		Assert.Equal (2, bob.CustomProperties ["PositionKilled"]);
 		Assert.Contains ("You killed Bob with a headshot!", chat.text);
 		Assert.Contains (PhotonHost.SentRpcs, r => r.Method == "ReceiveChatMessage" && (string)r.Args [0] == "Bob has been killed by Me with a headshot!");
+	}
+
+	[Fact]
+	public void APlayersAvatarArrivesNamedAndOwnedAndIsShotClothedByNameAndSpectated () {
+		JoinRoomAs ("Me");
+		PhotonPlayer bob = RemotePlayer ("Bob");
+		GameObject spectator = null;
+		World (delegate {
+			Make ("ADS", typeof (FullscreenAd));
+			spectator = Make ("SPECTATOR", typeof (SpectatorController));
+			Text ("SpectatingWhoText").transform.parent = spectator.transform;
+			Button ("NextPlayer", 0.8f, 0.5f, typeof (ButtonEffect), typeof (SpectateChange)).transform.parent = spectator.transform;
+			spectator.SetActive (false);
+		});
+		// The match start sent this player's avatar to Bob, named as the player object here; here it adds no player.
+		PhotonView mine = Assert.Single (PhotonHost.SentInstantiations);
+		Assert.Equal (PhotonNetwork.player, mine.owner);
+		Assert.Equal (new object[] { "Player1" }, mine.instantiationData);
+		Assert.Same (player, GameObject.FindWithTag ("Player"));
+		Assert.Same (player, GameObject.Find ("Player1"));
+
+		// Bob's avatar arrives as his own game sends it.
+		GameObject other = RemoteAvatar (bob, new Vector3 (0.65f, 0, 10));
+		Assert.Equal ("Player_Bob", other.name);
+		Assert.Equal ("OtherPlayer", other.tag);
+		Assert.Equal (bob, other.GetComponent<PhotonView> ().owner);
+
+		Give (new Inventory_Pistol ());
+		Click (Cell (0));
+		Click (ActionButton ());
+		PhotonHost.SentRpc shot = PhotonHost.SentRpcs.Single (r => r.Method == "a");
+		Assert.Equal (bob, shot.To);
+		Assert.Same (other.GetComponent<PhotonView> (), shot.View);
+
+		// Bob's helmet, sent by his game under his player object's name.
+		GameObject.Find ("MULTIPLAYER").GetComponent<PhotonView> ().RPC ("SetPlayerClothingItems", PhotonNetwork.player, "Player_Bob", "176;0;0;0;0;0");
+		Assert.True (other.transform.Find ("PlayerVisuals/ClothingHolder/Helmet L1").gameObject.activeSelf);
+
+		spectator.SetActive (true); // as the death window's spectate button does
+		Host.Step ();
+		Assert.Equal ("Bob", GameObject.Find ("SpectatingWhoText").GetComponent<GUIText> ().text);
+		Click (GameObject.Find ("NextPlayer"));
+		Assert.Equal ("Bob", GameObject.Find ("SpectatingWhoText").GetComponent<GUIText> ().text);
+		Assert.True (Vector3.Distance (Camera.main.transform.position, other.transform.position) < 10f);
 	}
 
 	[Fact]

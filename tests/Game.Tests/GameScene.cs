@@ -39,7 +39,41 @@ public abstract class GameSceneTest : GameTest {
 		s.ConsumeUi.GetComponent<ConsumeUI> ().ConsumeHolder = new GameObject ("ConsumeHolder");
 		s.Controllers = Make ("_Controllers", typeof (GunAmmoManager), typeof (WeaponController));
 		s.Controllers.GetComponent<WeaponController> ().crosshairObject = new GameObject ("Crosshair");
+		AvatarPrefab ();
 		return s;
+	}
+
+	/// <summary>
+	/// The prefab "PlayerAvatar" that GameNetworking instantiates for the local player on the other machines, registered
+	/// as the host registers it: tag OtherPlayer, its PhotonView, PlayerCombat and 1.5 m body collider, the head collider
+	/// (tag PlayerHead) above it, and the clothing holder (PlayerVisuals/ClothingHolder) with a helmet and hair.
+	/// </summary>
+	public static void AvatarPrefab () {
+		GameObject avatar = Make ("PlayerAvatar", typeof (PhotonView), typeof (BoxCollider), typeof (PlayerCombat));
+		avatar.tag = "OtherPlayer";
+		avatar.GetComponent<BoxCollider> ().center = new Vector3 (0, 0.75f, 0);
+		avatar.GetComponent<BoxCollider> ().size = new Vector3 (1, 1.5f, 1);
+		GameObject head = Make ("Head", typeof (BoxCollider));
+		head.tag = "PlayerHead";
+		head.GetComponent<BoxCollider> ().size = new Vector3 (0.5f, 0.5f, 0.5f);
+		head.transform.parent = avatar.transform;
+		head.transform.localPosition = new Vector3 (0, 1.75f, 0);
+		GameObject visuals = new GameObject ("PlayerVisuals");
+		visuals.transform.parent = avatar.transform;
+		ClothesHolderHandler clothes = Make ("ClothingHolder", typeof (ClothesHolderHandler)).GetComponent<ClothesHolderHandler> ();
+		clothes.transform.parent = visuals.transform;
+		clothes.clothingObjectArray = new[] { new GameObject ("Helmet L1") };
+		clothes.clothingObjectArray [0].transform.parent = clothes.transform;
+		clothes.clothingObjectArray [0].SetActive (false);
+		clothes.hairGameObject = new GameObject ("Hair");
+		clothes.hairGameObject.transform.parent = clothes.transform;
+		Host.RegisterPrefab ("PlayerAvatar", avatar);
+	}
+
+	/// <summary>A remote player's avatar arriving as that player's own GameNetworking sends it, its player object there
+	/// named "Player_" and the nickname.</summary>
+	public static GameObject RemoteAvatar (PhotonPlayer remote, Vector3 position) {
+		return PhotonHost.Instantiate (remote, "PlayerAvatar", position, Quaternion.identity, new object[] { "Player_" + remote.NickName });
 	}
 
 	/// <summary>

@@ -127,8 +127,8 @@ public class NetworkTests : GameTest {
 		return Prefab (root);
 	}
 
-	/// <summary>A match scene reached in a room: the local player, each remote player's avatar (tag OtherPlayer,
-	/// its view owned by that player), the in-play HUD, the spectator HUD (inactive), MULTIPLAYER and LMS_STATS.</summary>
+	/// <summary>A match scene reached in a room: the local player, each remote player's avatar (as it arrives from that
+	/// player), the in-play HUD, the spectator HUD (inactive), MULTIPLAYER and LMS_STATS.</summary>
 	static void Match () {
 		Make ("MEMORY", typeof (MultiplayerMemory));
 		Make ("GC", typeof (GameController));
@@ -141,11 +141,9 @@ public class NetworkTests : GameTest {
 		player.tag = "Player";
 		player.GetComponent<PhotonView> ().viewID = PhotonNetwork.player.ID * 1000 + 1;
 		float x = 100f;
+		GameSceneTest.AvatarPrefab ();
 		foreach (PhotonPlayer p in PhotonNetwork.otherPlayers) {
-			GameObject other = Make ("Avatar " + p.NickName, typeof (PhotonView));
-			other.tag = "OtherPlayer";
-			other.GetComponent<PhotonView> ().viewID = p.ID * 1000 + 1;
-			other.transform.position = new Vector3 (x, 0f, 0f);
+			GameSceneTest.RemoteAvatar (p, new Vector3 (x, 0f, 0f));
 			x = -x;
 		}
 		GameObject inplay = new GameObject ("INPLAY");
@@ -446,10 +444,10 @@ public class NetworkTests : GameTest {
 		Assert.Contains (PhotonHost.SentRpcs, r => r.Method == "ReceiveChatMessage" && (string)r.Args [0] == "Ann started spectating.");
 		Transform cam = Camera.main.transform;
 		Assert.Equal ("Bob", Shown ("SpectatingWhoText"));
-		Assert.True (Vector3.Distance (cam.position, GameObject.Find ("Avatar Bob").transform.position) < 10f);
+		Assert.True (Vector3.Distance (cam.position, GameObject.Find ("Player_Bob").transform.position) < 10f);
 		Click (GameObject.Find ("NextPlayer"));
 		Assert.Equal ("Al", Shown ("SpectatingWhoText"));
-		Assert.True (Vector3.Distance (cam.position, GameObject.Find ("Avatar Al").transform.position) < 10f);
+		Assert.True (Vector3.Distance (cam.position, GameObject.Find ("Player_Al").transform.position) < 10f);
 		Click (GameObject.Find ("NextPlayer"));
 		Assert.Equal ("Bob", Shown ("SpectatingWhoText"));
 		Click (GameObject.Find ("PreviousPlayer"));
