@@ -40,7 +40,19 @@ public class GameNetworking : MonoBehaviour {
 		hasWon = false;
 		TimeGameStarted = Time.time;
 		SetPlayerCounts();
+		InstantiateAvatar();
 		WearSavedOutfit();
+	}
+
+	/// <summary>
+	/// The local player's avatar on every other machine: the Resources prefab "PlayerAvatar",
+	/// given the local player object's name (PlayerCombat.OnPhotonInstantiate), which is made
+	/// unique in the room by the player's ID.
+	/// </summary>
+	void InstantiateAvatar() {
+		Transform _player = GameObject.FindWithTag("Player").transform;
+		_player.name = "Player" + PhotonNetwork.player.ID;
+		PhotonNetwork.Instantiate("PlayerAvatar", _player.position, _player.rotation, 0, new object[] { _player.name });
 	}
 
 	/// <summary>

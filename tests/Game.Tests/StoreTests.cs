@@ -614,6 +614,6 @@ public class StoreTests : GameTest {
 		Assert.False (cosmetics.LegsObject.activeSelf);
 		PhotonHost.SentRpc sent = PhotonHost.SentRpcs.Find (r => r.Method == "SetPlayerCosmetics");
 		Assert.Same (bob, sent.To);
-		Assert.Equal (new object[] { "Player_Ann", "female", "0,1,1" }, sent.Args);
+		Assert.Equal (new object[] { "Player1", "female", "0,1,1" }, sent.Args);
 	}
 }
