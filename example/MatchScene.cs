@@ -56,10 +56,7 @@ public static partial class Scenes {
 		AddPlayer (s, HandModels);
 		s.Player.GetComponent<CharacterController> ().center = new Vector3 (0, 1, 0);
 		Make ("MyFlash", s.WeaponHolder.transform.Find ("Pistol"), typeof (ParticleSystem));
-		ClothesHolderHandler clothes = Make ("ClothingHolder", s.PlayerVisuals.transform, typeof (ClothesHolderHandler)).GetComponent<ClothesHolderHandler> ();
-		clothes.clothingObjectArray = new[] { Make ("Helmet L1", clothes.transform) };
-		clothes.clothingObjectArray [0].SetActive (false);
-		clothes.hairGameObject = Make ("Hair", clothes.transform);
+		ClothingHolder (s.PlayerVisuals);
 		Hotbar (true);
 		BuildWorld ();
 	}
@@ -93,7 +90,40 @@ public static partial class Scenes {
 		s.ConsumeUi.GetComponent<ConsumeUI> ().ConsumeHolder = new GameObject ("ConsumeHolder");
 		s.Controllers = Make ("_Controllers", null, typeof (GunAmmoManager), typeof (WeaponController));
 		s.Controllers.GetComponent<WeaponController> ().crosshairObject = new GameObject ("Crosshair");
+		AvatarPrefab ();
 		return s;
+	}
+
+	/// <summary>
+	/// The prefab "PlayerAvatar" that GameNetworking instantiates for the local player on the other machines: tag
+	/// OtherPlayer, its PhotonView, PlayerCombat and 1.5 m body collider, the head collider (tag PlayerHead) above it,
+	/// and the clothing holder (PlayerVisuals/ClothingHolder) with a helmet and hair.
+	/// </summary>
+	public static void AvatarPrefab () {
+		GameObject avatar = Make ("PlayerAvatar", null, typeof (PhotonView), typeof (BoxCollider), typeof (PlayerCombat));
+		avatar.tag = "OtherPlayer";
+		avatar.GetComponent<BoxCollider> ().center = new Vector3 (0, 0.75f, 0);
+		avatar.GetComponent<BoxCollider> ().size = new Vector3 (1, 1.5f, 1);
+		GameObject head = Make ("Head", avatar.transform, typeof (BoxCollider));
+		head.tag = "PlayerHead";
+		head.GetComponent<BoxCollider> ().size = new Vector3 (0.5f, 0.5f, 0.5f);
+		head.transform.localPosition = new Vector3 (0, 1.75f, 0);
+		ClothingHolder (Make ("PlayerVisuals", avatar.transform));
+		Host.RegisterPrefab ("PlayerAvatar", avatar);
+	}
+
+	/// <summary>The clothing holder under a player's visuals, with a helmet (taken off) and hair.</summary>
+	static void ClothingHolder (GameObject visuals) {
+		ClothesHolderHandler clothes = Make ("ClothingHolder", visuals.transform, typeof (ClothesHolderHandler)).GetComponent<ClothesHolderHandler> ();
+		clothes.clothingObjectArray = new[] { Make ("Helmet L1", clothes.transform) };
+		clothes.clothingObjectArray [0].SetActive (false);
+		clothes.hairGameObject = Make ("Hair", clothes.transform);
+	}
+
+	/// <summary>A remote player's avatar arriving as that player's own GameNetworking sends it: its player object
+	/// there is named by its ID.</summary>
+	public static GameObject RemoteAvatar (PhotonPlayer remote, Vector3 position) {
+		return PhotonHost.Instantiate (remote, "PlayerAvatar", position, Quaternion.identity, new object[] { "Player" + remote.ID });
 	}
 
 	/// <summary>

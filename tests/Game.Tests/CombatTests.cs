@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using Hashtable = ExitGames.Client.Photon.Hashtable;
 
-public class CombatTests : GameSceneTest {
+public class CombatTests : GameTest {
 
 	GameObject player, hit, manager, controllers;
 	UnityEngine.UI.Text chat;
@@ -16,7 +16,7 @@ public class CombatTests : GameSceneTest {
 	/// </summary>
 	void World (Action extra = null) {
 		Host.RegisterScene ("Game", 3, delegate {
-			GameScene scene = SharedScene ();
+			GameScene scene = Scenes.SharedGame ();
 			manager = scene.Manager;
 			controllers = scene.Controllers;
 			chat = scene.ChatText.GetComponent<UnityEngine.UI.Text> ();
@@ -34,11 +34,11 @@ public class CombatTests : GameSceneTest {
 			wc.ScopeChangeHolder = new GameObject ("ScopeChangeHolder");
 			wc.RedDotScope = new GameObject ("RedDotOverlay"); wc.HolographScope = new GameObject ("HoloOverlay"); wc.FourXScope = new GameObject ("FourXOverlay");
 			wc.RedDotScope.SetActive (false); wc.HolographScope.SetActive (false); wc.FourXScope.SetActive (false);
-			AddPlayer (scene, "Club", "Stone Hatchet", "Pistol");
+			Scenes.AddPlayer (scene, "Club", "Stone Hatchet", "Pistol");
 			player = scene.Player;
 			hit = scene.Hit;
 			Make ("MyFlash", typeof (ParticleSystem)).transform.parent = scene.WeaponHolder.transform.Find ("Pistol");
-			Hotbar (pressableCells: true);
+			Scenes.Hotbar (pressableCells: true);
 			Button ("ActionButtonImage", 0.9f, 0.2f, typeof (ControlPanelButtonEffect), typeof (ControlPanelActionButton));
 			Button ("ReloadButtonImage", 0.8f, 0.2f, typeof (ControlPanelButtonEffect), typeof (ControlPanelActionButton));
 			Button ("AimActionButtonImage", 0.7f, 0.2f, typeof (ControlPanelButtonEffect), typeof (ControlPanelActionButton));
@@ -81,7 +81,7 @@ public class CombatTests : GameSceneTest {
 		JoinRoomAs ("Me");
 		PhotonPlayer bob = RemotePlayer ("Bob");
 		World ();
-		GameObject other = RemoteAvatar (bob, new Vector3 (0.65f, 0, 10));
+		GameObject other = Scenes.RemoteAvatar (bob, new Vector3 (0.65f, 0, 10));
 		Give (new Inventory_Pistol ());
 		Give (new Inventory_Ammo (), 30);
 		Click (Cell (0));
@@ -117,7 +117,7 @@ public class CombatTests : GameSceneTest {
 		JoinRoomAs ("Me");
 		PhotonPlayer bob = RemotePlayer ("Bob");
 		World ();
-		GameObject other = RemoteAvatar (bob, new Vector3 (0.65f, 0, 4)); // nearer: the aim, falling from the camera above, meets the head
+		GameObject other = Scenes.RemoteAvatar (bob, new Vector3 (0.65f, 0, 4)); // nearer: the aim, falling from the camera above, meets the head
 		other.GetComponent<PlayerCombat> ().Health = 15;
 		Assert.Equal (2, PhotonNetwork.room.CustomProperties ["PlayersLeftCount"]);
 		Give (new Inventory_Pistol ());
@@ -154,8 +154,8 @@ public class CombatTests : GameSceneTest {
 		Assert.Same (player, GameObject.Find ("Player1"));
 
 		// Bob's avatar arrives as his own game sends it.
-		GameObject other = RemoteAvatar (bob, new Vector3 (0.65f, 0, 10));
-		Assert.Equal ("Player_Bob", other.name);
+		GameObject other = Scenes.RemoteAvatar (bob, new Vector3 (0.65f, 0, 10));
+		Assert.Equal ("Player" + bob.ID, other.name);
 		Assert.Equal ("OtherPlayer", other.tag);
 		Assert.Equal (bob, other.GetComponent<PhotonView> ().owner);
 
@@ -167,7 +167,7 @@ public class CombatTests : GameSceneTest {
 		Assert.Same (other.GetComponent<PhotonView> (), shot.View);
 
 		// Bob's helmet, sent by his game under his player object's name.
-		GameObject.Find ("MULTIPLAYER").GetComponent<PhotonView> ().RPC ("SetPlayerClothingItems", PhotonNetwork.player, "Player_Bob", "176;0;0;0;0;0");
+		GameObject.Find ("MULTIPLAYER").GetComponent<PhotonView> ().RPC ("SetPlayerClothingItems", PhotonNetwork.player, "Player" + bob.ID, "176;0;0;0;0;0");
 		Assert.True (other.transform.Find ("PlayerVisuals/ClothingHolder/Helmet L1").gameObject.activeSelf);
 
 		spectator.SetActive (true); // as the death window's spectate button does

@@ -6,7 +6,7 @@ using Xunit;
 
 /// <summary>Jobs I1–I5: the inventory panel and hotbar, containers, crafting, smithing, and the forge, fire and water
 /// stations, in a game scene built as the scene holds it (HUD, player, weapon controller and the menu prefabs).</summary>
-public class InventoryTests : GameSceneTest {
+public class InventoryTests : GameTest {
 
 	GameObject manager, player;
 
@@ -231,7 +231,7 @@ public class InventoryTests : GameSceneTest {
 	/// <summary>The game scene (build index 3) with the given player inventory; in a Photon room when asked.</summary>
 	void World (string inventory, bool inRoom = false) {
 		Host.RegisterScene ("Game", 3, delegate {
-			GameScene scene = SharedScene ();
+			GameScene scene = Scenes.SharedGame ();
 			manager = scene.Manager;
 			MainMenuManager m = manager.GetComponent<MainMenuManager> ();
 			m.CrosshairObject = Obj (manager, "CrosshairObject");
@@ -245,7 +245,7 @@ public class InventoryTests : GameSceneTest {
 			m.EquipItemDetailsPrefab = EquipDetails ();
 			m.SmithingPanelPrefab = Smithing ();
 			m.SmithingItemDetailsPrefab = SmithDetails ();
-			AddPlayer (scene, "Stone Hatchet", "Stone hammer", "Club");
+			Scenes.AddPlayer (scene, "Stone Hatchet", "Stone hammer", "Club");
 			player = scene.Player;
 			ClothesHolderHandler clothes = Obj (scene.PlayerVisuals, "ClothingHolder", typeof (ClothesHolderHandler)).GetComponent<ClothesHolderHandler> ();
 			clothes.clothingObjectArray = new[] { Obj (clothes.gameObject, "Helmet L1") };

@@ -141,9 +141,9 @@ public class NetworkTests : GameTest {
 		player.tag = "Player";
 		player.GetComponent<PhotonView> ().viewID = PhotonNetwork.player.ID * 1000 + 1;
 		float x = 100f;
-		GameSceneTest.AvatarPrefab ();
+		Scenes.AvatarPrefab ();
 		foreach (PhotonPlayer p in PhotonNetwork.otherPlayers) {
-			GameSceneTest.RemoteAvatar (p, new Vector3 (x, 0f, 0f));
+			Scenes.RemoteAvatar (p, new Vector3 (x, 0f, 0f));
 			x = -x;
 		}
 		GameObject inplay = new GameObject ("INPLAY");
@@ -444,10 +444,10 @@ public class NetworkTests : GameTest {
 		Assert.Contains (PhotonHost.SentRpcs, r => r.Method == "ReceiveChatMessage" && (string)r.Args [0] == "Ann started spectating.");
 		Transform cam = Camera.main.transform;
 		Assert.Equal ("Bob", Shown ("SpectatingWhoText"));
-		Assert.True (Vector3.Distance (cam.position, GameObject.Find ("Player_Bob").transform.position) < 10f);
+		Assert.True (Vector3.Distance (cam.position, GameObject.Find ("Player2").transform.position) < 10f);
 		Click (GameObject.Find ("NextPlayer"));
 		Assert.Equal ("Al", Shown ("SpectatingWhoText"));
-		Assert.True (Vector3.Distance (cam.position, GameObject.Find ("Player_Al").transform.position) < 10f);
+		Assert.True (Vector3.Distance (cam.position, GameObject.Find ("Player3").transform.position) < 10f);
 		Click (GameObject.Find ("NextPlayer"));
 		Assert.Equal ("Bob", Shown ("SpectatingWhoText"));
 		Click (GameObject.Find ("PreviousPlayer"));

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>The player in the world: move, interact, gather, eat and heal, hazards, animals (P1–P6).</summary>
-public class WorldTests : GameSceneTest {
+public class WorldTests : GameTest {
 
 	GameObject player, hit, manager, chat;
 	GameObject actionButton, takeButton, jumpButton, crouchButton, runButton;
@@ -14,7 +14,7 @@ public class WorldTests : GameSceneTest {
 	/// the player with its hand and the trigger in front of it. more adds objects to the same scene.</summary>
 	void World (Action more, params Inventory_Item[] slots) {
 		Host.RegisterScene ("Game", 3, delegate {
-			GameScene scene = SharedScene ();
+			GameScene scene = Scenes.SharedGame ();
 			manager = scene.Manager;
 			chat = scene.ChatPanel;
 			List<Inventory_Item> items = new List<Inventory_Item> ();
@@ -32,13 +32,13 @@ public class WorldTests : GameSceneTest {
 			ConsumeUI consume = scene.ConsumeUi.GetComponent<ConsumeUI> ();
 			consume.ConsumeTimeLeftText = Text ("ConsumeTimeLeftText");
 			consume.PivotBarObject = new GameObject ("ConsumeBar");
-			Hotbar (pressableCells: false);
+			Scenes.Hotbar (pressableCells: false);
 			actionButton = ControlButton ("ActionButtonImage", 0.9f);
 			takeButton = ControlButton ("SecondaryActionButtonImage", 0.8f);
 			jumpButton = ControlButton ("JumpButtonImage", 0.7f);
 			crouchButton = ControlButton ("CrouchButtonImage", 0.6f);
 			runButton = ControlButton ("RunButtonImage", 0.5f);
-			AddPlayer (scene, "Stone Hatchet", "Stone Pickaxe", "Wooden bucket", "Wooden bucket of water");
+			Scenes.AddPlayer (scene, "Stone Hatchet", "Stone Pickaxe", "Wooden bucket", "Wooden bucket of water");
 			player = scene.Player;
 			hit = scene.Hit;
 			player.GetComponent<CharacterController> ().center = new Vector3 (0, 1, 0);
