@@ -71,8 +71,7 @@ public static partial class Scenes {
 	public static GameScene SharedGame () {
 		GameScene s = new GameScene ();
 		s.Memory = Make ("MEMORY", null, typeof (MultiplayerMemory));
-		s.Multiplayer = Make ("MULTIPLAYER", null, typeof (PhotonView), typeof (RpcHandler), typeof (GameNetworking));
-		s.Multiplayer.GetComponent<PhotonView> ().viewID = 1;
+		s.Multiplayer = Multiplayer ();
 		s.Manager = Make ("_Manager", null, typeof (MainMenuManager));
 		MainMenuManager m = s.Manager.GetComponent<MainMenuManager> ();
 		m.AndroidController = new GameObject ("AndroidController"); m.PcController = new GameObject ("PcController");

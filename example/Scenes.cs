@@ -40,6 +40,13 @@ public static partial class Scenes {
 		return go;
 	}
 
+	/// <summary>MULTIPLAYER: the game's network object, its PhotonView (scene view 1), the RPCs and the match.</summary>
+	public static GameObject Multiplayer () {
+		GameObject mp = Make ("MULTIPLAYER", null, typeof (PhotonView), typeof (RpcHandler), typeof (GameNetworking));
+		mp.GetComponent<PhotonView> ().viewID = 1;
+		return mp;
+	}
+
 	/// <summary>The status bar every scene's warnings use (Resources "Prefabs/UI/StatusBarText"): a bar with its text,
 	/// which fades and goes after three seconds.</summary>
 	public static GameObject StatusBarPrefab () {

@@ -12,8 +12,7 @@ public static partial class Scenes {
 		// The ads object of the first scene keeps itself across loads (BannerAd), so a later title load finds it.
 		if (GameObject.Find ("ADS") == null) Make ("ADS", null, typeof (BannerAd), typeof (FullscreenAd), typeof (RewardAds));
 		Make ("MEMORY", null, typeof (MultiplayerMemory));
-		GameObject mp = Make ("MULTIPLAYER", null, typeof (PhotonView), typeof (RpcHandler), typeof (GameNetworking));
-		mp.GetComponent<PhotonView> ().viewID = 1;
+		Multiplayer ();
 		Make ("ClientMemory", null, typeof (ClientMemory));
 		Make ("_SettingsManager", null, typeof (SettingsManager));
 		Make ("PURCHASES", null, typeof (Purchaser));

@@ -51,6 +51,22 @@ public abstract class GameTest : IDisposable {
 		Host.Wait (0.3f);
 	}
 
+	/// <summary>The child, put under parent (keeping its place on screen).</summary>
+	protected static GameObject Under (GameObject parent, GameObject child) {
+		child.transform.parent = parent.transform;
+		return child;
+	}
+
+	/// <summary>Connected and in a new room, with the player properties the name panel gives before a match.</summary>
+	protected static void JoinRoom (string nick = "Me") {
+		PhotonNetwork.ConnectUsingSettings ("1.5");
+		Host.Step (3);
+		PhotonNetwork.CreateRoom ("room", new RoomOptions { MaxPlayers = 22 }, null);
+		Host.Step (3);
+		PhotonNetwork.player.NickName = nick;
+		PhotonNetwork.player.SetCustomProperties (new ExitGames.Client.Photon.Hashtable { { "IsAlive", true }, { "PlayerKills", 0 }, { "DamageDealt", 0 }, { "KilledBy", "Nature" }, { "PositionKilled", -1 } });
+	}
+
 	protected static GUIText Text (string name) {
 		GameObject go = Make (name, typeof (GUIText));
 		return go.GetComponent<GUIText> ();
