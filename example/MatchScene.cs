@@ -57,6 +57,7 @@ public static partial class Scenes {
 		s.Player.GetComponent<CharacterController> ().center = new Vector3 (0, 1, 0);
 		Make ("MyFlash", s.WeaponHolder.transform.Find ("Pistol"), typeof (ParticleSystem));
 		ClothingHolder (s.PlayerVisuals);
+		Cosmetics (s.PlayerVisuals);
 		Hotbar (true);
 		BuildWorld ();
 	}
@@ -108,6 +109,7 @@ public static partial class Scenes {
 		head.GetComponent<BoxCollider> ().size = new Vector3 (0.5f, 0.5f, 0.5f);
 		head.transform.localPosition = new Vector3 (0, 1.75f, 0);
 		ClothingHolder (Make ("PlayerVisuals", avatar.transform));
+		Cosmetics (avatar.transform.Find ("PlayerVisuals").gameObject);
 		Host.RegisterPrefab ("PlayerAvatar", avatar);
 	}
 
@@ -117,6 +119,22 @@ public static partial class Scenes {
 		clothes.clothingObjectArray = new[] { Make ("Helmet L1", clothes.transform) };
 		clothes.clothingObjectArray [0].SetActive (false);
 		clothes.hairGameObject = Make ("Hair", clothes.transform);
+	}
+
+	/// <summary>The character's outfit (CosmeticsHolder) under a player's visuals: slot 0 of each gallery is nothing worn,
+	/// as the title's customiser numbers them; hair and the bare body parts a worn piece hides.</summary>
+	static void Cosmetics (GameObject visuals) {
+		CosmeticsHolder c = Make ("Outfit", visuals.transform, typeof (CosmeticsHolder)).GetComponent<CosmeticsHolder> ();
+		Func<string, GameObject> piece = name => { GameObject p = Label (name, c.transform, 0.05f, 0.3f, name).gameObject; p.SetActive (false); return p; };
+		c.MasksObjects = new[] { null, piece ("Mask 1"), piece ("Mask 2") };
+		c.ShirtsObjects = new[] { null, piece ("Shirt 1") };
+		c.PantsObjects = new[] { null, piece ("Pants 1") };
+		c.MaleMasksHideHair = new[] { false, false, true };
+		c.FemaleMasksHideHair = new[] { false, true };
+		c.HairObject = Make ("OutfitHair", c.transform);
+		c.BodyObject = Make ("OutfitBody", c.transform);
+		c.ArmsObject = Make ("OutfitArms", c.transform);
+		c.LegsObject = Make ("OutfitLegs", c.transform);
 	}
 
 	/// <summary>A remote player's avatar arriving as that player's own GameNetworking sends it: its player object
