@@ -262,12 +262,9 @@ public static partial class Scenes {
 	}
 
 	/// <summary>The cave with its radiation, shown instead of the world while the player is in it: the entrance (in the
-	/// world) takes the player to inside, the exit (in the cave) back to back. Also the light the camera carries in
-	/// the cave and the ambience sound that changes with it. Returns the cave.</summary>
+	/// world) takes the player to inside, the exit (in the cave) back to back; and the light the camera carries in the
+	/// cave. The scene's EffectsSoundManager changes the ambience sound. Returns the cave.</summary>
 	public static GameObject CaveObjects (GameObject world, Vector3 entrance, Vector3 inside, Vector3 exit, Vector3 back) {
-		AmbienceSoundManager ambience = Make ("EffectsSoundManager", null, typeof (AudioSource), typeof (AmbienceSoundManager)).GetComponent<AmbienceSoundManager> ();
-		ambience.WorldAmbienceSound = new AudioClip ();
-		ambience.CaveAmbienceSound = new AudioClip ();
 		GameObject cave = new GameObject ("CAVE");
 		GameObject camLight = new GameObject ("CamLight");
 		camLight.SetActive (false);
