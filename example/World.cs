@@ -33,17 +33,19 @@ public static partial class Scenes {
 
 	/// <summary>Called by the match scene's builder after the player and the HUD are made.</summary>
 	public static void BuildWorld () {
+		// The world's chances (a swing's logs, a crate's loot, where the wolf roams) come out the same on every run.
+		UnityEngine.Random.seed = 5;
 		GroundObject ();
 		FoundationPrefabs ();
 		GameObject world = new GameObject ("WORLD");
 		new GameObject ("AnimalSpawners");
 		foreach (GameObject thing in new[] {
-			LootStackObject (new Vector3 (0, 0, 1.2f), "Stone Hatchet;1", "Stone Pickaxe;1", "Stone hammer;1", "Wooden bucket;1", "Steel machete;1"),
+			LootStackObject (new Vector3 (0, 0, 1.2f), "Stone Hatchet;1", "Stone Pickaxe;1", "Stone hammer;1", "Wooden bucket;1"),
 			TreeObject (new Vector3 (0, 0, 5.2f)),
 			RockObject (new Vector3 (0, 0, 9.2f), "iron ore"),
 			ForgeObject (new Vector3 (0, 0, 13.2f)),
 			AnvilObject (new Vector3 (0, 0, 17.2f)),
-			MobObject ("Bear", new Vector3 (5.2f, 0, 0), 50, true),
+			MobObject ("Bear", new Vector3 (5.2f, 0, 0), 20, true),
 			FireObject (new Vector3 (9.2f, 0, 0)),
 			WaterObject (new Vector3 (13.2f, 0, 0)),
 			AddAnimalFeeler (AnimalObject ("Wolf", AnimalBrain.ChaseFleeTypes.ChaseAttackWhenSee, new Vector3 (40, 0, 0), AnimalSpawnerPrefab (300f), "Wolf skin;1;ANY")),
