@@ -38,6 +38,7 @@ public static partial class Scenes {
 		Make ("EffectsSoundManager", null, typeof (AudioSource), typeof (AmbienceSoundManager));
 		StatusBarPrefab ();
 		ItemLabelPrefab ();
+		DropBoxPrefab ();
 
 		GameObject inplay = Make ("INPLAY", null);
 		GameNetworking net = s.Multiplayer.GetComponent<GameNetworking> ();
@@ -250,19 +251,19 @@ public static partial class Scenes {
 		return go;
 	}
 
-	/// <summary>The status bar the game shows warnings in (Resources "Prefabs/UI/StatusBarText").</summary>
-	public static GameObject StatusBarPrefab () {
-		GameObject status = Make ("StatusBarText", null, typeof (GUITexture), typeof (StatusBarTextPrefab));
-		Label ("StatusText", status.transform, 0.5f, 0.75f, "");
-		Host.RegisterPrefab ("Prefabs/UI/StatusBarText", status);
-		return status;
-	}
-
 	/// <summary>The label above a world object the player touches (Resources "Prefabs/UI/InteractiveItemText").</summary>
 	public static GameObject ItemLabelPrefab () {
 		GameObject label = Make ("InteractiveItemText", null, typeof (TextMesh));
 		Host.RegisterPrefab ("Prefabs/UI/InteractiveItemText", label);
 		return label;
+	}
+
+	/// <summary>The box a dropped item lies in (Resources "Prefabs/Multiplayer/ItemDropBox"), opened like a crate.</summary>
+	public static GameObject DropBoxPrefab () {
+		GameObject box = Make ("ItemDropBox", null, typeof (PhotonView), typeof (BoxCollider), typeof (InworldItem), typeof (Item_Crate));
+		box.GetComponent<InworldItem> ().ItemName = "Item drop box";
+		Host.RegisterPrefab ("Prefabs/Multiplayer/ItemDropBox", box);
+		return box;
 	}
 
 	/// <summary>The spectator HUD (SPECTATOR, inactive until the dead player spectates): whom, the next/previous
