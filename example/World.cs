@@ -16,11 +16,12 @@ using UnityEngine;
 ///                      rock         (0,  9.2)   iron ore, for a pickaxe
 ///                      tree         (0,  5.2)   for a hatchet
 ///                      loot stack   (0,  1.2)   the tools, in front of the spawn
-///   W (-x)  death floor (-34, 0) .. build place .. SPAWN (0, 0) .. bear (5.2, 0)  E (+x)
-///                                                  fire (9.2, 0), water (13.2, 0) .. wolf pen (35..45, -5..5)
+///   W (-x)  death floor (-34, 0) .. build place (-4..-24, 0) .. SPAWN (0, 0) .. bear (5.2, 0)  E (+x)
+///           and further east: fire (9.2, 0), water (13.2, 0), the wolf's pen (x 35..45, z -5..5)
 ///                      crate        (0, -5.2)   random loot, once
 ///                      door         (0, -9.2)
-///                      cave entrance (0, -17.2) into the cave at (100, 100), whose exit 6 m north leads back to (0, -13)
+///                      cave entrance (0, -17.2)  into the cave at (100, 100), whose exit
+///                                                 6 m north leads back to (0, -13)
 ///                                   S (-z)
 ///
 /// Walking on along a road passes through the object used (nothing here blocks a walk). Only the player's body, not
@@ -119,7 +120,8 @@ public static partial class Scenes {
 		return tree;
 	}
 
-	/// <summary>A rock: a pickaxe's swing gets the resource named ("any", "coal", "lead", "iron ore", "obsidian").</summary>
+	/// <summary>A rock: a pickaxe's swing gets the resource named ("any", "coal", "lead", "iron ore",
+	/// "obsidian").</summary>
 	public static GameObject RockObject (Vector3 at, string resource) {
 		GameObject rock = Thing ("Rock_1", at, typeof (BoxCollider), typeof (AudioSource), typeof (Rock));
 		rock.tag = "rock";
@@ -136,7 +138,8 @@ public static partial class Scenes {
 		return water;
 	}
 
-	/// <summary>A wooden door turned yaw degrees: the action button swings it open and shut, the take button picks it up.</summary>
+	/// <summary>A wooden door turned yaw degrees: the action button swings it open and shut, the take button picks it
+	/// up.</summary>
 	public static GameObject DoorObject (Vector3 at, float yaw) {
 		GameObject door = Thing ("Door_1", at, typeof (BoxCollider), typeof (InworldItem), typeof (Door_Open), typeof (Door));
 		door.GetComponent<InworldItem> ().ItemName = "Wooden door";
@@ -144,7 +147,8 @@ public static partial class Scenes {
 		return door;
 	}
 
-	/// <summary>A crate filled with random loot the first time it is opened; the action button opens its inventory.</summary>
+	/// <summary>A crate filled with random loot the first time it is opened; the action button opens its
+	/// inventory.</summary>
 	public static GameObject CrateObject (Vector3 at) {
 		GameObject crate = Thing ("Crate_1", at, typeof (BoxCollider), typeof (InworldItem), typeof (PhotonView), typeof (Item_Crate));
 		crate.GetComponent<InworldItem> ().ItemName = "Crate";
@@ -189,8 +193,9 @@ public static partial class Scenes {
 		return mob;
 	}
 
-	/// <summary>An animal as its prefab holds it: a short body, its animations, a switched-off agent and loot ("name;amount;tool"
-	/// each), and a view trigger 10 m round on the Ignore Raycast layer. It leaves spawnerPrefab where it dies.</summary>
+	/// <summary>An animal as its prefab holds it: a short body, its animations, a switched-off agent and loot
+	/// ("name;amount;tool" each), and a view trigger 10 m round on the Ignore Raycast layer. It leaves spawnerPrefab
+	/// where it dies.</summary>
 	public static GameObject AnimalObject (string name, AnimalBrain.ChaseFleeTypes agro, Vector3 at, GameObject spawnerPrefab, params string[] loot) {
 		GameObject animal = Thing (name, at, typeof (CharacterController), typeof (Animation), typeof (UnityEngine.AI.NavMeshAgent), typeof (InworldItem), typeof (AnimalLoot), typeof (AnimalBrain));
 		animal.tag = "animal";
