@@ -11,6 +11,7 @@ using UnityEngine;
 /// the object before it on the same road, a walk of whole seconds ends with the next object touched, and no other.
 ///
 ///                                   N (+z)
+///                      guns         (0, 21.2)   a pistol, ammo and a red dot scope (LootStack_2)
 ///                      anvil        (0, 17.2)
 ///                      forge        (0, 13.2)
 ///                      rock         (0,  9.2)   iron ore, for a pickaxe
@@ -40,8 +41,11 @@ public static partial class Scenes {
 		FoundationPrefabs ();
 		GameObject world = new GameObject ("WORLD");
 		new GameObject ("AnimalSpawners");
+		GameObject guns = LootStackObject (new Vector3 (0, 0, 21.2f), "Pistol;1", "Ammo;30", "Red dot scope;1");
+		guns.name = "LootStack_2";
 		foreach (GameObject thing in new[] {
 			LootStackObject (new Vector3 (0, 0, 1.2f), "Stone Hatchet;1", "Stone Pickaxe;1", "Stone hammer;1", "Wooden bucket;1"),
+			guns,
 			TreeObject (new Vector3 (0, 0, 5.2f)),
 			RockObject (new Vector3 (0, 0, 9.2f), "iron ore"),
 			ForgeObject (new Vector3 (0, 0, 13.2f)),
