@@ -343,7 +343,7 @@ public static partial class Scenes {
 		gender.GetComponent<ChangeGender> ().MaleCharacterObject = male;
 		gender.GetComponent<ChangeGender> ().FemaleCharacterObject = female;
 		GameObject toggle = Button ("CustomizeButton", parent, 0.92f, 0.82f, "Customize", typeof (CustomizeCharacterToggle));
-		toggle.GetComponent<GUITexture> ().texture = Picture ("shirtIcon");
+		toggle.GetComponent<GUITexture> ().texture = toggle.GetComponent<CustomizeCharacterToggle> ().shirtIconTexture = Picture ("shirtIcon");
 		toggle.GetComponent<CustomizeCharacterToggle> ().ClothingCustomizer = customizer;
 		return c;
 	}
@@ -370,6 +370,7 @@ public static partial class Scenes {
 		DevMessage dev = Make ("DevMessage", null, typeof (DevMessage)).GetComponent<DevMessage> ();
 		dev.PanelHolder = Make ("DevMessagePanel", null);
 		dev.panelText = Label ("DevMessageText", dev.PanelHolder.transform, 0.5f, 0.03f, "");
+		dev.PanelHolder.SetActive (false);
 	}
 
 	/// <summary>The remote-settings server's part, once the game has started: the developer's four messages arrive.</summary>
