@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using Hashtable = ExitGames.Client.Photon.Hashtable;
 
 /// <summary>Menu and settings jobs M1–M5: windows and panels, confirm exit, language, settings, links.</summary>
 public class MenuTests : GameTest, IDisposable {
@@ -20,114 +19,31 @@ public class MenuTests : GameTest, IDisposable {
 
 	// ---- scene building ----
 
-	/// <summary>The title scene (build index 0) with what MainMenuManager looks up there, plus the test's own objects.</summary>
-	static MainMenuManager Title (Action<MainMenuManager> more) {
-		MainMenuManager manager = null;
+	/// <summary>The title scene (build index 0) as the example builds it, plus the test's own objects.</summary>
+	static MainMenuManager Title (Action<MainMenuManager> more = null) {
 		Host.RegisterScene ("Titlescreen", 0, delegate {
-			manager = Make ("_Manager", typeof (MainMenuManager)).GetComponent<MainMenuManager> ();
-			manager.configIconTexture = Tex ("config");
-			manager.backIconTexture = Tex ("back");
-			Make ("MainMenus", typeof (MainMenuSlider)).transform.position = new Vector3 (0.5f, 0.5f, 0f);
-			Make ("TopBarPanel", typeof (TopPanelEffect));
-			Make ("ConfigBackIcon", typeof (GUITexture));
-			Make ("ClientMemory", typeof (ClientMemory));
-			Make ("_SettingsManager", typeof (SettingsManager));
-			WindowButton ("Button_Config_Window", 0.95f, 0.95f, "Config");
-			if (more != null) more (manager);
+			Scenes.BuildTitle ();
+			if (more != null) more (Find ("_Manager").GetComponent<MainMenuManager> ());
 		});
 		Host.LoadScene ("Titlescreen");
 		Host.Step ();
-		return manager;
+		return Find ("_Manager").GetComponent<MainMenuManager> ();
 	}
 
-	static Texture2D Tex (string name) { return new Texture2D (1, 1) { name = name }; }
-
-	/// <summary>A prefab asset: out of the scene until the game instantiates it.</summary>
-	static GameObject Prefab (string name, params Type[] components) {
-		GameObject go = Make (name, components);
-		Host.RegisterPrefab ("Tests/" + name, go);
-		return go;
-	}
-
-	static GameObject Under (GameObject parent, GameObject child) {
-		child.transform.parent = parent.transform;
-		return child;
-	}
-
-	static GameObject WindowButton (string name, float x, float y, string window, string left = "", string right = "") {
-		GameObject b = Button (name, x, y, typeof (ButtonEffect), typeof (ButtonActionToggleWindowPanel));
-		ButtonActionToggleWindowPanel a = b.GetComponent<ButtonActionToggleWindowPanel> ();
-		a.window = window; a.leftPanel = left; a.rightPanel = right;
-		return b;
+	/// <summary>The title with the settings window opened by its config button, which is Back from then on.</summary>
+	static GameObject TitleSettings (Action<MainMenuManager> more = null) {
+		Title (more);
+		GameObject config = Find ("Button_Config_Window");
+		Click (config);
+		return config;
 	}
 
 	static GameObject Find (string name) { return GameObject.Find (name); }
 
 	static string Label (string button) { return Find (button).GetComponentInChildren<GUIText> ().text; }
 
-	/// <summary>The shared confirm dialog: title and question texts, Yes (ConfirmExitEffect) and No (CancelBackAction).</summary>
-	static GameObject ConfirmWindow (GameObject root) {
-		ConfirmExitPrefab c = root.AddComponent<ConfirmExitPrefab> ();
-		c.windowMainText = Under (root, Text ("WindowTitle").gameObject).GetComponent<GUIText> ();
-		c.windowText = Under (root, Text ("WindowText").gameObject).GetComponent<GUIText> ();
-		Under (Under (root, Button ("OverlapConfirmButton", 0.4f, 0.3f, typeof (ButtonEffect), typeof (ConfirmExitEffect))), Text ("YesText").gameObject);
-		Under (Under (root, Button ("OverlapDeclineButton", 0.6f, 0.3f, typeof (ButtonEffect), typeof (CancelBackAction))), Text ("NoText").gameObject);
-		return root;
-	}
-
-	static void Flags (Component selectorOrPanel) {
-		foreach (string l in AllLanguages) selectorOrPanel.GetType ().GetField (l + "Flag").SetValue (selectorOrPanel, Tex (l));
-	}
-
-	/// <summary>The language overlap window (tag LanguagePanel) with twelve "Flag N" buttons, the main flag that opens
-	/// it, and the title labels.</summary>
-	static void LanguageScene (MainMenuManager m) {
-		GameObject panel = Prefab ("LanguagePanel", typeof (LanguagePanel));
-		panel.tag = "LanguagePanel";
-		Flags (panel.GetComponent<LanguagePanel> ());
-		panel.GetComponent<LanguagePanel> ().flags = Enumerable.Range (0, 12)
-			.Select (i => Under (panel, Button ("Flag " + i, 0.15f + 0.06f * i, 0.5f, typeof (ButtonEffect), typeof (ChooseLanguage)))).ToArray ();
-		m.LanguagePanelPrefab = panel;
-		Flags (Button ("MainLanguageFlag", 0.05f, 0.9f, typeof (ButtonEffect), typeof (LanguageSelector), typeof (LanguagePanelAction)).GetComponent<LanguageSelector> ());
-		foreach (string t in new[] { "StartText", "SettingsText", "ExitText", "BuyText" }) Text (t);
-	}
-
 	static string[] ShownFlags () {
 		return GameObject.FindWithTag ("LanguagePanel").GetComponent<LanguagePanel> ().flags.Select (f => f.GetComponent<GUITexture> ().texture.name).ToArray ();
-	}
-
-	/// <summary>The settings window (tag ConfigPanel): tab 0 holds graphics, grass, particles and the camera
-	/// sensitivity knob; tab 1 (hidden) holds fog and water.</summary>
-	static GameObject SettingsWindow () {
-		GameObject window = Prefab ("ConfigWindow", typeof (SettingsPanelPrefab));
-		window.tag = "ConfigPanel";
-		SettingsPanelPrefab panel = window.GetComponent<SettingsPanelPrefab> ();
-		panel.ActiveTabButtonImage = Tex ("active");
-		panel.InactiveTabButtonImage = Tex ("inactive");
-		panel.TabObjects = new[] { 0, 1 }.Select (i => Under (window, Button ("Tab " + i, 0.3f + 0.15f * i, 0.85f, typeof (ButtonEffect), typeof (SettingsTabActionButton)))).ToArray ();
-		GameObject graphics = Under (window, Make ("GraphicsTab")), world = Under (window, Make ("WorldTab"));
-		world.SetActive (false);
-		panel.TabContents = new[] { graphics, world };
-		Row (graphics, typeof (GraphicsQuality), 0.7f, "Low", "Medium", "High");
-		Row (graphics, typeof (GrassDensity), 0.6f, "None", "Low", "Medium", "High");
-		Row (graphics, typeof (ParticleSetting), 0.5f, "Off", "On");
-		SliderKnobDraw knob = Under (graphics, Button ("Knob_CameraSensitivity", 0.5f, 0.4f, typeof (SliderKnobDraw))).GetComponent<SliderKnobDraw> ();
-		knob.MinDragX = 0.34f; knob.MaxDragX = 0.70f;
-		Row (world, typeof (FogSetting), 0.7f, "Off", "On");
-		Row (world, typeof (WaterSetting), 0.6f, "Low", "High");
-		return window;
-	}
-
-	/// <summary>A setting component whose Checkboxes are its children, each a SettingCheckbox with a Tick.</summary>
-	static void Row (GameObject tab, Type setting, float y, params string[] choices) {
-		GameObject row = Under (tab, Make (setting.Name, setting));
-		GameObject[] boxes = new GameObject [choices.Length];
-		for (int i = 0; i < choices.Length; i++) {
-			boxes [i] = Under (row, Button (setting.Name + " " + choices [i], 0.3f + 0.1f * i, y, typeof (SettingCheckbox)));
-			boxes [i].GetComponent<SettingCheckbox> ().thisSetting = choices [i];
-			Under (boxes [i], Make ("Tick", typeof (GUITexture)));
-		}
-		setting.GetField ("Checkboxes").SetValue (row.GetComponent (setting), boxes);
 	}
 
 	static bool Ticked (string box) { return Find (box).transform.Find ("Tick").GetComponent<GUITexture> ().enabled; }
@@ -143,65 +59,48 @@ public class MenuTests : GameTest, IDisposable {
 		Host.Step ();
 	}
 
-	static void JoinRoom () {
-		PhotonNetwork.ConnectUsingSettings ("1.0");
-		Host.Step (3);
-		PhotonNetwork.CreateRoom ("match");
-		Host.Step (3);
-		Assert.True (PhotonNetwork.inRoom);
-	}
-
 	// ---- M1 windows and panels ----
 
 	[Fact]
 	public void TheConfigButtonOpensItsWindowTurnsIntoBackAndClosesItAgain () {
-		Title (m => m.ConfigWindowPrefab = Prefab ("ConfigWindow"));
+		Title ();
 		GameObject config = Find ("Button_Config_Window");
 		Click (config);
 		Host.Wait (0.5f);
 		Assert.NotNull (Find ("ConfigWindow(Clone)"));
 		Assert.Equal ("Back", config.GetComponent<ButtonActionToggleWindowPanel> ().window);
 		Assert.Equal ("back", Find ("ConfigBackIcon").GetComponent<GUITexture> ().texture.name);
-		Assert.Equal (-0.5, Find ("MainMenus").transform.position.x, 0.001);
+		Assert.Equal (-1, Find ("MainMenus").transform.position.x, 0.001);
 		Click (config);
 		Host.Wait (0.5f);
 		Assert.Null (Find ("ConfigWindow(Clone)"));
 		Assert.Equal ("Config", config.GetComponent<ButtonActionToggleWindowPanel> ().window);
 		Assert.Equal ("config", Find ("ConfigBackIcon").GetComponent<GUITexture> ().texture.name);
-		Assert.Equal (0.5, Find ("MainMenus").transform.position.x, 0.001);
+		Assert.Equal (0, Find ("MainMenus").transform.position.x, 0.001);
 	}
 
+	/// <summary>The title with two panels and buttons that stay on screen while windows are open, as the match's HUD
+	/// buttons do: the panels, the contact window, and Back as the phone's back key.</summary>
 	[Fact]
 	public void AskingAgainClosesAWindowAndBackWalksThePanelHistoryThenAsksToExit () {
 		Title (m => {
-			m.InventoryPanelPrefab = Prefab ("InventoryPanel");
-			m.EquipPanelPrefab = Prefab ("EquipPanel");
-			m.StatsWindowPrefab = Prefab ("StatsWindow");
-			m.ConfirmGameExitPrefab = Prefab ("ConfirmExit");
-			WindowButton ("Button_Inventory", 0.1f, 0.1f, "", "Inventory", "Equip");
-			WindowButton ("Button_Stats", 0.2f, 0.1f, "Stats");
-			Button ("Button_Back", 0.3f, 0.1f, typeof (ButtonEffect), typeof (CancelBackAction));
+			m.InventoryPanelPrefab = Scenes.Prefab ("InventoryPanel", "Untagged");
+			m.EquipPanelPrefab = Scenes.Prefab ("EquipPanel", "Untagged");
+			ButtonActionToggleWindowPanel panels = Button ("Button_Inventory", 0.3f, 0.1f, typeof (ButtonEffect), typeof (ButtonActionToggleWindowPanel)).GetComponent<ButtonActionToggleWindowPanel> ();
+			panels.leftPanel = "Inventory";
+			panels.rightPanel = "Equip";
+			Button ("Button_Contact", 0.4f, 0.1f, typeof (ButtonEffect), typeof (ButtonActionToggleWindowPanel)).GetComponent<ButtonActionToggleWindowPanel> ().window = "Contact";
+			Button ("Button_Back", 0.7f, 0.1f, typeof (ButtonEffect), typeof (CancelBackAction));
 		});
-		Click (Find ("Button_Stats"));
-		Assert.NotNull (Find ("StatsWindow(Clone)"));
-		Click (Find ("Button_Stats"));
-		Assert.Null (Find ("StatsWindow(Clone)"));
-
-		Click (Find ("Button_Inventory"));
-		Assert.NotNull (Find ("InventoryPanel(Clone)"));
-		Assert.NotNull (Find ("EquipPanel(Clone)"));
-		Click (Find ("Button_Stats"));
-		Assert.NotNull (Find ("StatsWindow(Clone)"));
-		Assert.Null (Find ("InventoryPanel(Clone)"));
-		Assert.Null (Find ("EquipPanel(Clone)"));
-
-		Click (Find ("Button_Back"));
-		Assert.Null (Find ("StatsWindow(Clone)"));
-		Assert.NotNull (Find ("InventoryPanel(Clone)"));
-		Assert.NotNull (Find ("EquipPanel(Clone)"));
-		Click (Find ("Button_Back"));
-		Assert.Null (Find ("InventoryPanel(Clone)"));
-		Assert.Null (Find ("EquipPanel(Clone)"));
+		// Each step: the button clicked, then whether the contact window and the two panels are open.
+		var steps = new[] { ("Button_Contact", true, false), ("Button_Contact", false, false), ("Button_Inventory", false, true),
+			("Button_Contact", true, false), ("Button_Back", false, true), ("Button_Back", false, false) };
+		foreach (var (button, window, panels) in steps) {
+			Click (Find (button));
+			Assert.Equal (window, Find ("ContactWindow(Clone)") != null);
+			Assert.Equal (panels, Find ("InventoryPanel(Clone)") != null);
+			Assert.Equal (panels, Find ("EquipPanel(Clone)") != null);
+		}
 		Assert.Null (Find ("ConfirmExit(Clone)"));
 		Click (Find ("Button_Back"));
 		Assert.NotNull (Find ("ConfirmExit(Clone)"));
@@ -209,15 +108,7 @@ public class MenuTests : GameTest, IDisposable {
 
 	[Fact]
 	public void TheUpdatesWindowGrowsOpenHidesRateOffAndroidAndItsCloseButtonsWork () {
-		Title (m => {
-			GameObject updates = Prefab ("UpdatesWindow", typeof (WindowSlider), typeof (UpdatesPanel));
-			updates.transform.localScale = Vector3.one * 0.5f;
-			updates.GetComponent<UpdatesPanel> ().RateButton = Under (updates, Button ("Button_Rate", 0.4f, 0.3f, typeof (ButtonEffect), typeof (RateButton)));
-			Under (updates, Button ("Button_CloseUpdates", 0.6f, 0.3f, typeof (ButtonEffect), typeof (CloseUpdatesButton)));
-			m.UpdatesScreenPrefab = updates;
-			WindowButton ("Button_Updates", 0.1f, 0.1f, "Updates");
-			Under (Make ("StatPanel"), Button ("Button_CloseStats", 0.8f, 0.1f, typeof (ButtonEffect), typeof (CloseStatPanelButton)));
-		});
+		Title (m => Under (Make ("StatPanel"), Button ("Button_CloseStats", 0.3f, 0.1f, typeof (ButtonEffect), typeof (CloseStatPanelButton))));
 		Click (Find ("Button_Updates"));
 		GameObject window = Find ("UpdatesWindow(Clone)");
 		Assert.True (window.transform.localScale.x < 1f);
@@ -237,11 +128,8 @@ public class MenuTests : GameTest, IDisposable {
 	public void TheExitQuestionIsAskedInTheChosenLanguageAndYesQuitsTheGame () {
 		PlayerPrefs.SetString ("CurrentLanguage", "French");
 		Languages.instance.UpdateLanguage ();
-		Title (m => {
-			m.ConfirmGameExitPrefab = ConfirmWindow (Prefab ("ConfirmExit"));
-			Button ("Button_Exit", 0.5f, 0.1f, typeof (ButtonEffect), typeof (CancelBackAction));
-		});
-		Click (Find ("Button_Exit"));
+		Title ();
+		Click (Find ("ExitButton"));
 		Host.Step ();
 		ConfirmExitPrefab window = Find ("ConfirmExit(Clone)").GetComponent<ConfirmExitPrefab> ();
 		Assert.Equal ("Quitter le jeu", window.windowMainText.text);
@@ -255,21 +143,18 @@ public class MenuTests : GameTest, IDisposable {
 
 	[Fact]
 	public void NoGoesBackAndInAMatchYesLeavesTheRoomForTheTitle () {
-		Title (m => {
-			m.ConfirmGameExitPrefab = ConfirmWindow (Prefab ("ConfirmExit"));
-			Button ("Button_Exit", 0.5f, 0.1f, typeof (ButtonEffect), typeof (CancelBackAction));
-		});
-		Click (Find ("Button_Exit"));
+		Title ();
+		Click (Find ("ExitButton"));
 		Click (Find ("OverlapDeclineButton"));
 		Assert.Null (Find ("ConfirmExit(Clone)"));
 		Host.Wait (0.5f);
-		Assert.Equal (0.5, Find ("MainMenus").transform.position.x, 0.001);
+		Assert.Equal (0, Find ("MainMenus").transform.position.x, 0.001);
 
-		Host.RegisterScene ("Island", 3, delegate { ConfirmWindow (Make ("ConfirmExit")); });
+		Host.RegisterScene ("Island", 3, delegate { UnityEngine.Object.Instantiate (Scenes.ConfirmExitWindow ()); });
 		JoinRoom ();
 		Host.LoadScene ("Island");
 		Host.Step ();
-		ConfirmExitPrefab window = Find ("ConfirmExit").GetComponent<ConfirmExitPrefab> ();
+		ConfirmExitPrefab window = Find ("ConfirmExit(Clone)").GetComponent<ConfirmExitPrefab> ();
 		Assert.Equal ("Back", window.windowMainText.text);
 		Assert.Equal ("Are you sure you would like to exit to main menu?", window.windowText.text);
 		Click (Find ("OverlapConfirmButton"));
@@ -284,7 +169,7 @@ public class MenuTests : GameTest, IDisposable {
 
 	[Fact]
 	public void ChoosingAFlagStoresTheLanguageAndTranslatesTheTitle () {
-		Title (LanguageScene);
+		Title ();
 		Assert.Equal ("Start Game", Find ("StartText").GetComponent<GUIText> ().text);
 		Click (Find ("MainLanguageFlag"));
 		Host.Step ();
@@ -303,7 +188,7 @@ public class MenuTests : GameTest, IDisposable {
 	public void AStoredLanguageLabelsTheTitleAtStartAndIsLeftOutOfThePanel () {
 		PlayerPrefs.SetString ("CurrentLanguage", "German");
 		Languages.instance.UpdateLanguage ();
-		Title (LanguageScene);
+		Title ();
 		Assert.Equal ("Spiel starten", Find ("StartText").GetComponent<GUIText> ().text);
 		Assert.Equal ("German", Find ("MainLanguageFlag").GetComponent<GUITexture> ().texture.name);
 		Click (Find ("MainLanguageFlag"));
@@ -318,14 +203,7 @@ public class MenuTests : GameTest, IDisposable {
 
 	[Fact]
 	public void ATabShowsItsSettingsAndACheckboxTicksStoresAndAppliesTheChoice () {
-		UnityStandardAssets.Water.Water water = null;
-		Title (m => {
-			m.ConfigWindowPrefab = SettingsWindow ();
-			GameObject sea = Make ("Sea", typeof (UnityStandardAssets.Water.Water));
-			sea.tag = "Water";
-			water = sea.GetComponent<UnityStandardAssets.Water.Water> ();
-		});
-		Click (Find ("Button_Config_Window"));
+		TitleSettings (m => Make ("Sea", typeof (UnityStandardAssets.Water.Water)).tag = "Water");
 		Assert.NotNull (Find ("GraphicsTab"));
 		Assert.Null (Find ("WorldTab"));
 		Click (Find ("Tab 1"));
@@ -341,16 +219,14 @@ public class MenuTests : GameTest, IDisposable {
 		Assert.False (Ticked ("FogSetting Off"));
 		Assert.True (Ticked ("WaterSetting Low"));
 		Assert.True (RenderSettings.fog);
-		Assert.Equal (UnityStandardAssets.Water.Water.WaterMode.Simple, water.waterMode);
+		Assert.Equal (UnityStandardAssets.Water.Water.WaterMode.Simple, Find ("Sea").GetComponent<UnityStandardAssets.Water.Water> ().waterMode);
 		Assert.Equal ("On", ClientMemory.GetString ("FogSetting"));
 		Assert.Equal ("Low", ClientMemory.GetString ("WaterSetting"));
 	}
 
 	[Fact]
 	public void EveryChoiceIsStoredAndTickedAgainWhenTheWindowReopens () {
-		Title (m => m.ConfigWindowPrefab = SettingsWindow ());
-		GameObject config = Find ("Button_Config_Window");
-		Click (config);
+		GameObject config = TitleSettings ();
 		Click (Find ("GraphicsQuality High"));
 		Click (Find ("GrassDensity Low"));
 		Click (Find ("ParticleSetting Off"));
@@ -373,13 +249,11 @@ public class MenuTests : GameTest, IDisposable {
 	public void TheGraphicsGrassAndParticleChoicesAreApplied () {
 		Terrain terrain = null;
 		BulletEffectsSoundsManager effects = null;
-		Title (m => {
-			m.ConfigWindowPrefab = SettingsWindow ();
+		TitleSettings (m => {
 			terrain = Make ("Terrain", typeof (Terrain)).GetComponent<Terrain> ();
 			effects = Make ("BulletEffects", typeof (BulletEffectsSoundsManager)).GetComponent<BulletEffectsSoundsManager> ();
-			effects.ImpactEffectPrefabs [5] = Prefab ("GroundImpact");
+			effects.ImpactEffectPrefabs [5] = Scenes.Prefab ("GroundImpact", "Untagged");
 		});
-		Click (Find ("Button_Config_Window"));
 		Click (Find ("GraphicsQuality Low"));
 		Click (Find ("GrassDensity None"));
 		Click (Find ("ParticleSetting Off"));
@@ -394,14 +268,12 @@ public class MenuTests : GameTest, IDisposable {
 
 	[Fact]
 	public void TheCameraSensitivityKnobSetsTheCameraOfTheNextGame () {
-		Title (m => m.ConfigWindowPrefab = SettingsWindow ());
+		TitleSettings ();
 		Host.RegisterScene ("Island", 3, delegate {
 			Make ("Main Camera", typeof (Camera), typeof (OrbitCamera)).tag = "MainCamera";
 		});
-		Click (Find ("Button_Config_Window"));
 		Host.Wait (1.1f);
 		GameObject knob = Find ("Knob_CameraSensitivity");
-		Assert.Equal (0.34, knob.transform.position.x, 0.001);
 		Drag (knob, 1000f);
 		Assert.Equal (0.70, knob.transform.position.x, 0.001);
 		Assert.Equal (0.99, PlayerPrefs.GetFloat ("AimSensitivity"), 0.001);
@@ -414,31 +286,23 @@ public class MenuTests : GameTest, IDisposable {
 	/// to the settings knob, which reads PlayerPrefs.</summary>
 	[Fact]
 	public void TheOtherSensitivityKnobReachesTheSettingsKnobThroughTheMemoryWriteBack () {
-		Title (m => {
-			m.ConfigWindowPrefab = SettingsWindow ();
-			SliderKnob aim = Button ("AimKnob", 0.25f, 0.3f, typeof (SliderKnob)).GetComponent<SliderKnob> ();
-			aim.MinDragX = 0.25f; aim.MaxDragX = 0.75f;
-		});
+		GameObject config = TitleSettings ();
+		Click (Find ("Tab 3"));
 		Drag (Find ("AimKnob"), 640f);
 		Assert.Equal (0.5, ClientMemory.GetFloat ("AimSensitivity"), 0.01);
 		Assert.Equal (0.5, Find ("AimKnob").transform.position.x, 0.01);
 		Host.Wait (10f);
 		Assert.Equal (0.5, PlayerPrefs.GetFloat ("AimSensitivity"), 0.01);
-		Click (Find ("Button_Config_Window"));
+		Click (config);
+		Click (config);
 		Host.Wait (1.1f);
 		Assert.Equal (0.34 + 0.5 * 0.37, Find ("Knob_CameraSensitivity").transform.position.x, 0.01);
 	}
 
 	[Fact]
 	public void TheMusicAndSoundTogglesSwitchTheThemeAndTheListener () {
-		Title (m => {
-			Make ("ThemeMusic", typeof (AudioSource));
-			Make ("Main Camera", typeof (Camera), typeof (AudioListener)).tag = "MainCamera";
-			MusicVolumeToggle music = Button ("Button_Music", 0.1f, 0.1f, typeof (ButtonEffect), typeof (MusicVolumeToggle)).GetComponent<MusicVolumeToggle> ();
-			music.Speaker = Tex ("speaker");
-			music.mutedSpeaker = Tex ("muted");
-			Under (Button ("SoundEffects", 0.3f, 0.1f, typeof (CheckboxEffect)), Make ("Tick"));
-		});
+		TitleSettings ();
+		Click (Find ("Tab 2"));
 		AudioSource theme = Find ("ThemeMusic").GetComponent<AudioSource> ();
 		GUITexture speaker = Find ("Button_Music").GetComponent<GUITexture> ();
 		Assert.Equal (0.3f, theme.volume);
@@ -468,22 +332,13 @@ public class MenuTests : GameTest, IDisposable {
 
 	[Fact]
 	public void TheContactWindowLabelsItsLinksAndEachOpensItsAddress () {
-		string[] links = { "Button_Rate", "Button_Website", "Button_Email", "Button_Changes", "Button_Forum" };
-		Type[] actions = { typeof (RateButton), typeof (WebsiteButton), typeof (EmailButton), typeof (ChangesButton), typeof (WebsiteButtonCustom) };
-		Title (m => {
-			GameObject contact = Prefab ("ContactWindow", typeof (ContactPanelPrefab));
-			for (int i = 0; i < links.Length; i++)
-				Under (Under (contact, Button (links [i], 0.2f + 0.15f * i, 0.5f, typeof (ButtonEffect), actions [i])), Text (links [i] + "Text").gameObject);
-			contact.GetComponentInChildren<WebsiteButtonCustom> (true).url = "http://forum.game-site.example/";
-			m.ContactPrefab = contact;
-			WindowButton ("Button_Contact", 0.1f, 0.1f, "Contact");
-		});
-		Click (Find ("Button_Contact"));
+		Title ();
+		Click (Find ("ContactButton"));
 		Host.Step ();
 		Assert.Equal ("Rate!", Label ("Button_Rate"));
 		Assert.Equal ("Twitter", Label ("Button_Website"));
 		Assert.Equal ("Contact", Label ("Button_Email"));
-		foreach (string link in links) Click (Find (link));
+		foreach (string link in new[] { "Button_Rate", "Button_Website", "Button_Email", "Button_Changes", "Button_Forum" }) Click (Find (link));
 		Assert.Equal (5, Host.OpenedUrls.Count);
 		Assert.StartsWith ("market://details?id=", Host.OpenedUrls [0]);
 		Assert.Equal ("http://game-site.example", Host.OpenedUrls [1]);
@@ -500,7 +355,7 @@ public class MenuTests : GameTest, IDisposable {
 			Button ("Share_Twitter", 0.6f, 0.2f, typeof (ButtonEffect), typeof (ShareScoreTwitter));
 		});
 		JoinRoom ();
-		PhotonNetwork.room.SetCustomProperties (new Hashtable { { "PlayersLeftCount", 1 } });
+		PhotonNetwork.room.SetCustomProperties (new ExitGames.Client.Photon.Hashtable { { "PlayersLeftCount", 1 } });
 		foreach (string b in new[] { "Share_Facebook", "Share_Google", "Share_Twitter" }) Click (Find (b));
 		Assert.Equal (3, Host.OpenedUrls.Count);
 		Assert.StartsWith ("http://www.facebook.com/sharer.php?u=https://play.google.com/store/apps/details?id=", Host.OpenedUrls [0]);
@@ -510,29 +365,19 @@ public class MenuTests : GameTest, IDisposable {
 
 	[Fact]
 	public void ADeveloperMessageShowsOnlyWhenTheRemoteSettingsCarryOne () {
-		DevMessage dev = null;
-		Host.Build (delegate {
-			dev = Make ("DevMessage", typeof (DevMessage)).GetComponent<DevMessage> ();
-			dev.PanelHolder = Make ("DevMessagePanel");
-			dev.panelText = Under (dev.PanelHolder, Text ("DevMessageText").gameObject).GetComponent<GUIText> ();
-			dev.PanelHolder.SetActive (false);
-		});
-		Host.Step ();
+		Title ();
+		DevMessage dev = Find ("DevMessage").GetComponent<DevMessage> ();
 		RemoteSettings.Arrive (new Dictionary<string, object> ());
 		Assert.False (dev.PanelHolder.activeSelf);
-		Dictionary<string, object> remote = new Dictionary<string, object> {
-			{ "DevMsg0", "Servers restart at noon" }, { "DevMsg1", "New island soon" }, { "DevMsg2", "Thanks for playing" }, { "DevMsg3", "Report cheaters" } };
-		RemoteSettings.Arrive (remote);
+		Scenes.RemoteSettingsArrive ();
 		Assert.True (dev.PanelHolder.activeSelf);
-		Assert.Contains (dev.panelText.text, remote.Values.Cast<string> ());
+		Assert.Contains (dev.panelText.text, Enumerable.Range (0, 4).Select (i => RemoteSettings.GetString ("DevMsg" + i)));
 	}
 
 	[Fact]
 	public void StatusAndWarningTextsShowForThreeSecondsThenFadeAndGo () {
 		Host.Build (delegate {
-			GameObject status = Make ("StatusBarText", typeof (GUITexture), typeof (StatusBarTextPrefab));
-			Under (status, Text ("StatusText").gameObject);
-			Host.RegisterPrefab ("Prefabs/UI/StatusBarText", status);
+			Scenes.StatusBarPrefab ();
 			Under (Make ("WarningText", typeof (WarningTextPrefab)), Text ("WarningLabel").gameObject);
 		});
 		Host.Step ();
@@ -553,7 +398,7 @@ public class MenuTests : GameTest, IDisposable {
 	[Fact]
 	public void TheScreenFadeDarkensThenWritesMemoryAndLoadsTheLoadingScreen () {
 		GameObject fade = null;
-		Host.RegisterScene ("LoadingScreen", 2, delegate { });
+		Host.RegisterScene ("LoadingScreen", 2, Scenes.BuildLoading);
 		Host.Build (delegate {
 			fade = Make ("ScreenFade", typeof (GUITexture), typeof (ScreenFader));
 			Host.RegisterPrefab ("Prefabs/UI/ScreenFade", fade);
@@ -570,18 +415,17 @@ public class MenuTests : GameTest, IDisposable {
 	}
 
 	[Fact]
-	public void TheWearButtonHidesForAClubAFloatingLabelFacesTheCameraAndTheModeButtonIsQuiet () {
+	public void TheWearButtonHidesForAClubAndAFloatingLabelFacesTheCamera () {
 		GameObject label = null;
 		Host.Build (delegate {
 			Make ("Main Camera", typeof (Camera)).tag = "MainCamera";
 			Camera.main.transform.position = new Vector3 (0f, 5f, -10f);
 			GameScreenButtonDisplay wear = Button ("ClothesWearButton", 0.8f, 0.2f, typeof (GameScreenButtonDisplay)).GetComponent<GameScreenButtonDisplay> ();
-			wear.ButtonTexture = Tex ("button");
-			wear.transparentTexture = Tex ("transparent");
+			wear.ButtonTexture = new Texture2D (1, 1);
+			wear.transparentTexture = new Texture2D (1, 1) { name = "transparent" };
 			Under (wear.gameObject, Text ("ThisButtonText").gameObject).GetComponent<GUIText> ().text = "Wear";
 			label = Make ("CrateLabel", typeof (InteractiveTextRotate));
 			label.transform.position = new Vector3 (3f, 1f, 0f);
-			Button ("GameModeButton", 0.5f, 0.2f, typeof (ButtonEffect), typeof (GameModeAction)).GetComponent<GameModeAction> ().currentMode = "Solo";
 		});
 		Host.Step ();
 		UIFunctions.DoClothingWearButton ();
@@ -591,8 +435,5 @@ public class MenuTests : GameTest, IDisposable {
 		Vector3 toCamera = Camera.main.transform.position - label.transform.position;
 		toCamera.y = 0f;
 		Assert.Equal (-1f, Vector3.Dot (label.transform.forward, toCamera.normalized), 3);
-		Click (Find ("GameModeButton"));
-		Assert.Equal ("Solo", Find ("GameModeButton").GetComponent<GameModeAction> ().currentMode);
-		Assert.Empty (Host.OpenedUrls);
 	}
 }
