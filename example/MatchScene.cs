@@ -24,11 +24,17 @@ public static partial class Scenes {
 		Label ("LoadingText", Make ("LoadingHud", null).transform, 0.5f, 0.5f, "Loading...");
 	}
 
-	/// <summary>
-	/// The match scene LOBBY: the shared game part, the match's managers, the in-play HUD (under INPLAY, which the
-	/// death and win windows hide), the spectator HUD, the windows, the player, the hotbar and the world objects.
-	/// </summary>
+	/// <summary>The match scene LOBBY: the match without its world objects, then the world objects.</summary>
 	public static void BuildMatch () {
+		Match ();
+		BuildWorld ();
+	}
+
+	/// <summary>
+	/// The match scene LOBBY but its world objects: the shared game part, the match's managers, the in-play HUD (under
+	/// INPLAY, which the death and win windows hide), the spectator HUD, the windows, the player and the hotbar.
+	/// </summary>
+	public static GameScene Match () {
 		GameScene s = SharedGame ();
 		MainMenuManager m = s.Manager.GetComponent<MainMenuManager> ();
 		Make ("_PlayerManager", null, typeof (Player));
@@ -58,7 +64,7 @@ public static partial class Scenes {
 		Make ("MyFlash", s.WeaponHolder.transform.Find ("Pistol"), typeof (ParticleSystem));
 		ClothingHolder (s.PlayerVisuals);
 		Hotbar (true);
-		BuildWorld ();
+		return s;
 	}
 
 	// ---------- the part every game scene holds alike ----------

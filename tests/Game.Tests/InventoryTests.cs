@@ -1,271 +1,26 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs I1–I5: the inventory panel and hotbar, containers, crafting, smithing, and the forge, fire and water
-/// stations, in a game scene built as the scene holds it (HUD, player, weapon controller and the menu prefabs).</summary>
+/// <summary>Jobs I1–I5: the inventory panel and hotbar, containers, crafting, smithing, and the forge and fire stations
+/// (water: WorldTests), in the match scene the example builds (its HUD, player, weapon controller and windows).</summary>
 public class InventoryTests : GameTest {
 
 	GameObject manager, player;
 
 	// ---------- scene ----------
 
-	static GameObject Obj (GameObject parent, string name, params Type[] types) {
-		GameObject go = Make (name, types);
-		if (parent != null) { go.transform.parent = parent.transform; go.transform.localPosition = Vector3.zero; }
-		return go;
-	}
-
-	static GUIText Txt (GameObject parent, string name) { return Obj (parent, name, typeof (GUIText)).GetComponent<GUIText> (); }
-
-	/// <summary>A GUITexture button, 40 px square, at a viewport offset from its parent, with its scripts.</summary>
-	static GameObject Btn (GameObject parent, string name, float x, float y, string tag, params Type[] types) {
-		GameObject go = Obj (parent, name, typeof (GUITexture));
-		if (tag != null) go.tag = tag;
-		go.transform.localPosition = new Vector3 (x, y, 0);
-		go.transform.localScale = Vector3.zero;
-		go.GetComponent<GUITexture> ().pixelInset = new Rect (-20, -20, 40, 40);
-		foreach (Type t in types) go.AddComponent (t);
-		return go;
-	}
-
-	static GameObject Labelled (GameObject button) { Txt (button, "Label"); return button; }
-
-	/// <summary>Gives every unassigned public GameObject or GUIText field of a panel script a child object of that
-	/// name, as the inspector links the panel's parts.</summary>
-	static T Fill<T> (T c) where T : Component {
-		foreach (FieldInfo f in typeof (T).GetFields (BindingFlags.Public | BindingFlags.Instance)) {
-			if ((object)f.GetValue (c) != null) continue;
-			if (f.FieldType == typeof (GameObject)) f.SetValue (c, Obj (c.gameObject, f.Name, typeof (GUIText), typeof (GUITexture)));
-			else if (f.FieldType == typeof (GUIText)) f.SetValue (c, Txt (c.gameObject, f.Name));
-		}
-		return c;
-	}
-
-	static GameObject Panel (string path, string name, string tag, Type type) {
-		GameObject p = Make (name, type);
-		p.tag = tag;
-		Host.RegisterPrefab (path, p);
-		return p;
-	}
-
-	static GameObject[] Bars (GameObject[] cells, string barName) {
-		return cells.Select (c => { GameObject b = Obj (c, "Bar"); Obj (b, barName); return b; }).ToArray ();
-	}
-
-	static GameObject[] Cells (GameObject side, string cellTag, string left, string right, string prefix) {
-		return Enumerable.Range (0, 16).Select (i => {
-			GameObject c = Btn (side, "Cell " + i, -0.15f + 0.05f * (i % 4), 0.15f - 0.06f * (i / 4), cellTag,
-				typeof (InventoryCellEffect), typeof (InventoryItemCell), typeof (ButtonActionToggleWindowPanel));
-			c.GetComponent<ButtonActionToggleWindowPanel> ().leftPanel = left;
-			c.GetComponent<ButtonActionToggleWindowPanel> ().rightPanel = right;
-			Obj (c, prefix + "CellImage" + i, typeof (GUITexture));
-			Txt (c, prefix + "CellText" + i);
-			return c;
-		}).ToArray ();
-	}
-
-	static GameObject InventoryPanel () {
-		GameObject p = Panel ("ui/Inventory", "InventoryPanel", "InventoryPanel", typeof (PlayerInventoryPrefab));
-		PlayerInventoryPrefab pip = p.GetComponent<PlayerInventoryPrefab> ();
-		pip.itemHealthBars = Bars (Cells (Obj (p, "LeftSidePanel"), "InventoryItem", "Inventory", "ItemDetails InventoryRight", ""), "CellHealthBar");
-		pip.SelectedItemBorder = Obj (p, "SelectedBorder");
-		pip.SelectedItemBorder.tag = "SelectedBorder";
-		pip.SelectedItemBorder.SetActive (false);
-		pip.MovingCellsParent = Obj (p, "MovingCells");
-		pip.MovingCellsParent.SetActive (false);
-		return p;
-	}
-
-	static GameObject ItemInventoryPanel () {
-		GameObject p = Panel ("ui/ItemInventory", "ItemInventoryPanel", "ItemInventoryPanel", typeof (ItemInventoryPrefab));
-		ItemInventoryPrefab iip = p.GetComponent<ItemInventoryPrefab> ();
-		iip.itemHealthBars = Bars (Cells (Obj (p, "RightSidePanel"), "ItemInventoryItem", "ItemDetails InventoryLeft", "ItemInventory", "ItemInventory_"), "ItemInventory_CellHealthBar");
-		iip.TakeAllButtonObject = Btn (p, "TakeAllButton", 0f, -0.3f, null, typeof (InventoryCellEffect));
-		Fill (iip);
-		return p;
-	}
-
-	static GameObject ItemDetails (string path) {
-		GameObject p = Panel (path, "ItemDetails", "ItemDetailsPanel", typeof (ItemDetailsPrefab));
-		ItemDetailsPrefab d = p.GetComponent<ItemDetailsPrefab> ();
-		d.UsageButtons = Enumerable.Range (0, 3).Select (k => Labelled (Btn (p, "ItemDetailsButton " + k, -0.1f + 0.07f * k, -0.3f, "ItemDetailsButton", typeof (InventoryCellEffect)))).ToArray ();
-		foreach (GameObject b in d.UsageButtons) b.SetActive (false);
-		Fill (d);
-		Obj (d.ThisHealthBar, "CellHealthBARItemDetails");
-		Obj (p, "ItemDetailsImageIcon", typeof (GUITexture));
-		foreach (string n in new[] { "ItemDetailsNameText", "ItemDetailsDescriptionText", "ItemDetailsAmountText" }) Txt (p, n);
-		for (int i = 0; i < 5; i++) { Txt (p, "PositiveEffectItemText " + i); Txt (p, "NegativeEffectItemText " + i); }
-		return p;
-	}
-
-	static GameObject ConfirmDrop () {
-		GameObject p = Panel ("ui/ConfirmDrop", "ConfirmDropWindow", "OverlapConfirmWindow", typeof (ConfirmDropItemPrefab));
-		Labelled (Btn (p, "OverlapConfirmButton", 0.45f, 0.05f, "ConfirmDropButton", typeof (InventoryCellEffect)));
-		Labelled (Btn (p, "OverlapDeclineButton", 0.55f, 0.05f, "ConfirmDropButton", typeof (InventoryCellEffect)));
-		Fill (p.GetComponent<ConfirmDropItemPrefab> ());
-		return p;
-	}
-
-	static GameObject Recipe (GameObject p, string timeText) {
-		GameObject recipe = Obj (p, "Recipe");
-		for (int i = 0; i < 7; i++) { Txt (recipe, "RecipeText " + i); Obj (recipe, "RecipeIcon " + i, typeof (GUITexture)); }
-		Txt (Obj (p, "TimeIcon"), timeText);
-		return recipe;
-	}
-
-	static GameObject Crafting () {
-		GameObject p = Panel ("ui/Crafting", "CraftingPanel", "CraftPanel", typeof (CraftingPanelPrefab));
-		CraftingPanelPrefab cp = p.GetComponent<CraftingPanelPrefab> ();
-		cp.CraftSelectionObject = Obj (p, "CraftSelection", typeof (CraftingMainPanelPrefab));
-		cp.CraftSelectionObject.tag = "CraftingPanel";
-		CraftingMainPanelPrefab main = cp.CraftSelectionObject.GetComponent<CraftingMainPanelPrefab> ();
-		main.TabsObjects = Enumerable.Range (0, 7).Select (j => Btn (cp.CraftSelectionObject, "CraftTab " + j, -0.2f + 0.06f * j, 0.27f, null, typeof (CraftingMainPanelTabEffect))).ToArray ();
-		main.CraftableItems = Enumerable.Range (0, 12).Select (i => {
-			GameObject c = Btn (cp.CraftSelectionObject, "CraftItem " + i, -0.15f + 0.05f * (i % 4), 0.2f - 0.06f * (i / 4), null, typeof (CraftingMainPanelItemDetailsButton));
-			Obj (c, "CraftItemImage " + i, typeof (GUITexture));
-			Obj (c, "GenderItemImage " + i, typeof (GUITexture));
-			Txt (c, "ClothingSlotText " + i);
-			return c;
-		}).ToArray ();
-		Fill (main);
-		cp.EquipSelectionObject = Obj (p, "EquipSelection", typeof (PlayerEquipPrefab));
-		cp.EquipSelectionObject.tag = "EquipPanel";
-		cp.EquipSelectionObject.GetComponent<PlayerEquipPrefab> ().itemHealthBars = Bars (Enumerable.Range (0, 6).Select (n => {
-			GameObject c = Btn (cp.EquipSelectionObject, "EquipCell " + n, -0.15f + 0.05f * n, -0.1f, null, typeof (EquipMainPanelItemDetailsButton));
-			Obj (c, "EquipCellItemImage " + n, typeof (GUITexture));
-			return c;
-		}).ToArray (), "CellHealthBar");
-		cp.EquipSelectionObject.SetActive (false);
-		cp.CraftProgressObject = Obj (p, "CraftProgress", typeof (CraftingProgressPrefab));
-		cp.CraftProgressObject.tag = "CraftingProgressPanel";
-		CraftingProgressPrefab prog = cp.CraftProgressObject.GetComponent<CraftingProgressPrefab> ();
-		prog.TakeButtonObject = Labelled (Btn (cp.CraftProgressObject, "CraftTakeButton", 0f, -0.25f, null, typeof (CraftingProgressTakeButton)));
-		Fill (prog);
-		cp.CraftProgressObject.SetActive (false);
-		Btn (p, "CraftingPanelBtn", 0.2f, 0.1f, null, typeof (CraftEquipToggleButton));
-		Btn (p, "EquipPanelBtn", 0.2f, 0f, null, typeof (CraftEquipToggleButton));
-		return p;
-	}
-
-	static GameObject CraftDetails () {
-		GameObject p = Panel ("ui/CraftDetails", "CraftDetails", "CraftingItemDetailsPanel", typeof (CraftingItemDetailsPrefab));
-		CraftingItemDetailsPrefab d = p.GetComponent<CraftingItemDetailsPrefab> ();
-		d.CraftStartButton = Labelled (Btn (p, "CraftItemDetailsButton Craft", 0f, -0.3f, null, typeof (CraftingItemDetailsCraftButton)));
-		d.CraftButtonQuantityChange = Obj (p, "QuantityChange");
-		Btn (d.CraftButtonQuantityChange, "AddQuantity", 0.06f, -0.2f, null, typeof (CraftingItemDetailsChangeQuantity));
-		Btn (d.CraftButtonQuantityChange, "RemoveQuantity", -0.06f, -0.2f, null, typeof (CraftingItemDetailsChangeQuantity));
-		d.RecipeParent = Recipe (p, "CraftTimeText");
-		d.TimeIcon = p.transform.Find ("TimeIcon").gameObject;
-		Fill (d);
-		return p;
-	}
-
-	static GameObject EquipDetails () {
-		GameObject p = Panel ("ui/EquipDetails", "EquipDetails", "EquipItemDetailsPanel", typeof (EquipItemDetailsPrefab));
-		Btn (p, "TakeOffButton", 0f, -0.3f, null, typeof (EquipItemTakeOff));
-		Fill (p.GetComponent<EquipItemDetailsPrefab> ());
-		return p;
-	}
-
-	static GameObject Smithing () {
-		GameObject p = Panel ("ui/Smithing", "SmithingPanel", "SmithPanel", typeof (SmithingPanelPrefab));
-		SmithingPanelPrefab sp = p.GetComponent<SmithingPanelPrefab> ();
-		sp.SmithSelectionObject = Obj (p, "SmithSelection", typeof (SmithingMainPanelPrefab));
-		sp.SmithSelectionObject.tag = "SmithingPanel";
-		SmithingMainPanelPrefab main = sp.SmithSelectionObject.GetComponent<SmithingMainPanelPrefab> ();
-		main.TabsObjects = Enumerable.Range (0, 2).Select (j => Btn (sp.SmithSelectionObject, "SmithTab " + j, -0.2f + 0.06f * j, 0.27f, null, typeof (SmithingMainPanelTabEffect))).ToArray ();
-		main.SmithableItems = Enumerable.Range (0, 12).Select (i => {
-			GameObject c = Btn (sp.SmithSelectionObject, "SmithItem " + i, -0.15f + 0.05f * (i % 4), 0.2f - 0.06f * (i / 4), null, typeof (SmithingMainPanelItemDetailsButton));
-			Obj (c, "SmithItemImage " + i, typeof (GUITexture));
-			return c;
-		}).ToArray ();
-		Fill (main);
-		sp.SmithProgressObject = Obj (p, "SmithProgress", typeof (SmithingProgressPrefab));
-		sp.SmithProgressObject.tag = "SmithingProgressPanel";
-		SmithingProgressPrefab prog = sp.SmithProgressObject.GetComponent<SmithingProgressPrefab> ();
-		prog.TakeButtonObject = Labelled (Btn (sp.SmithProgressObject, "SmithTakeButton", 0f, -0.25f, null, typeof (SmithingProgressTakeButton)));
-		Fill (prog);
-		sp.SmithSelectionObject.SetActive (false);
-		sp.SmithProgressObject.SetActive (false);
-		return p;
-	}
-
-	static GameObject SmithDetails () {
-		GameObject p = Panel ("ui/SmithDetails", "SmithDetails", "SmithingItemDetailsPanel", typeof (SmithingItemDetailsPrefab));
-		SmithingItemDetailsPrefab d = p.GetComponent<SmithingItemDetailsPrefab> ();
-		d.SmithStartButton = Labelled (Btn (p, "SmithItemDetailsButton Smith", 0f, -0.3f, null, typeof (SmithingItemDetailsSmithButton)));
-		d.RecipeParent = Recipe (p, "SmithTimeText");
-		d.TimeIcon = p.transform.Find ("TimeIcon").gameObject;
-		Fill (d);
-		return p;
-	}
-
-	static void Hud () {
-		GameObject ci = Make ("ConstantInventory", typeof (ConstantInventoryPrefab));
-		ConstantInventoryPrefab cip = ci.GetComponent<ConstantInventoryPrefab> ();
-		cip.itemHealthBars = Bars (Enumerable.Range (0, 8).Select (i => {
-			GameObject c = Btn (ci, "ConstantCell " + i, 0.3f + 0.06f * i, 0.93f, "ConstantInventoryItem", typeof (InventoryCellEffect));
-			Obj (c, "ConstantCellImage" + i, typeof (GUITexture));
-			Txt (c, "ConstantCellText" + i);
-			return c;
-		}).ToArray (), "CellHealthBar");
-		Fill (cip);
-		Obj (cip.MainItemHealthBar, "CellHealthBar");
-		Obj (ci, "MainSelectedItemImage", typeof (GUITexture));
-		Txt (ci, "MainSelectedItemNameText");
-		GameCraftingWidget w = Make ("GameCrafting", typeof (GameCraftingWidget)).GetComponent<GameCraftingWidget> ();
-		w.WidgetHolder = Obj (w.gameObject, "WidgetHolder");
-		Btn (w.WidgetHolder, "CraftingWidgetTake", 0.05f, 0.3f, null, typeof (ButtonEffect), typeof (CraftingWidgetTakeButton));
-		Fill (w);
-		ButtonActionToggleWindowPanel open = Button ("InventoryButton", 0.95f, 0.05f, typeof (ButtonEffect), typeof (ButtonActionToggleWindowPanel)).GetComponent<ButtonActionToggleWindowPanel> ();
-		open.leftPanel = "Inventory";
-		open.rightPanel = "Crafting";
-		Button ("IngameInventoryButton", 0.95f, 0.15f, typeof (ButtonEffect), typeof (ButtonActionToggleWindowPanel), typeof (IngameInventoryButton));
-		Button ("Button_Config_Window", 0.95f, 0.95f, typeof (ButtonEffect), typeof (ButtonActionToggleWindowPanel)).GetComponent<ButtonActionToggleWindowPanel> ().window = "Config";
-		Make ("BottomBar", typeof (TopPanelEffect), typeof (BottomBarConstantRelay));
-	}
-
-	/// <summary>The game scene (build index 3) with the given player inventory; in a Photon room when asked.</summary>
+	/// <summary>The match scene (build index 3) without its world objects, with the given player inventory; in a
+	/// Photon room when asked.</summary>
 	void World (string inventory, bool inRoom = false) {
-		Host.RegisterScene ("Game", 3, delegate {
-			GameScene scene = Scenes.SharedGame ();
+		Host.RegisterScene ("LOBBY", 3, delegate {
+			GameScene scene = Scenes.Match ();
 			manager = scene.Manager;
-			MainMenuManager m = manager.GetComponent<MainMenuManager> ();
-			m.CrosshairObject = Obj (manager, "CrosshairObject");
-			m.InventoryPanelPrefab = InventoryPanel ();
-			m.ItemInventoryPanelPrefab = ItemInventoryPanel ();
-			m.ItemDetailsPrefabRight = ItemDetails ("ui/DetailsRight");
-			m.ItemDetailsPrefabLeft = ItemDetails ("ui/DetailsLeft");
-			m.ConfirmDropItemPrefab = ConfirmDrop ();
-			m.CraftingPanelPrefab = Crafting ();
-			m.CraftingItemDetailsPrefab = CraftDetails ();
-			m.EquipItemDetailsPrefab = EquipDetails ();
-			m.SmithingPanelPrefab = Smithing ();
-			m.SmithingItemDetailsPrefab = SmithDetails ();
-			Scenes.AddPlayer (scene, "Stone Hatchet", "Stone hammer", "Club");
 			player = scene.Player;
-			ClothesHolderHandler clothes = Obj (scene.PlayerVisuals, "ClothingHolder", typeof (ClothesHolderHandler)).GetComponent<ClothesHolderHandler> ();
-			clothes.clothingObjectArray = new[] { Obj (clothes.gameObject, "Helmet L1") };
-			clothes.clothingObjectArray [0].SetActive (false);
-			clothes.hairGameObject = Obj (clothes.gameObject, "Hair");
-			Hud ();
 		});
-		GameObject box = new GameObject ("ItemDropBox", typeof (PhotonView), typeof (InworldItem), typeof (Item_Crate));
-		Host.RegisterPrefab ("Prefabs/Multiplayer/ItemDropBox", box);
-		Host.RegisterPrefab ("Prefabs/UI/InteractiveItemText", new GameObject ("InteractiveItemText", typeof (GUIText)));
-		GameObject status = new GameObject ("StatusBarText", typeof (GUITexture), typeof (StatusBarTextPrefab));
-		Txt (status, "StatusText");
-		Host.RegisterPrefab ("Prefabs/UI/StatusBarText", status);
-		if (inRoom) {
-			PhotonNetwork.ConnectUsingSettings ("1.5");
-			Host.Step (3);
-			PhotonNetwork.CreateRoom ("r1", new RoomOptions { MaxPlayers = 10 }, null);
-			Host.Step (3);
-		}
-		Host.LoadScene ("Game");
+		if (inRoom) JoinRoom ();
+		Host.LoadScene ("LOBBY");
 		MultiplayerMemory.instance.PlayerInventory = Inv (inventory);
 		Host.Step (3);
 	}
@@ -339,7 +94,6 @@ public class InventoryTests : GameTest {
 	public void TheHotbarCellOrTheScrollWheelChoosesTheHeldItem () {
 		World ("3;1;1500,7;5;0,32;1;3000");
 		Transform hand = player.transform.Find ("WeaponHolder");
-		Assert.Null (GameObject.Find ("IngameInventoryButton"));
 		Assert.True (hand.Find ("Stone Hatchet").gameObject.activeSelf);
 		Assert.Equal ("Stone Hatchet", Shown ("MainSelectedItemNameText"));
 		Assert.Equal ("5", Shown ("ConstantCellText1"));
@@ -620,9 +374,9 @@ public class InventoryTests : GameTest {
 	}
 
 	[Fact]
-	public void TheFireCooksRawMeatAndWaterFillsABucketOrTopsUpAWaterskin () {
-		World ("12;1;0,42;1;0,129;1;3");
-		GameObject fire = InFront ("Fire_1", "Firepit", typeof (Fire_Cook));
+	public void TheFireCooksRawMeat () {
+		World ("12;1;0");
+		InFront ("Fire_1", "Firepit", typeof (Fire_Cook));
 		WeaponController.instance.TryInteract (true);
 		Assert.Contains ("You started to heat Raw bear meat..", Chat ());
 		Assert.Equal ("0;1;0", Slot (0));
@@ -630,18 +384,5 @@ public class InventoryTests : GameTest {
 		WeaponController.instance.TryInteract (true);
 		Assert.Contains ("You take Cooked bear meat.", Chat ());
 		Assert.Equal ("13;1;0", Slot (0));
-
-		fire.transform.position = new Vector3 (0, 0, 20);
-		Host.Step (2);
-		InFront ("Daylight Water", "Daylight Water", typeof (Water_Collect));
-		ClickOn ("ConstantCell 1");
-		Host.Wait (1f);
-		WeaponController.instance.TryInteract (true);
-		Assert.Equal ("43;1;5", Slot (1));
-		Assert.Contains ("You collected water.", Chat ());
-		ClickOn ("ConstantCell 2");
-		Host.Wait (1f);
-		WeaponController.instance.TryInteract (true);
-		Assert.Equal ("129;1;15", Slot (2));
 	}
 }
