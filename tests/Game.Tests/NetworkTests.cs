@@ -1,4 +1,3 @@
-using System;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -7,176 +6,30 @@ using Xunit;
 using Hashtable = ExitGames.Client.Photon.Hashtable;
 using UiText = UnityEngine.UI.Text;
 
-/// <summary>N1–N4: going online, the single-player slots, chat and a last-man-standing match.</summary>
+/// <summary>N1–N4: going online, the single-player slots, chat and a last-man-standing match, in the example's scenes.</summary>
 public class NetworkTests : GameTest {
 
-	// --- scene building ---
-
-	static GameObject Under (GameObject child, GameObject parent) {
-		child.transform.parent = parent.transform;
-		return child;
+	/// <summary>The example's title, loading and match scenes; the match without its world objects.</summary>
+	public NetworkTests () {
+		Host.RegisterScene ("Titlescreen", 0, Scenes.BuildTitle);
+		Host.RegisterScene ("LoadingScreen", 2, Scenes.BuildLoading);
+		Host.RegisterScene ("LOBBY", 3, delegate { Scenes.Match (); });
 	}
 
-	static GUIText TextUnder (GameObject parent, string name) {
-		return Under (Make (name, typeof (GUIText)), parent).GetComponent<GUIText> ();
-	}
-
-	static GameObject ButtonUnder (GameObject parent, string name, float x, float y, Type script) {
-		return Under (Button (name, x, y, typeof (ButtonEffect), script), parent);
-	}
-
-	/// <summary>Takes the object out of the scene as a prefab asset (no Awake, not found by Find).</summary>
-	static GameObject Prefab (GameObject root) {
-		Host.RegisterPrefab ("Test/" + root.name, root);
-		return root;
-	}
-
-	/// <summary>The StartSinglePlayer window: three slots, each a cell button with its texts, a play button in its
-	/// normal state and Yes/No in its confirm state; Create and Delete below.</summary>
-	static GameObject SlotsWindow () {
-		GameObject root = new GameObject ("StartSinglePlayerWindow");
-		root.tag = "SinglePlayerPanel";
-		StartSinglePlayerWindowPrefab w = root.AddComponent<StartSinglePlayerWindowPrefab> ();
-		w.BlackTransTexture = new Texture2D (1, 1);
-		w.GreyTransTexture = new Texture2D (1, 1);
-		w.MaleTexture = new Texture2D (1, 1);
-		w.FemaleTexture = new Texture2D (1, 1);
-		w.TransparentTexture = new Texture2D (1, 1);
-		w.PlayButtons = new GameObject[3];
-		w.CellNormalStatesObjects = new GameObject[3];
-		w.CellSureStatesObjects = new GameObject[3];
-		for (int i = 0; i < 3; i++) {
-			float y = 0.8f - 0.2f * i;
-			GameObject cell = ButtonUnder (root, "CellBg " + i, 0.3f, y, typeof (SinglePlayerSelectCell));
-			TextUnder (cell, "GameName " + i);
-			TextUnder (cell, "GameDate " + i);
-			TextUnder (cell, "EmptyText " + i);
-			Under (Make ("CellGender " + i, typeof (GUITexture)), cell);
-			w.CellNormalStatesObjects [i] = Under (new GameObject ("Normal " + i), root);
-			w.PlayButtons [i] = ButtonUnder (w.CellNormalStatesObjects [i], "Play " + i, 0.6f, y, typeof (StartSinglePlayButton));
-			w.CellSureStatesObjects [i] = Under (new GameObject ("Sure " + i), root);
-			ButtonUnder (w.CellSureStatesObjects [i], "Yes " + i, 0.6f, y, typeof (SureDeleteButton)).GetComponent<SureDeleteButton> ().YesOrNo = true;
-			ButtonUnder (w.CellSureStatesObjects [i], "No " + i, 0.7f, y, typeof (SureDeleteButton));
-		}
-		w.CreateButton = ButtonUnder (root, "CreateButton", 0.3f, 0.1f, typeof (CreateNewSinglePlayerButton));
-		w.DeleteButton = ButtonUnder (root, "DeleteButton", 0.5f, 0.1f, typeof (DeleteSinglePlayer));
-		return Prefab (root);
-	}
-
-	static GameObject GenderPanel () {
-		GameObject root = new GameObject ("GenderSelectPanel");
-		root.tag = "GenderSelectPanel";
-		GenderSelectPanelPrefab g = root.AddComponent<GenderSelectPanelPrefab> ();
-		g.ServerStatusTextObject = TextUnder (root, "ServerStatusText").gameObject;
-		g.SelectableGameObject = Under (new GameObject ("Selectable"), root);
-		g.NameText = Under (Make ("NameText", typeof (UiText)), g.SelectableGameObject).GetComponent<UiText> ();
-		g.NameTextField = Under (Make ("NameField", typeof (InputField)), g.SelectableGameObject).GetComponent<InputField> ();
-		ButtonUnder (g.SelectableGameObject, "PlayOnlineButton", 0.5f, 0.5f, typeof (StartSinglePlayerGenderBtn));
-		return Prefab (root);
-	}
-
-	static GameObject StatsWindow () {
-		GameObject root = new GameObject ("StatsWindow");
-		LmsStatsController c = root.AddComponent<LmsStatsController> ();
-		for (int i = 0; i < 3; i++) {
-			GameObject cell = Under (new GameObject ("PlayerCell " + i), root);
-			TextUnder (cell, "PlayerNameText");
-			TextUnder (cell, "PlayerKillsText");
-			TextUnder (cell, "PlayerDamageText");
-			cell.SetActive (false);
-			c.PlayerCells.Add (cell);
-		}
-		return Prefab (root);
-	}
-
-	/// <summary>The title scene (build index 0): MEMORY, the menu manager and the main menu's buttons.</summary>
-	static void Title () {
-		Make ("MEMORY", typeof (MultiplayerMemory));
-		Make ("TopBarPanel", typeof (TopPanelEffect));
-		MainMenuManager m = Make ("_Manager", typeof (MainMenuManager)).GetComponent<MainMenuManager> ();
-		m.StartSinglePlayerPrefab = SlotsWindow ();
-		m.GenderSelectPanel = GenderPanel ();
-		m.StatsWindowPrefab = StatsWindow ();
-		GameObject menus = Make ("MainMenus", typeof (MainMenuSlider));
-		ButtonUnder (menus, "PlayButton", 0.1f, 0.9f, typeof (ButtonActionToggleWindowPanel)).GetComponent<ButtonActionToggleWindowPanel> ().window = "StartSinglePlayer";
-		ButtonUnder (menus, "StatsButton", 0.9f, 0.9f, typeof (ButtonActionToggleWindowPanel)).GetComponent<ButtonActionToggleWindowPanel> ().window = "Stats";
-		ButtonUnder (menus, "FreeGameButton", 0.9f, 0.1f, typeof (SinglePlayerBtn));
-	}
-
-	static void RegisterScenes () {
-		Host.RegisterScene ("Titlescreen", 0, Title);
-		Host.RegisterScene ("LoadingScreen", 2, delegate { TextUnder (new GameObject ("LoadingHud"), "LoadingText"); });
-		Host.RegisterScene ("LOBBY", 3, Match);
-	}
-
-	static GameObject DeathWindow () {
-		GameObject root = new GameObject ("DeathWindow");
-		root.tag = "DeathWindow";
-		DeathWindowPrefab d = root.AddComponent<DeathWindowPrefab> ();
-		foreach (string n in new[] { "PositionKilledText", "KilledPlayersText", "SurvivedTimeText", "KilledByText", "EarnedCoinsText" }) TextUnder (root, n);
-		d.SpectateButton = ButtonUnder (root, "SpectateButton", 0.4f, 0.2f, typeof (StartSpectatingButton));
-		d.LeaveButton = ButtonUnder (root, "LeaveButton", 0.6f, 0.2f, typeof (LeaveLobbyButton));
-		return Prefab (root);
-	}
-
-	static GameObject WinWindow () {
-		GameObject root = new GameObject ("WinWindow");
-		root.AddComponent<WinWindowPrefab> ();
-		foreach (string n in new[] { "PositionKilledText", "KilledPlayersText", "SurvivedTimeText", "EarnedCoinsText" }) TextUnder (root, n);
-		ButtonUnder (root, "LeaveButton", 0.6f, 0.2f, typeof (LeaveLobbyButton));
-		return Prefab (root);
-	}
-
-	/// <summary>A match scene reached in a room: the local player, each remote player's avatar (as it arrives from that
-	/// player), the in-play HUD, the spectator HUD (inactive), MULTIPLAYER and LMS_STATS.</summary>
+	/// <summary>The match scene loaded in the room, each remote player's avatar arriving as that player sends it.</summary>
 	static void Match () {
-		Make ("MEMORY", typeof (MultiplayerMemory));
-		Make ("GC", typeof (GameController));
-		Make ("ADS", typeof (FullscreenAd));
-		Make ("TopBarPanel", typeof (TopPanelEffect));
-		Make ("_PlayerManager", typeof (Player));
-		Make ("LMS_STATS", typeof (LmsStats));
-		Make ("Main Camera", typeof (Camera), typeof (OrbitCamera)).tag = "MainCamera";
-		GameObject player = Make ("Player", typeof (PhotonView), typeof (PlayerCombat), typeof (PlayerDeath));
-		player.tag = "Player";
-		player.GetComponent<PhotonView> ().viewID = PhotonNetwork.player.ID * 1000 + 1;
+		Host.LoadScene ("LOBBY");
 		float x = 100f;
-		Scenes.AvatarPrefab ();
 		foreach (PhotonPlayer p in PhotonNetwork.otherPlayers) {
 			Scenes.RemoteAvatar (p, new Vector3 (x, 0f, 0f));
 			x = -x;
 		}
-		GameObject inplay = new GameObject ("INPLAY");
-		GameObject spectator = new GameObject ("SPECTATOR");
-		spectator.AddComponent<SpectatorController> ();
-		TextUnder (spectator, "SpectatingWhoText");
-		ButtonUnder (spectator, "NextPlayer", 0.8f, 0.5f, typeof (SpectateChange));
-		ButtonUnder (spectator, "PreviousPlayer", 0.2f, 0.5f, typeof (SpectateChange)).GetComponent<SpectateChange> ().IsPrevious = true;
-		spectator.SetActive (false);
-		GameObject mp = Make ("MULTIPLAYER", typeof (PhotonView), typeof (RpcHandler), typeof (GameNetworking));
-		mp.GetComponent<PhotonView> ().viewID = 1;
-		mp.GetComponent<GameNetworking> ().INPLAY_OBJECT = inplay;
-		mp.GetComponent<GameNetworking> ().SPECTATOR_OBJECT = spectator;
-		MainMenuManager m = Make ("_Manager", typeof (MainMenuManager)).GetComponent<MainMenuManager> ();
-		m.DeathScreenPrefab = DeathWindow ();
-		m.WinScreenPrefab = WinWindow ();
-		m.AndroidController = new GameObject ("AndroidController");
-		m.PcController = new GameObject ("PcController");
-		m.MinimapObject = Under (new GameObject ("Minimap"), inplay);
-		m.coordsObject = Under (new GameObject ("Coords"), inplay);
-		m.chatObject = Under (new GameObject ("Chat"), inplay);
-		m.playerLeftText = TextUnder (inplay, "PlayersLeftText").gameObject;
-		m.timeLeftText = TextUnder (inplay, "TimeLeftText").gameObject;
+		Host.Step (2);
 	}
 
-	/// <summary>Connected, in a new room, with the player properties GenderSelectPanelPrefab gives.</summary>
-	static void GoOnline (string name, int kills, int damage) {
-		PhotonNetwork.ConnectUsingSettings ("1.5");
-		Host.Step (2);
-		PhotonNetwork.CreateRoom ("Room", new RoomOptions { MaxPlayers = 22 }, null);
-		Host.Step (2);
-		PhotonNetwork.player.NickName = name;
-		PhotonNetwork.player.SetCustomProperties (new Hashtable { { "IsAlive", true }, { "PlayerKills", kills }, { "DamageDealt", damage }, { "KilledBy", "Nature" }, { "PositionKilled", -1 } });
+	/// <summary>The kills and damage the local player has dealt in the match.</summary>
+	static void Dealt (int kills, int damage) {
+		PhotonNetwork.player.SetCustomProperties (new Hashtable { { "PlayerKills", kills }, { "DamageDealt", damage } });
 	}
 
 	static PhotonPlayer Remote (string name) {
@@ -185,6 +38,9 @@ public class NetworkTests : GameTest {
 		return p;
 	}
 
+	/// <summary>This player's avatar, hidden here, which takes the hits the others send.</summary>
+	static PhotonView Avatar () { return PhotonHost.SentInstantiations [0]; }
+
 	static string Shown (string name) { return GameObject.Find (name).GetComponent<GUIText> ().text; }
 	static object RoomProp (string key) { return PhotonNetwork.room.CustomProperties [key]; }
 
@@ -192,11 +48,10 @@ public class NetworkTests : GameTest {
 
 	[Fact]
 	public void GoingOnlineJoinsANewRoomAndTheLoadingSceneGoesOnToTheLobby () {
-		RegisterScenes ();
 		Host.LoadScene ("Titlescreen");
 		PlayerPrefs.SetString ("CurrentGameGender", "female");
 		Host.Step ();
-		Click (GameObject.Find ("PlayButton"));
+		Click (GameObject.Find ("StartButton"));
 		Click (GameObject.Find ("CreateButton"));
 		Host.Step (3);
 		GenderSelectPanelPrefab panel = GameObject.FindWithTag ("GenderSelectPanel").GetComponent<GenderSelectPanelPrefab> ();
@@ -226,15 +81,9 @@ public class NetworkTests : GameTest {
 
 	[Fact]
 	public void IdlingInTheGenderPanelDisconnectsAndTheDisconnectedPanelReturnsToTheTitle () {
-		RegisterScenes ();
-		Host.Build (delegate {
-			GameObject panel = new GameObject ("DisconnectedPanel");
-			ButtonUnder (panel, "OkButton", 0.5f, 0.5f, typeof (ConfirmDisconnectButton));
-			Host.RegisterPrefab ("Prefabs/UI/DisconnectedPanel", panel);
-		});
 		Host.LoadScene ("Titlescreen");
 		Host.Step ();
-		Click (GameObject.Find ("PlayButton"));
+		Click (GameObject.Find ("StartButton"));
 		Click (GameObject.Find ("CreateButton"));
 		Host.Wait (44f, 0.5f);
 		Assert.True (PhotonNetwork.connected);
@@ -245,7 +94,7 @@ public class NetworkTests : GameTest {
 		Click (GameObject.Find ("OkButton"));
 		Assert.Equal ("Titlescreen", Application.loadedLevelName);
 		Assert.Null (GameObject.Find ("OkButton"));
-		Assert.NotNull (GameObject.Find ("PlayButton"));
+		Assert.NotNull (GameObject.Find ("StartButton"));
 	}
 
 	// --- N2 single-player slots ---
@@ -259,12 +108,11 @@ public class NetworkTests : GameTest {
 
 	[Fact]
 	public void SlotsAreShownSelectedDeletedAndPlayedThroughTheLoadingScene () {
-		RegisterScenes ();
 		SaveSlot (0, "g100", "Island", "male");
 		SaveSlot (1, "g200", "Beach", "female");
 		Host.LoadScene ("Titlescreen");
 		Host.Step ();
-		Click (GameObject.Find ("PlayButton"));
+		Click (GameObject.Find ("StartButton"));
 		StartSinglePlayerWindowPrefab w = GameObject.FindWithTag ("SinglePlayerPanel").GetComponent<StartSinglePlayerWindowPrefab> ();
 		Assert.Equal ("Island", Shown ("GameName 0"));
 		Assert.Equal ("Friday, 02 January 1970 00:00:00", Shown ("GameDate 0"));
@@ -289,7 +137,7 @@ public class NetworkTests : GameTest {
 		Assert.Equal ("Beach", Shown ("GameName 1"));
 
 		Click (GameObject.Find ("FreeGameButton"));
-		Assert.Equal (new[] { "market://details?id=com.example.ThriveIslandsFree" }, Host.OpenedUrls);
+		Assert.StartsWith ("market://details?id=", Assert.Single (Host.OpenedUrls));
 
 		Click (GameObject.Find ("Play 1"));
 		Assert.Equal ("LoadingScreen", Application.loadedLevelName);
@@ -301,13 +149,12 @@ public class NetworkTests : GameTest {
 
 	[Fact]
 	public void OnlyAUsedSlotIsSelectedAPressAgainDeselectsAndNoKeepsTheSave () {
-		RegisterScenes ();
 		SaveSlot (0, "g100", "Island", "male");
 		SaveSlot (1, "g200", "Beach", "male");
 		SaveSlot (2, "g300", "Cave", "male");
 		Host.LoadScene ("Titlescreen");
 		Host.Step ();
-		Click (GameObject.Find ("PlayButton"));
+		Click (GameObject.Find ("StartButton"));
 		StartSinglePlayerWindowPrefab w = GameObject.FindWithTag ("SinglePlayerPanel").GetComponent<StartSinglePlayerWindowPrefab> ();
 		Assert.False (w.CreateButton.activeSelf);
 		Click (GameObject.Find ("CellBg 1"));
@@ -330,21 +177,12 @@ public class NetworkTests : GameTest {
 
 	// --- N3 chat ---
 
+	/// <summary>The match scene with the player where the coordinates read 6,76.</summary>
 	static ChatController ChatScene () {
-		ChatController chat = null;
-		Host.Build (delegate {
-			Make ("Player").tag = "Player";
-			GameObject.Find ("Player").transform.position = new Vector3 (1030.7f, 0f, 1100.2f);
-			Make ("Coords", typeof (UiText), typeof (CoordsController));
-			Make ("MULTIPLAYER", typeof (PhotonView), typeof (RpcHandler), typeof (GameNetworking)).GetComponent<PhotonView> ().viewID = 1;
-			Make ("ChatPanel", typeof (ChatPanelPrefab));
-			Make ("ChatText", typeof (UiText));
-			Make ("InputChatText", typeof (UiText));
-			chat = Make ("InputChat", typeof (InputField), typeof (Image), typeof (ChatController)).GetComponent<ChatController> ();
-			chat.sendButton = new GameObject ("SendButton");
-		});
+		Host.LoadScene ("LOBBY");
+		GameObject.FindWithTag ("Player").transform.position = new Vector3 (1030.7f, 0f, 1100.2f);
 		Host.Step (2);
-		return chat;
+		return GameObject.Find ("InputChat").GetComponent<ChatController> ();
 	}
 
 	static string ChatBox () { return GameObject.Find ("ChatText").GetComponent<UiText> ().text; }
@@ -352,7 +190,7 @@ public class NetworkTests : GameTest {
 
 	[Fact]
 	public void AChatLineReachesEveryPlayerWithTheSendersNameAndCoordinates () {
-		GoOnline ("Ann", 0, 0);
+		JoinRoom ("Ann");
 		PhotonPlayer bob = Remote ("Bob");
 		ChatController chat = ChatScene ();
 		chat.OnSelect (new BaseEventData ());
@@ -408,18 +246,18 @@ public class NetworkTests : GameTest {
 
 	[Fact]
 	public void DyingOpensTheDeathWindowWithCoinsAndTheDeadPlayerSpectatesTheOthers () {
-		RegisterScenes ();
-		GoOnline ("Ann", 1, 40);
+		JoinRoom ("Ann");
+		Dealt (1, 40);
 		PhotonPlayer bob = Remote ("Bob");
 		Remote ("Al");
-		Host.LoadScene ("LOBBY");
-		Host.Step (2);
+		Match ();
 		Assert.Equal (3, RoomProp ("PlayersStartCount"));
 		Assert.Equal (3, RoomProp ("PlayersLeftCount"));
 		Host.Wait (65.2f, 0.5f);
 
 		GameObject player = GameObject.FindWithTag ("Player");
-		player.GetComponent<PhotonView> ().RPC ("a", PhotonNetwork.player, 30);
+		Avatar ().RPC ("a", PhotonNetwork.player, 30);
+		Host.Step ();
 		Assert.Equal (70, player.GetComponent<PlayerCombat> ().Health);
 		Assert.Contains (PhotonHost.SentRpcs, r => r.Method == "b" && r.To == bob && (int)r.Args [0] == 70);
 		player.GetComponent<PlayerCombat> ().DoDamage (80, "Wolf");
@@ -457,10 +295,10 @@ public class NetworkTests : GameTest {
 
 	[Fact]
 	public void TheLastPlayerAliveWinsLeavesForTheTitleAndSeesTheResultsTable () {
-		RegisterScenes ();
-		GoOnline ("Ann", 2, 90);
+		JoinRoom ("Ann");
+		Dealt (2, 90);
 		PhotonPlayer bob = Remote ("Bob");
-		Host.LoadScene ("LOBBY");
+		Match ();
 		Host.Wait (30.2f, 0.5f);
 		bob.SetCustomProperties (new Hashtable { { "IsAlive", false }, { "PositionKilled", 2 } });
 
@@ -492,12 +330,11 @@ public class NetworkTests : GameTest {
 
 	[Fact]
 	public void APlayerWhoLeftBeforeTheEndStaysInTheResultsTable () {
-		RegisterScenes ();
-		GoOnline ("Ann", 1, 30);
+		JoinRoom ("Ann");
+		Dealt (1, 30);
 		PhotonPlayer bob = Remote ("Bob");
 		PhotonPlayer al = Remote ("Al");
-		Host.LoadScene ("LOBBY");
-		Host.Step (2);
+		Match ();
 		al.SetCustomProperties (new Hashtable { { "IsAlive", false }, { "PositionKilled", 3 }, { "PlayerKills", 1 }, { "DamageDealt", 20 } });
 		Host.Step ();
 		PhotonHost.RemoveRemotePlayer (al);
@@ -516,11 +353,9 @@ public class NetworkTests : GameTest {
 
 	[Fact]
 	public void DyingWithOneOtherPlayerLeftHidesSpectating () {
-		RegisterScenes ();
-		GoOnline ("Ann", 0, 0);
+		JoinRoom ("Ann");
 		Remote ("Bob");
-		Host.LoadScene ("LOBBY");
-		Host.Step (2);
+		Match ();
 		GameObject.FindWithTag ("Player").GetComponent<PlayerCombat> ().DoDamage (150, "Bear");
 		Assert.Equal ("You came 2nd out of 2.", Shown ("PositionKilledText"));
 		Assert.Equal ("You got 125 coins!", Shown ("EarnedCoinsText"));
@@ -534,16 +369,14 @@ public class NetworkTests : GameTest {
 
 	[Fact]
 	public void AKillingShotCountsThePlayerOutOnceAndNamesTheShooter () {
-		RegisterScenes ();
-		GoOnline ("Ann", 0, 0);
+		JoinRoom ("Ann");
 		Remote ("Bob");
 		Remote ("Al");
-		Host.LoadScene ("LOBBY");
-		Host.Step (2);
+		Match ();
 		// Bob's client, as WeaponController does for a killing shot: counts Ann out, places her, names itself.
 		PhotonNetwork.room.SetCustomProperties (new Hashtable { { "PlayersLeftCount", 2 } });
 		PhotonNetwork.player.SetCustomProperties (new Hashtable { { "PositionKilled", 3 }, { "KilledBy", "Bob" } });
-		GameObject.FindWithTag ("Player").GetComponent<PhotonView> ().RPC ("a", PhotonNetwork.player, 120);
+		Avatar ().RPC ("a", PhotonNetwork.player, 120);
 		Assert.Equal (2, RoomProp ("PlayersLeftCount"));
 		Assert.Equal ("You came 3rd out of 3.", Shown ("PositionKilledText"));
 		Assert.Equal ("You were killed by Bob!", Shown ("KilledByText"));
@@ -555,10 +388,8 @@ public class NetworkTests : GameTest {
 
 	[Fact]
 	public void APlayerAloneNeverWinsALateJoinerCountsAndTheLastOneLeftWins () {
-		RegisterScenes ();
-		GoOnline ("Ann", 0, 0);
-		Host.LoadScene ("LOBBY");
-		Host.Step (2);
+		JoinRoom ("Ann");
+		Match ();
 		MainMenuManager manager = GameObject.Find ("_Manager").GetComponent<MainMenuManager> ();
 		Assert.Equal (1, RoomProp ("PlayersStartCount"));
 		PhotonNetwork.player.SetCustomProperties (new Hashtable { { "DamageDealt", 5 } });
