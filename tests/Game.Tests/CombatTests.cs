@@ -10,52 +10,20 @@ public class CombatTests : GameTest {
 	GameObject player, hit, manager, controllers;
 	UnityEngine.UI.Text chat;
 
-	/// <summary>
-	/// A game scene (build index 3) as it holds the player, the weapon controller, the hotbar, the HUD and the
-	/// on-screen action buttons; loaded after the test has set up the room.
-	/// </summary>
+	/// <summary>The match scene (build index 3) without its world objects, loaded after the test has set up the room;
+	/// extra adds to it.</summary>
 	void World (Action extra = null) {
-		Host.RegisterScene ("Game", 3, delegate {
-			GameScene scene = Scenes.SharedGame ();
+		Host.RegisterScene ("LOBBY", 3, delegate {
+			GameScene scene = Scenes.Match ();
 			manager = scene.Manager;
 			controllers = scene.Controllers;
 			chat = scene.ChatText.GetComponent<UnityEngine.UI.Text> ();
-			WeaponController wc = controllers.GetComponent<WeaponController> ();
-			manager.GetComponent<MainMenuManager> ().CrosshairObject = wc.crosshairObject;
-			Make ("_PlayerManager", typeof (Player));
-			Make ("BulletEffects", typeof (BulletEffectsSoundsManager));
-			scene.EnemyUi.transform.position = new Vector3 (0.5f, 0.9f, 0);
-			Text ("EnemyHealthText");
-			Text ("AmmoInfoText");
-			ScopeDisplayController sd = scene.ScopeSelected.GetComponent<ScopeDisplayController> ();
-			sd.CurrentScopeTexture = Make ("ScopeIcon", typeof (GUITexture)).GetComponent<GUITexture> ();
-			sd.AttachText = Text ("AttachText");
-			sd.EmptyScopeIcon = new Texture2D (1, 1);
-			wc.ScopeChangeHolder = new GameObject ("ScopeChangeHolder");
-			wc.RedDotScope = new GameObject ("RedDotOverlay"); wc.HolographScope = new GameObject ("HoloOverlay"); wc.FourXScope = new GameObject ("FourXOverlay");
-			wc.RedDotScope.SetActive (false); wc.HolographScope.SetActive (false); wc.FourXScope.SetActive (false);
-			Scenes.AddPlayer (scene, "Club", "Stone Hatchet", "Pistol");
 			player = scene.Player;
 			hit = scene.Hit;
-			Make ("MyFlash", typeof (ParticleSystem)).transform.parent = scene.WeaponHolder.transform.Find ("Pistol");
-			Scenes.Hotbar (pressableCells: true);
-			Button ("ActionButtonImage", 0.9f, 0.2f, typeof (ControlPanelButtonEffect), typeof (ControlPanelActionButton));
-			Button ("ReloadButtonImage", 0.8f, 0.2f, typeof (ControlPanelButtonEffect), typeof (ControlPanelActionButton));
-			Button ("AimActionButtonImage", 0.7f, 0.2f, typeof (ControlPanelButtonEffect), typeof (ControlPanelActionButton));
 			if (extra != null) extra ();
 		});
-		Host.LoadScene ("Game");
+		Host.LoadScene ("LOBBY");
 		Host.Step (3);
-	}
-
-	static void JoinRoomAs (string nick) {
-		PhotonNetwork.ConnectUsingSettings ("1.5");
-		Host.Step (3);
-		PhotonNetwork.CreateRoom ("r1", new RoomOptions { MaxPlayers = 10 }, null);
-		Host.Step (3);
-		PhotonNetwork.player.NickName = nick;
-		// as the name panel sets them before a match
-		PhotonNetwork.player.SetCustomProperties (new Hashtable { { "IsAlive", true }, { "PlayerKills", 0 }, { "DamageDealt", 0 }, { "KilledBy", "Nature" }, { "PositionKilled", -1 } });
 	}
 
 	static PhotonPlayer RemotePlayer (string nick) {
@@ -78,7 +46,7 @@ public class CombatTests : GameTest {
 
 	[Fact]
 	public void AHeldPistolShootsAnotherPlayerReloadsAndAims () {
-		JoinRoomAs ("Me");
+		JoinRoom ();
 		PhotonPlayer bob = RemotePlayer ("Bob");
 		World ();
 		GameObject other = Scenes.RemoteAvatar (bob, new Vector3 (0.65f, 0, 10));
@@ -114,7 +82,7 @@ public class CombatTests : GameTest {
 
 	[Fact]
 	public void AKillingHeadshotDoublesTheDamageAndCountsTheKillForBothPlayersAndTheRoom () {
-		JoinRoomAs ("Me");
+		JoinRoom ();
 		PhotonPlayer bob = RemotePlayer ("Bob");
 		World ();
 		GameObject other = Scenes.RemoteAvatar (bob, new Vector3 (0.65f, 0, 4)); // nearer: the aim, falling from the camera above, meets the head
@@ -136,16 +104,9 @@ public class CombatTests : GameTest {
 
 	[Fact]
 	public void APlayersAvatarArrivesNamedAndOwnedAndIsShotClothedByNameAndSpectated () {
-		JoinRoomAs ("Me");
+		JoinRoom ();
 		PhotonPlayer bob = RemotePlayer ("Bob");
-		GameObject spectator = null;
-		World (delegate {
-			Make ("ADS", typeof (FullscreenAd));
-			spectator = Make ("SPECTATOR", typeof (SpectatorController));
-			Text ("SpectatingWhoText").transform.parent = spectator.transform;
-			Button ("NextPlayer", 0.8f, 0.5f, typeof (ButtonEffect), typeof (SpectateChange)).transform.parent = spectator.transform;
-			spectator.SetActive (false);
-		});
+		World ();
 		// The match start sent this player's avatar to Bob, named as the player object here; here it adds no player.
 		PhotonView mine = Assert.Single (PhotonHost.SentInstantiations);
 		Assert.Equal (PhotonNetwork.player, mine.owner);
@@ -170,7 +131,7 @@ public class CombatTests : GameTest {
 		GameObject.Find ("MULTIPLAYER").GetComponent<PhotonView> ().RPC ("SetPlayerClothingItems", PhotonNetwork.player, "Player" + bob.ID, "176;0;0;0;0;0");
 		Assert.True (other.transform.Find ("PlayerVisuals/ClothingHolder/Helmet L1").gameObject.activeSelf);
 
-		spectator.SetActive (true); // as the death window's spectate button does
+		GameObject.Find ("MULTIPLAYER").GetComponent<GameNetworking> ().SPECTATOR_OBJECT.SetActive (true); // as the death window's spectate button does
 		Host.Step ();
 		Assert.Equal ("Bob", GameObject.Find ("SpectatingWhoText").GetComponent<GUIText> ().text);
 		Click (GameObject.Find ("NextPlayer"));
@@ -214,13 +175,10 @@ public class CombatTests : GameTest {
 
 	[Fact]
 	public void AHealIsSentToTheOtherPlayersAsTheShotWas () {
-		JoinRoomAs ("Me");
+		JoinRoom ();
 		PhotonPlayer bob = RemotePlayer ("Bob");
 		World (delegate {
 			player.AddComponent<PhotonView> ().viewID = PhotonNetwork.player.ID * 1000 + 1;
-			ConsumeUI consume = GameObject.Find ("ConsumeUI").GetComponent<ConsumeUI> ();
-			consume.ConsumeTimeLeftText = Text ("ConsumeTimeLeftText");
-			consume.PivotBarObject = new GameObject ("ConsumeBar");
 		});
 		player.GetComponent<PhotonView> ().RPC ("a", PhotonNetwork.player, 30);
 		Give (new Inventory_Bandage ());
@@ -233,43 +191,13 @@ public class CombatTests : GameTest {
 
 	// ---- C2 scopes ----
 
-	/// <summary>The Scopes window: one attach button per scope type, each shown only while that scope is carried.</summary>
-	static GameObject ScopesWindowPrefab () {
-		GameObject panel = new GameObject ("ScopesWindow");
-		panel.tag = "ScopeSelectionPanel";
-		ScopePanelController ctl = panel.AddComponent<ScopePanelController> ();
-		GameObject[] buttons = new GameObject [3];
-		for (int i = 0; i < 3; i++) {
-			buttons [i] = new GameObject ("ScopeButton" + i);
-			GUITexture t = buttons [i].AddComponent<GUITexture> ();
-			t.pixelInset = new Rect (-20, -20, 40, 40);
-			buttons [i].transform.localScale = Vector3.zero;
-			buttons [i].transform.position = new Vector3 (0.3f + 0.2f * i, 0.5f, 0);
-			buttons [i].transform.parent = panel.transform;
-			buttons [i].AddComponent<ButtonEffect> ();
-			buttons [i].AddComponent<ScopeAttachButton> ().ScopeNumber = i;
-		}
-		ctl.redDotScope = buttons [0]; ctl.holographicScope = buttons [1]; ctl.fourXScope = buttons [2];
-		Host.RegisterPrefab ("Prefabs/UI/ScopesWindow", panel);
-		return panel;
-	}
-
-	void ScopeWorld () {
-		GameObject window = ScopesWindowPrefab ();
-		World (delegate {
-			manager.GetComponent<MainMenuManager> ().ScopesPrefab = window;
-			Button ("AttachScopeButton", 0.6f, 0.8f, typeof (ButtonEffect), typeof (attachDetachButton));
-			Button ("Button_Config_Window", 0.95f, 0.95f, typeof (ButtonEffect), typeof (ButtonActionToggleWindowPanel)).GetComponent<ButtonActionToggleWindowPanel> ().window = "Config";
-		});
-	}
-
 	GameObject window;
 	GameObject ScopeButton (int i) { return window.transform.Find ("ScopeButton" + i).gameObject; }
 	static Inventory_Item HeldGun () { return GameObject.Find ("_Controllers").GetComponent<GunAmmoManager> ().FindGun (InventoryItemFunctions.GetSelectedConstantInventoryItem ().ItemName); }
 
 	[Fact]
 	public void TheScopesWindowListsCarriedScopesAndMovesOneOntoTheGunAndBack () {
-		ScopeWorld ();
+		World ();
 		Give (new Inventory_Pistol ());
 		Give (new Inventory_RedDotScope ());
 		Give (new Inventory_4xScope ());
@@ -302,7 +230,7 @@ public class CombatTests : GameTest {
 
 	[Fact]
 	public void AScopeTheGunCannotTakeIsRefusedAnotherSwapsPlacesAndAimingLooksThroughIt () {
-		ScopeWorld ();
+		World ();
 		Give (new Inventory_Pistol ());
 		Give (new Inventory_RedDotScope ());
 		Give (new Inventory_HolographicScope ());
@@ -354,11 +282,8 @@ public class CombatTests : GameTest {
 		return mob;
 	}
 
-	static void RegisterItemLabel () { Host.RegisterPrefab ("Prefabs/UI/InteractiveItemText", new GameObject ("InteractiveItemText")); }
-
 	[Fact]
 	public void AMobHitWithAClubShowsItsHealthDiesAndIsLooted () {
-		RegisterItemLabel ();
 		World ();
 		GameObject mob = null;
 		Host.Build (delegate { mob = Mob ("Bear", new Vector3 (0, 0, 1.2f), 50, true); });
@@ -372,7 +297,7 @@ public class CombatTests : GameTest {
 		Host.Wait (1f);
 		Assert.Equal (25, mob.GetComponent<MobHealth> ().mobHealth);
 		Assert.Equal ("25/50", GameObject.Find ("EnemyHealthText").GetComponent<GUIText> ().text);
-		Assert.Equal (new Vector3 (0.5f, 0.9f, 0), GameObject.Find ("EnemyStatUI").transform.position);
+		Assert.Equal (new Vector3 (0.5f, 0.85f, 0), GameObject.Find ("EnemyStatUI").transform.position);
 		Assert.False (mob.GetComponent<MobBrain> ().IsDead);
 
 		Click (ActionButton ());
@@ -394,7 +319,6 @@ public class CombatTests : GameTest {
 
 	[Fact]
 	public void ATimidMobRunsFromAHitButNotFromItsDeathBlow () {
-		RegisterItemLabel ();
 		World ();
 		GameObject deer = null;
 		Host.Build (delegate { deer = Mob ("Deer", new Vector3 (0, 0, 1.2f), 40, false); });
@@ -557,7 +481,7 @@ public class CombatTests : GameTest {
 
 	[Fact]
 	public void ABrokenBuildingPieceIsRemovedForEveryPlayer () {
-		JoinRoomAs ("Me");
+		JoinRoom ();
 		PhotonPlayer bob = RemotePlayer ("Bob");
 		GameObject prefab = PlacedFoundationPrefab ();
 		World ();

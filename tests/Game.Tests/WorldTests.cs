@@ -9,47 +9,27 @@ public class WorldTests : GameTest {
 	GameObject player, hit, manager, chat;
 	GameObject actionButton, takeButton, jumpButton, crouchButton, runButton;
 
-	/// <summary>The game scene (build index 3) as it holds the player: memory with the quick slots given,
-	/// network, menus, HUD with the chat, the quick-slot bar and the control panel, the controllers and
-	/// the player with its hand and the trigger in front of it. more adds objects to the same scene.</summary>
+	/// <summary>The match scene (build index 3) without its world objects, with the player's hotbar slots given;
+	/// more adds objects to it.</summary>
 	void World (Action more, params Inventory_Item[] slots) {
-		Host.RegisterScene ("Game", 3, delegate {
-			GameScene scene = Scenes.SharedGame ();
+		Host.RegisterScene ("LOBBY", 3, delegate {
+			GameScene scene = Scenes.Match ();
 			manager = scene.Manager;
 			chat = scene.ChatPanel;
 			List<Inventory_Item> items = new List<Inventory_Item> ();
 			for (int i = 0; i < 16; i++) items.Add (i < slots.Length ? slots [i] : new Inventory_Empty ());
 			scene.Memory.GetComponent<MultiplayerMemory> ().PlayerInventory = InventoryItemFunctions.ParseInventoryItemsToString (items);
-			MainMenuManager m = manager.GetComponent<MainMenuManager> ();
-			m.StatsWindowPrefab = new GameObject ("StatsWindow");
-			Host.RegisterPrefab ("Prefabs/UI/StatsWindow", m.StatsWindowPrefab);
-			m.DeathScreenPrefab = new GameObject ("DeathWindow");
-			Host.RegisterPrefab ("Prefabs/UI/DeathWindow", m.DeathScreenPrefab);
-			Host.RegisterPrefab ("Prefabs/UI/InteractiveItemText", Make ("InteractiveItemText", typeof (TextMesh)));
-			Make ("Minimap", typeof (Minimap));
-			Make ("_PlayerManager", typeof (Player));
-			new GameObject ("HungerBar").transform.localScale = Vector3.one;
-			ConsumeUI consume = scene.ConsumeUi.GetComponent<ConsumeUI> ();
-			consume.ConsumeTimeLeftText = Text ("ConsumeTimeLeftText");
-			consume.PivotBarObject = new GameObject ("ConsumeBar");
-			Scenes.Hotbar (pressableCells: false);
-			actionButton = ControlButton ("ActionButtonImage", 0.9f);
-			takeButton = ControlButton ("SecondaryActionButtonImage", 0.8f);
-			jumpButton = ControlButton ("JumpButtonImage", 0.7f);
-			crouchButton = ControlButton ("CrouchButtonImage", 0.6f);
-			runButton = ControlButton ("RunButtonImage", 0.5f);
-			Scenes.AddPlayer (scene, "Stone Hatchet", "Stone Pickaxe", "Wooden bucket", "Wooden bucket of water");
+			actionButton = GameObject.Find ("ActionButtonImage");
+			takeButton = GameObject.Find ("SecondaryActionButtonImage");
+			jumpButton = GameObject.Find ("JumpButtonImage");
+			crouchButton = GameObject.Find ("CrouchButtonImage");
+			runButton = GameObject.Find ("RunButtonImage");
 			player = scene.Player;
 			hit = scene.Hit;
-			player.GetComponent<CharacterController> ().center = new Vector3 (0, 1, 0);
 			if (more != null) more ();
 		});
-		Host.LoadScene ("Game");
+		Host.LoadScene ("LOBBY");
 		Host.Step (3);
-	}
-
-	static GameObject ControlButton (string name, float x) {
-		return Button (name, x, 0.1f, typeof (ControlPanelButtonEffect), typeof (ControlPanelActionButton));
 	}
 
 	static Inventory_Item Stack (Inventory_Item item, int amount) {
@@ -113,12 +93,12 @@ public class WorldTests : GameTest {
 	public void AnOpenWindowStopsTheWalkAndTheControlButtons () {
 		World (null);
 		Host.Wait (0.5f);
-		manager.GetComponent<MainMenuManager> ().ToggleWindowPanel (string.Empty, string.Empty, "Stats", string.Empty);
+		manager.GetComponent<MainMenuManager> ().ToggleWindowPanel (string.Empty, string.Empty, "GameMainMenu", string.Empty);
 		Assert.True (player.GetComponent<ThirdPersonUserControl> ().IsAnyWindowOpen);
 		Assert.Equal (0f, Walk (1f));
 		Click (runButton);
 		Assert.True (player.GetComponent<ThirdPersonUserControl> ().IsRunning);
-		manager.GetComponent<MainMenuManager> ().ToggleWindowPanel (string.Empty, string.Empty, "Stats", string.Empty);
+		manager.GetComponent<MainMenuManager> ().ToggleWindowPanel (string.Empty, string.Empty, "GameMainMenu", string.Empty);
 		Assert.InRange (Walk (1f), 3.8f, 4.2f);
 	}
 
@@ -280,20 +260,21 @@ public class WorldTests : GameTest {
 	[Fact]
 	public void AFirstAidKitHealsWhenItsTimeIsUpAndPainkillersRegenerateHealth () {
 		World (null, Stack (new Inventory_FirstAidKit (), 2), new Inventory_Painkillers ());
-		GameObject holder = GameObject.Find ("ConsumeUI").GetComponent<ConsumeUI> ().ConsumeHolder;
+		ConsumeUI consume = GameObject.Find ("ConsumeUI").GetComponent<ConsumeUI> ();
+		GameObject holder = consume.ConsumeHolder;
 		PlayerFunctions.AddPlayerHealth (-80);
 		Host.Wait (0.5f);
 		Click (actionButton);
 		Assert.True (holder.activeSelf);
 		Host.Wait (3f);
-		Assert.InRange (float.Parse (GameObject.Find ("ConsumeTimeLeftText").GetComponent<GUIText> ().text), 3.5f, 4f);
+		Assert.InRange (float.Parse (consume.ConsumeTimeLeftText.text), 3.5f, 4f);
 		Host.Wait (3f);
 		Assert.Equal (20, PlayerFunctions.GetPlayerHealth ());
 		Host.Wait (1f);
 		Assert.Equal (90, PlayerFunctions.GetPlayerHealth ());
 		Assert.Equal (1, (int)Slot (0).ItemAmount);
 		Assert.False (holder.activeSelf);
-		Assert.Equal ("0", GameObject.Find ("ConsumeTimeLeftText").GetComponent<GUIText> ().text);
+		Assert.Equal ("0", consume.ConsumeTimeLeftText.text);
 
 		Select (1);
 		Host.Wait (1f);
@@ -307,8 +288,7 @@ public class WorldTests : GameTest {
 
 	[Fact]
 	public void WalkingAwayOrTheCancelButtonStopsAHeal () {
-		GameObject cancel = null;
-		World (delegate { cancel = Button ("ConsumeCancelButton", 0.5f, 0.5f, typeof (ButtonEffect), typeof (ConsumeCancelButton)); }, Stack (new Inventory_FirstAidKit (), 2));
+		World (null, Stack (new Inventory_FirstAidKit (), 2));
 		GameObject holder = GameObject.Find ("ConsumeUI").GetComponent<ConsumeUI> ().ConsumeHolder;
 		PlayerFunctions.AddPlayerHealth (-50);
 		Host.Wait (0.5f);
@@ -320,7 +300,7 @@ public class WorldTests : GameTest {
 
 		Click (actionButton);
 		Assert.True (holder.activeSelf);
-		Click (cancel);
+		Click (GameObject.Find ("ConsumeCancelButton"));
 		Assert.False (holder.activeSelf);
 		Host.Wait (7f);
 		Assert.Equal (50, PlayerFunctions.GetPlayerHealth ());
@@ -344,7 +324,7 @@ public class WorldTests : GameTest {
 		AmbienceSoundManager ambience = null;
 		AudioClip caveSound = new AudioClip (), worldSound = new AudioClip ();
 		World (delegate {
-			ambience = Make ("EffectsSoundManager", typeof (AudioSource), typeof (AmbienceSoundManager)).GetComponent<AmbienceSoundManager> ();
+			ambience = GameObject.Find ("EffectsSoundManager").GetComponent<AmbienceSoundManager> ();
 			ambience.WorldAmbienceSound = worldSound;
 			ambience.CaveAmbienceSound = caveSound;
 			world = new GameObject ("WORLD");
@@ -399,7 +379,6 @@ public class WorldTests : GameTest {
 	[Fact]
 	public void RadiationHurtsOnceTheProtectionIsGone () {
 		World (delegate {
-			Make ("EffectsSoundManager", typeof (AmbienceSoundManager));
 			Make ("CAVE RADIATION", typeof (CaveRadiation)).GetComponent<CaveRadiation> ().CamLight = new GameObject ("CamLight");
 		});
 		Assert.True (GameObject.Find ("_PlayerManager").GetComponent<Player> ().IsInRadiation);
@@ -413,6 +392,7 @@ public class WorldTests : GameTest {
 
 	[Fact]
 	public void FallingOntoTheDeathFloorKillsThePlayerOnce () {
+		JoinRoom ();
 		World (delegate { Trigger ("DeathFloor", new Vector3 (0, 0, 3), new Vector3 (4, 1, 1), typeof (DeathFloor)).GetComponent<DeathFloor> ().DontLoseInventory = true; });
 		Walk (1f);
 		Assert.Equal (-10, PlayerFunctions.GetPlayerHealth ());
