@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using Hashtable = ExitGames.Client.Photon.Hashtable;
 
 public class CombatTests : GameTest {
 
@@ -28,7 +27,7 @@ public class CombatTests : GameTest {
 
 	static PhotonPlayer RemotePlayer (string nick) {
 		PhotonPlayer p = PhotonHost.AddRemotePlayer (nick);
-		p.SetCustomProperties (new Hashtable { { "IsAlive", true }, { "PlayerKills", 0 }, { "DamageDealt", 0 }, { "PositionKilled", -1 } });
+		p.SetCustomProperties (new ExitGames.Client.Photon.Hashtable { { "IsAlive", true }, { "PlayerKills", 0 }, { "DamageDealt", 0 }, { "PositionKilled", -1 } });
 		return p;
 	}
 
@@ -193,15 +192,20 @@ public class CombatTests : GameTest {
 
 	GameObject window;
 	GameObject ScopeButton (int i) { return window.transform.Find ("ScopeButton" + i).gameObject; }
+
+	/// <summary>The match with a pistol held and the scopes given carried.</summary>
+	void PistolWithScopes (params Inventory_Item[] scopes) {
+		World ();
+		Give (new Inventory_Pistol ());
+		foreach (Inventory_Item scope in scopes) Give (scope);
+		Click (Cell (0));
+	}
+
 	static Inventory_Item HeldGun () { return GameObject.Find ("_Controllers").GetComponent<GunAmmoManager> ().FindGun (InventoryItemFunctions.GetSelectedConstantInventoryItem ().ItemName); }
 
 	[Fact]
 	public void TheScopesWindowListsCarriedScopesAndMovesOneOntoTheGunAndBack () {
-		World ();
-		Give (new Inventory_Pistol ());
-		Give (new Inventory_RedDotScope ());
-		Give (new Inventory_4xScope ());
-		Click (Cell (0));
+		PistolWithScopes (new Inventory_RedDotScope (), new Inventory_4xScope ());
 		GUIText attachText = GameObject.Find ("AttachText").GetComponent<GUIText> ();
 		Assert.Equal ("Attach", attachText.text);
 
@@ -230,12 +234,7 @@ public class CombatTests : GameTest {
 
 	[Fact]
 	public void AScopeTheGunCannotTakeIsRefusedAnotherSwapsPlacesAndAimingLooksThroughIt () {
-		World ();
-		Give (new Inventory_Pistol ());
-		Give (new Inventory_RedDotScope ());
-		Give (new Inventory_HolographicScope ());
-		Give (new Inventory_4xScope ());
-		Click (Cell (0));
+		PistolWithScopes (new Inventory_RedDotScope (), new Inventory_HolographicScope (), new Inventory_4xScope ());
 		Click (GameObject.Find ("AttachScopeButton"));
 		Host.Step ();
 		window = manager.GetComponent<MainMenuManager> ().WindowObject;
@@ -282,14 +281,20 @@ public class CombatTests : GameTest {
 		return mob;
 	}
 
-	[Fact]
-	public void AMobHitWithAClubShowsItsHealthDiesAndIsLooted () {
+	/// <summary>The match with a mob in front of the player, who holds a club.</summary>
+	GameObject ClubAtMob (string name, int health, bool aggressive) {
 		World ();
 		GameObject mob = null;
-		Host.Build (delegate { mob = Mob ("Bear", new Vector3 (0, 0, 1.2f), 50, true); });
+		Host.Build (delegate { mob = Mob (name, new Vector3 (0, 0, 1.2f), health, aggressive); });
 		Give (new Inventory_Club ());
 		Click (Cell (0));
 		Host.Step (2);
+		return mob;
+	}
+
+	[Fact]
+	public void AMobHitWithAClubShowsItsHealthDiesAndIsLooted () {
+		GameObject mob = ClubAtMob ("Bear", 50, true);
 		Assert.Equal (mob, hit.GetComponent<PlayerHitColliderInteractionController> ().currentCollidingObject);
 		Assert.Equal ("ActionButtonImage_Use", ActionButton ().name);
 
@@ -319,12 +324,7 @@ public class CombatTests : GameTest {
 
 	[Fact]
 	public void ATimidMobRunsFromAHitButNotFromItsDeathBlow () {
-		World ();
-		GameObject deer = null;
-		Host.Build (delegate { deer = Mob ("Deer", new Vector3 (0, 0, 1.2f), 40, false); });
-		Give (new Inventory_Club ());
-		Click (Cell (0));
-		Host.Step (2);
+		GameObject deer = ClubAtMob ("Deer", 40, false);
 		Click (ActionButton ());
 		Host.Wait (1f);
 		Assert.Equal (15, deer.GetComponent<MobHealth> ().mobHealth);

@@ -168,6 +168,14 @@ public class InventoryTests : GameTest {
 		return go;
 	}
 
+	/// <summary>The match with the inventory given and a station in front of the player, touched with the action.</summary>
+	GameObject UseStation (string inventory, string name, string itemName, Type station) {
+		World (inventory);
+		GameObject go = InFront (name, itemName, station);
+		WeaponController.instance.TryInteract (true);
+		return go;
+	}
+
 	static string Contents (GameObject crate) { return (string)crate.GetComponent<PhotonView> ().instantiationData [0]; }
 
 	[Fact]
@@ -248,6 +256,16 @@ public class InventoryTests : GameTest {
 	/// <summary>The clock moves on: the running job's finish time is now past.</summary>
 	static void FinishTimePasses (string key) { ClientMemory.Set (key, TimeFunctions.GetUnixTimestamp () - 1); }
 
+	/// <summary>The running job's time passes: it is done (-1) and the progress panel's button, now Take, takes it.</summary>
+	static void FinishAndTake (string finishKey, string progressTag, string takeButton) {
+		FinishTimePasses (finishKey);
+		Host.Step ();
+		Assert.Equal (-1, ClientMemory.GetInt (finishKey));
+		Assert.Equal ("Take", Label (progressTag, takeButton + "/Label"));
+		ClickOn (takeButton);
+		Assert.Equal (0, ClientMemory.GetInt (finishKey));
+	}
+
 	static string Label (string tag, string path) { return GameObject.FindWithTag (tag).transform.Find (path).GetComponent<GUIText> ().text; }
 
 	[Fact]
@@ -275,14 +293,9 @@ public class InventoryTests : GameTest {
 		Assert.False (progress.TakeButtonObject.activeSelf);
 		Assert.True (GameObject.Find ("GameCrafting").GetComponent<GameCraftingWidget> ().WidgetHolder.activeSelf);
 
-		FinishTimePasses ("CraftingFinishTime");
-		Host.Step ();
-		Assert.Equal (-1, ClientMemory.GetInt ("CraftingFinishTime"));
-		Assert.Equal ("Take", Label ("CraftingProgressPanel", "CraftTakeButton/Label"));
-		ClickOn ("CraftTakeButton");
+		FinishAndTake ("CraftingFinishTime", "CraftingProgressPanel", "CraftTakeButton");
 		Assert.StartsWith ("27;2;", Slot (1));
 		Assert.Contains ("Successfully took crafted 2 Wooden walls.", Chat ());
-		Assert.Equal (0, ClientMemory.GetInt ("CraftingFinishTime"));
 		Assert.True (GameObject.FindWithTag ("CraftPanel").GetComponent<CraftingPanelPrefab> ().CraftSelectionObject.activeSelf);
 		Assert.False (GameObject.Find ("GameCrafting").GetComponent<GameCraftingWidget> ().WidgetHolder.activeSelf);
 	}
@@ -316,9 +329,7 @@ public class InventoryTests : GameTest {
 
 	[Fact]
 	public void TheAnvilOpensSmithingOnlyWithAHammerHeldAndASmithedPartIsTaken () {
-		World ("82;1;0,32;1;3000,22;2;0");
-		InFront ("Anvil_3", "Anvil", typeof (Anvil_Smith));
-		WeaponController.instance.TryInteract (true);
+		UseStation ("82;1;0,32;1;3000,22;2;0", "Anvil_3", "Anvil", typeof (Anvil_Smith));
 		Assert.Contains ("You must be wearing a hammer to use this.", Chat ());
 		Assert.Equal ("", Manager.RightPanelString);
 
@@ -338,13 +349,9 @@ public class InventoryTests : GameTest {
 		Assert.Equal ("Inventory", Manager.LeftPanelString);
 		Assert.False (GameObject.FindWithTag ("SmithingProgressPanel").GetComponent<SmithingProgressPrefab> ().TakeButtonObject.activeSelf);
 
-		FinishTimePasses ("SmithingFinishTime");
-		Host.Step ();
-		Assert.Equal ("Take", Label ("SmithingProgressPanel", "SmithTakeButton/Label"));
-		ClickOn ("SmithTakeButton");
+		FinishAndTake ("SmithingFinishTime", "SmithingProgressPanel", "SmithTakeButton");
 		Assert.Equal ("29;1;0", Slot (3));
 		Assert.Contains ("Successfully smithed 1 Iron hammer head.", Chat ());
-		Assert.Equal (0, ClientMemory.GetInt ("SmithingFinishTime"));
 		Assert.True (GameObject.FindWithTag ("SmithPanel").GetComponent<SmithingPanelPrefab> ().SmithSelectionObject.activeSelf);
 	}
 
@@ -352,9 +359,7 @@ public class InventoryTests : GameTest {
 
 	[Fact]
 	public void TheForgeSmeltsTheHeldOreTheIngotIsTakenInItsWindowAndIsLostAfterIt () {
-		World ("21;2;0");
-		GameObject forge = InFront ("Forge_1", "Forge", typeof (Forge_Smelt));
-		WeaponController.instance.TryInteract (true);
+		GameObject forge = UseStation ("21;2;0", "Forge_1", "Forge", typeof (Forge_Smelt));
 		Assert.Contains ("You started to smelt Iron ore..", Chat ());
 		Assert.Equal ("21;1;0", Slot (0));
 		Host.Wait (1.2f);
@@ -375,9 +380,7 @@ public class InventoryTests : GameTest {
 
 	[Fact]
 	public void TheFireCooksRawMeat () {
-		World ("12;1;0");
-		InFront ("Fire_1", "Firepit", typeof (Fire_Cook));
-		WeaponController.instance.TryInteract (true);
+		UseStation ("12;1;0", "Fire_1", "Firepit", typeof (Fire_Cook));
 		Assert.Contains ("You started to heat Raw bear meat..", Chat ());
 		Assert.Equal ("0;1;0", Slot (0));
 		Host.Wait (1.2f);

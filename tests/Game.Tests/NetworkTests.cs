@@ -41,6 +41,14 @@ public class NetworkTests : GameTest {
 	/// <summary>This player's avatar, hidden here, which takes the hits the others send.</summary>
 	static PhotonView Avatar () { return PhotonHost.SentInstantiations [0]; }
 
+	/// <summary>The title loaded and its save slots window opened.</summary>
+	static StartSinglePlayerWindowPrefab OpenSlots () {
+		Host.LoadScene ("Titlescreen");
+		Host.Step ();
+		Click (GameObject.Find ("StartButton"));
+		return GameObject.FindWithTag ("SinglePlayerPanel").GetComponent<StartSinglePlayerWindowPrefab> ();
+	}
+
 	static string Shown (string name) { return GameObject.Find (name).GetComponent<GUIText> ().text; }
 	static object RoomProp (string key) { return PhotonNetwork.room.CustomProperties [key]; }
 
@@ -48,10 +56,8 @@ public class NetworkTests : GameTest {
 
 	[Fact]
 	public void GoingOnlineJoinsANewRoomAndTheLoadingSceneGoesOnToTheLobby () {
-		Host.LoadScene ("Titlescreen");
 		PlayerPrefs.SetString ("CurrentGameGender", "female");
-		Host.Step ();
-		Click (GameObject.Find ("StartButton"));
+		OpenSlots ();
 		Click (GameObject.Find ("CreateButton"));
 		Host.Step (3);
 		GenderSelectPanelPrefab panel = GameObject.FindWithTag ("GenderSelectPanel").GetComponent<GenderSelectPanelPrefab> ();
@@ -81,9 +87,7 @@ public class NetworkTests : GameTest {
 
 	[Fact]
 	public void IdlingInTheGenderPanelDisconnectsAndTheDisconnectedPanelReturnsToTheTitle () {
-		Host.LoadScene ("Titlescreen");
-		Host.Step ();
-		Click (GameObject.Find ("StartButton"));
+		OpenSlots ();
 		Click (GameObject.Find ("CreateButton"));
 		Host.Wait (44f, 0.5f);
 		Assert.True (PhotonNetwork.connected);
@@ -110,10 +114,7 @@ public class NetworkTests : GameTest {
 	public void SlotsAreShownSelectedDeletedAndPlayedThroughTheLoadingScene () {
 		SaveSlot (0, "g100", "Island", "male");
 		SaveSlot (1, "g200", "Beach", "female");
-		Host.LoadScene ("Titlescreen");
-		Host.Step ();
-		Click (GameObject.Find ("StartButton"));
-		StartSinglePlayerWindowPrefab w = GameObject.FindWithTag ("SinglePlayerPanel").GetComponent<StartSinglePlayerWindowPrefab> ();
+		StartSinglePlayerWindowPrefab w = OpenSlots ();
 		Assert.Equal ("Island", Shown ("GameName 0"));
 		Assert.Equal ("Friday, 02 January 1970 00:00:00", Shown ("GameDate 0"));
 		Assert.Equal ("Empty", Shown ("EmptyText 2"));
@@ -152,10 +153,7 @@ public class NetworkTests : GameTest {
 		SaveSlot (0, "g100", "Island", "male");
 		SaveSlot (1, "g200", "Beach", "male");
 		SaveSlot (2, "g300", "Cave", "male");
-		Host.LoadScene ("Titlescreen");
-		Host.Step ();
-		Click (GameObject.Find ("StartButton"));
-		StartSinglePlayerWindowPrefab w = GameObject.FindWithTag ("SinglePlayerPanel").GetComponent<StartSinglePlayerWindowPrefab> ();
+		StartSinglePlayerWindowPrefab w = OpenSlots ();
 		Assert.False (w.CreateButton.activeSelf);
 		Click (GameObject.Find ("CellBg 1"));
 		Click (GameObject.Find ("CellBg 1"));
