@@ -375,12 +375,18 @@ public static partial class Scenes {
 	/// <summary>Gives every unassigned public GameObject or GUIText field of a panel script a child object of that
 	/// name, as the Inspector links the panel's parts.</summary>
 	public static T Fill<T> (T c) where T : Component {
-		foreach (FieldInfo f in typeof (T).GetFields (BindingFlags.Public | BindingFlags.Instance)) {
+		foreach (FieldInfo f in c.GetType ().GetFields (BindingFlags.Public | BindingFlags.Instance)) {
 			if ((object)f.GetValue (c) != null) continue;
 			if (f.FieldType == typeof (GameObject)) f.SetValue (c, Child (c.gameObject, f.Name, typeof (GUIText), typeof (GUITexture)));
 			else if (f.FieldType == typeof (GUIText)) f.SetValue (c, TextChild (c.gameObject, f.Name));
 		}
 		return c;
+	}
+
+	/// <summary>Sets the named field of the object's script to the value, as the Inspector links it; returns the value.</summary>
+	static T Link<T> (GameObject go, Type script, string field, T value) {
+		script.GetField (field).SetValue (go.GetComponent (script), value);
+		return value;
 	}
 
 	/// <summary>A window or panel prefab: its root with the tag and script the game finds it by.</summary>
@@ -454,30 +460,42 @@ public static partial class Scenes {
 		return p;
 	}
 
-	static GameObject Recipe (GameObject p, string timeText) {
-		GameObject recipe = Child (p, "Recipe");
-		for (int i = 0; i < 7; i++) { TextChild (recipe, "RecipeText " + i); Child (recipe, "RecipeIcon " + i, typeof (GUITexture)); }
-		TextChild (Child (p, "TimeIcon"), timeText);
-		return recipe;
+	/// <summary>
+	/// The crafting or smithing panel, the two of one shape: "Craft" or "Smith" names the parts and the fields that link
+	/// them (CraftSelectionObject, SmithableItems...). The selection (tag CraftingPanel or SmithingPanel) holds the tabs
+	/// and twelve recipe items, each with its image; the progress of a job, hidden, its Take button. The types: the
+	/// panel, its selection, a tab, an item, the progress and its Take button.
+	/// </summary>
+	static GameObject RecipeWindow (string word, int tabs, params Type[] types) {
+		GameObject p = WindowPrefab ("ui/" + word + "ing", word + "ingPanel", word + "Panel", types [0]);
+		GameObject selection = Link (p, types [0], word + "SelectionObject", Child (p, word + "Selection", types [1]));
+		selection.tag = word + "ingPanel";
+		Link (selection, types [1], "TabsObjects", Enumerable.Range (0, tabs).Select (j => CellButton (selection, word + "Tab " + j, -0.2f + 0.06f * j, 0.27f, null, types [2])).ToArray ());
+		Link (selection, types [1], word + "ableItems", Enumerable.Range (0, 12).Select (i => {
+			GameObject c = CellButton (selection, word + "Item " + i, -0.15f + 0.05f * (i % 4), 0.2f - 0.06f * (i / 4), null, types [3]);
+			Child (c, word + "ItemImage " + i, typeof (GUITexture));
+			return c;
+		}).ToArray ());
+		Fill (selection.GetComponent (types [1]));
+		GameObject progress = Link (p, types [0], word + "ProgressObject", Child (p, word + "Progress", types [4]));
+		progress.tag = word + "ingProgressPanel";
+		Link (progress, types [4], "TakeButtonObject", Labelled (CellButton (progress, word + "TakeButton", 0f, -0.25f, null, types [5])));
+		Fill (progress.GetComponent (types [4]));
+		progress.SetActive (false);
+		return p;
 	}
 
-	/// <summary>The crafting panel: recipe tabs and items, the equip view with the worn clothing, the progress of a
-	/// craft, and the buttons that switch between crafting and equip.</summary>
+	/// <summary>The crafting panel: recipe tabs and items (a piece of clothing shows its gender and slot), the equip
+	/// view with the worn clothing, the progress of a craft, and the buttons that switch between crafting and
+	/// equip.</summary>
 	public static GameObject CraftingWindow () {
-		GameObject p = WindowPrefab ("ui/Crafting", "CraftingPanel", "CraftPanel", typeof (CraftingPanelPrefab));
+		GameObject p = RecipeWindow ("Craft", 7, typeof (CraftingPanelPrefab), typeof (CraftingMainPanelPrefab), typeof (CraftingMainPanelTabEffect), typeof (CraftingMainPanelItemDetailsButton), typeof (CraftingProgressPrefab), typeof (CraftingProgressTakeButton));
 		CraftingPanelPrefab cp = p.GetComponent<CraftingPanelPrefab> ();
-		cp.CraftSelectionObject = Child (p, "CraftSelection", typeof (CraftingMainPanelPrefab));
-		cp.CraftSelectionObject.tag = "CraftingPanel";
-		CraftingMainPanelPrefab main = cp.CraftSelectionObject.GetComponent<CraftingMainPanelPrefab> ();
-		main.TabsObjects = Enumerable.Range (0, 7).Select (j => CellButton (cp.CraftSelectionObject, "CraftTab " + j, -0.2f + 0.06f * j, 0.27f, null, typeof (CraftingMainPanelTabEffect))).ToArray ();
-		main.CraftableItems = Enumerable.Range (0, 12).Select (i => {
-			GameObject c = CellButton (cp.CraftSelectionObject, "CraftItem " + i, -0.15f + 0.05f * (i % 4), 0.2f - 0.06f * (i / 4), null, typeof (CraftingMainPanelItemDetailsButton));
-			Child (c, "CraftItemImage " + i, typeof (GUITexture));
-			Child (c, "GenderItemImage " + i, typeof (GUITexture));
-			TextChild (c, "ClothingSlotText " + i);
-			return c;
-		}).ToArray ();
-		Fill (main);
+		GameObject[] items = cp.CraftSelectionObject.GetComponent<CraftingMainPanelPrefab> ().CraftableItems;
+		for (int i = 0; i < items.Length; i++) {
+			Child (items [i], "GenderItemImage " + i, typeof (GUITexture));
+			TextChild (items [i], "ClothingSlotText " + i);
+		}
 		cp.EquipSelectionObject = Child (p, "EquipSelection", typeof (PlayerEquipPrefab));
 		cp.EquipSelectionObject.tag = "EquipPanel";
 		cp.EquipSelectionObject.GetComponent<PlayerEquipPrefab> ().itemHealthBars = Bars (Enumerable.Range (0, 6).Select (n => {
@@ -486,27 +504,30 @@ public static partial class Scenes {
 			return c;
 		}).ToArray (), "CellHealthBar");
 		cp.EquipSelectionObject.SetActive (false);
-		cp.CraftProgressObject = Child (p, "CraftProgress", typeof (CraftingProgressPrefab));
-		cp.CraftProgressObject.tag = "CraftingProgressPanel";
-		CraftingProgressPrefab prog = cp.CraftProgressObject.GetComponent<CraftingProgressPrefab> ();
-		prog.TakeButtonObject = Labelled (CellButton (cp.CraftProgressObject, "CraftTakeButton", 0f, -0.25f, null, typeof (CraftingProgressTakeButton)));
-		Fill (prog);
-		cp.CraftProgressObject.SetActive (false);
 		CellButton (p, "CraftingPanelBtn", 0.2f, 0.1f, null, typeof (CraftEquipToggleButton));
 		CellButton (p, "EquipPanelBtn", 0.2f, 0f, null, typeof (CraftEquipToggleButton));
 		return p;
 	}
 
+	/// <summary>A crafting or smithing recipe's details, the two of one shape ("Craft" or "Smith" names the parts and the
+	/// start button's field): what it takes, its time and the start button, under the details script given. The caller
+	/// adds its own parts and fills the rest.</summary>
+	static GameObject RecipeDetailsWindow (string word, Type details, Type startButton) {
+		GameObject p = WindowPrefab ("ui/" + word + "Details", word + "Details", word + "ingItemDetailsPanel", details);
+		Link (p, details, word + "StartButton", Labelled (CellButton (p, word + "ItemDetailsButton " + word, 0f, -0.3f, null, startButton)));
+		GameObject recipe = Link (p, details, "RecipeParent", Child (p, "Recipe"));
+		for (int i = 0; i < 7; i++) { TextChild (recipe, "RecipeText " + i); Child (recipe, "RecipeIcon " + i, typeof (GUITexture)); }
+		TextChild (Link (p, details, "TimeIcon", Child (p, "TimeIcon")), word + "TimeText");
+		return p;
+	}
+
 	/// <summary>A recipe's details: what it takes, the quantity and the Craft button.</summary>
 	public static GameObject CraftDetailsWindow () {
-		GameObject p = WindowPrefab ("ui/CraftDetails", "CraftDetails", "CraftingItemDetailsPanel", typeof (CraftingItemDetailsPrefab));
+		GameObject p = RecipeDetailsWindow ("Craft", typeof (CraftingItemDetailsPrefab), typeof (CraftingItemDetailsCraftButton));
 		CraftingItemDetailsPrefab d = p.GetComponent<CraftingItemDetailsPrefab> ();
-		d.CraftStartButton = Labelled (CellButton (p, "CraftItemDetailsButton Craft", 0f, -0.3f, null, typeof (CraftingItemDetailsCraftButton)));
 		d.CraftButtonQuantityChange = Child (p, "QuantityChange");
 		CellButton (d.CraftButtonQuantityChange, "AddQuantity", 0.06f, -0.2f, null, typeof (CraftingItemDetailsChangeQuantity));
 		CellButton (d.CraftButtonQuantityChange, "RemoveQuantity", -0.06f, -0.2f, null, typeof (CraftingItemDetailsChangeQuantity));
-		d.RecipeParent = Recipe (p, "CraftTimeText");
-		d.TimeIcon = p.transform.Find ("TimeIcon").gameObject;
 		Fill (d);
 		return p;
 	}
@@ -521,36 +542,15 @@ public static partial class Scenes {
 
 	/// <summary>The anvil's smithing panel: tabs, items and the progress of a smithing job.</summary>
 	public static GameObject SmithingWindow () {
-		GameObject p = WindowPrefab ("ui/Smithing", "SmithingPanel", "SmithPanel", typeof (SmithingPanelPrefab));
-		SmithingPanelPrefab sp = p.GetComponent<SmithingPanelPrefab> ();
-		sp.SmithSelectionObject = Child (p, "SmithSelection", typeof (SmithingMainPanelPrefab));
-		sp.SmithSelectionObject.tag = "SmithingPanel";
-		SmithingMainPanelPrefab main = sp.SmithSelectionObject.GetComponent<SmithingMainPanelPrefab> ();
-		main.TabsObjects = Enumerable.Range (0, 2).Select (j => CellButton (sp.SmithSelectionObject, "SmithTab " + j, -0.2f + 0.06f * j, 0.27f, null, typeof (SmithingMainPanelTabEffect))).ToArray ();
-		main.SmithableItems = Enumerable.Range (0, 12).Select (i => {
-			GameObject c = CellButton (sp.SmithSelectionObject, "SmithItem " + i, -0.15f + 0.05f * (i % 4), 0.2f - 0.06f * (i / 4), null, typeof (SmithingMainPanelItemDetailsButton));
-			Child (c, "SmithItemImage " + i, typeof (GUITexture));
-			return c;
-		}).ToArray ();
-		Fill (main);
-		sp.SmithProgressObject = Child (p, "SmithProgress", typeof (SmithingProgressPrefab));
-		sp.SmithProgressObject.tag = "SmithingProgressPanel";
-		SmithingProgressPrefab prog = sp.SmithProgressObject.GetComponent<SmithingProgressPrefab> ();
-		prog.TakeButtonObject = Labelled (CellButton (sp.SmithProgressObject, "SmithTakeButton", 0f, -0.25f, null, typeof (SmithingProgressTakeButton)));
-		Fill (prog);
-		sp.SmithSelectionObject.SetActive (false);
-		sp.SmithProgressObject.SetActive (false);
+		GameObject p = RecipeWindow ("Smith", 2, typeof (SmithingPanelPrefab), typeof (SmithingMainPanelPrefab), typeof (SmithingMainPanelTabEffect), typeof (SmithingMainPanelItemDetailsButton), typeof (SmithingProgressPrefab), typeof (SmithingProgressTakeButton));
+		p.GetComponent<SmithingPanelPrefab> ().SmithSelectionObject.SetActive (false);
 		return p;
 	}
 
 	/// <summary>A smithing recipe's details with the Smith button.</summary>
 	public static GameObject SmithDetailsWindow () {
-		GameObject p = WindowPrefab ("ui/SmithDetails", "SmithDetails", "SmithingItemDetailsPanel", typeof (SmithingItemDetailsPrefab));
-		SmithingItemDetailsPrefab d = p.GetComponent<SmithingItemDetailsPrefab> ();
-		d.SmithStartButton = Labelled (CellButton (p, "SmithItemDetailsButton Smith", 0f, -0.3f, null, typeof (SmithingItemDetailsSmithButton)));
-		d.RecipeParent = Recipe (p, "SmithTimeText");
-		d.TimeIcon = p.transform.Find ("TimeIcon").gameObject;
-		Fill (d);
+		GameObject p = RecipeDetailsWindow ("Smith", typeof (SmithingItemDetailsPrefab), typeof (SmithingItemDetailsSmithButton));
+		Fill (p.GetComponent<SmithingItemDetailsPrefab> ());
 		return p;
 	}
 

@@ -25,12 +25,6 @@ public class CombatTests : GameTest {
 		Host.Step (3);
 	}
 
-	static PhotonPlayer RemotePlayer (string nick) {
-		PhotonPlayer p = PhotonHost.AddRemotePlayer (nick);
-		p.SetCustomProperties (new ExitGames.Client.Photon.Hashtable { { "IsAlive", true }, { "PlayerKills", 0 }, { "DamageDealt", 0 }, { "PositionKilled", -1 } });
-		return p;
-	}
-
 	static GameObject Cell (int i) { return GameObject.Find ("ConstantCell " + i); }
 	static GameObject ActionButton () { return GameObject.FindObjectsOfType<ControlPanelActionButton> ().First (b => b.name.StartsWith ("ActionButtonImage")).gameObject; }
 	static List<Inventory_Item> Inventory () { return InventoryItemFunctions.GetInventoryItems (0); }
@@ -46,7 +40,7 @@ public class CombatTests : GameTest {
 	[Fact]
 	public void AHeldPistolShootsAnotherPlayerReloadsAndAims () {
 		JoinRoom ();
-		PhotonPlayer bob = RemotePlayer ("Bob");
+		PhotonPlayer bob = Remote ("Bob");
 		World ();
 		GameObject other = Scenes.RemoteAvatar (bob, new Vector3 (0.65f, 0, 10));
 		Give (new Inventory_Pistol ());
@@ -82,7 +76,7 @@ public class CombatTests : GameTest {
 	[Fact]
 	public void AKillingHeadshotDoublesTheDamageAndCountsTheKillForBothPlayersAndTheRoom () {
 		JoinRoom ();
-		PhotonPlayer bob = RemotePlayer ("Bob");
+		PhotonPlayer bob = Remote ("Bob");
 		World ();
 		GameObject other = Scenes.RemoteAvatar (bob, new Vector3 (0.65f, 0, 4)); // nearer: the aim, falling from the camera above, meets the head
 		other.GetComponent<PlayerCombat> ().Health = 15;
@@ -104,7 +98,7 @@ public class CombatTests : GameTest {
 	[Fact]
 	public void APlayersAvatarArrivesNamedAndOwnedAndIsShotClothedByNameAndSpectated () {
 		JoinRoom ();
-		PhotonPlayer bob = RemotePlayer ("Bob");
+		PhotonPlayer bob = Remote ("Bob");
 		World ();
 		// The match start sent this player's avatar to Bob, named as the player object here; here it adds no player.
 		PhotonView mine = Assert.Single (PhotonHost.SentInstantiations);
@@ -164,7 +158,7 @@ public class CombatTests : GameTest {
 	public void APistolShotAtAMobHurtsIt () {
 		World ();
 		GameObject mob = null;
-		Host.Build (delegate { mob = Mob ("Bear", new Vector3 (0.65f, 1, 10), 50, false); });
+		Host.Build (delegate { mob = Scenes.MobObject ("Bear", new Vector3 (0.65f, 1, 10), 50, false); });
 		Give (new Inventory_Pistol ());
 		Click (Cell (0));
 		Click (ActionButton ());
@@ -175,7 +169,7 @@ public class CombatTests : GameTest {
 	[Fact]
 	public void AHealIsSentToTheOtherPlayersAsTheShotWas () {
 		JoinRoom ();
-		PhotonPlayer bob = RemotePlayer ("Bob");
+		PhotonPlayer bob = Remote ("Bob");
 		World (delegate {
 			player.AddComponent<PhotonView> ().viewID = PhotonNetwork.player.ID * 1000 + 1;
 		});
@@ -268,24 +262,11 @@ public class CombatTests : GameTest {
 
 	// ---- C3 mobs ----
 
-	static GameObject Mob (string name, Vector3 position, int health, bool aggressive) {
-		GameObject mob = Make (name, typeof (CharacterController), typeof (Animation), typeof (MobAnimator), typeof (MobRoam), typeof (MobAttack), typeof (MobController), typeof (MobBrain), typeof (MobHealth), typeof (MobLoot), typeof (InworldItem));
-		mob.tag = "enemy";
-		mob.transform.position = position;
-		MobAnimator anim = mob.GetComponent<MobAnimator> ();
-		anim.IdleAnimations = new[] { "idle" }; anim.WalkingAnimation = "walk"; anim.RunningAnimation = "run"; anim.DeathAnimation = "die"; anim.AttackingAnimations = new[] { "bite" };
-		mob.GetComponent<MobBrain> ().isAggressive = aggressive;
-		mob.GetComponent<MobHealth> ().mobHealth = health;
-		mob.GetComponent<MobLoot> ().ItemsAndAmounts = new List<string> { "Raw bear meat;2;ANY" };
-		mob.GetComponent<InworldItem> ().ItemName = name;
-		return mob;
-	}
-
 	/// <summary>The match with a mob in front of the player, who holds a club.</summary>
 	GameObject ClubAtMob (string name, int health, bool aggressive) {
 		World ();
 		GameObject mob = null;
-		Host.Build (delegate { mob = Mob (name, new Vector3 (0, 0, 1.2f), health, aggressive); });
+		Host.Build (delegate { mob = Scenes.MobObject (name, new Vector3 (0, 0, 1.2f), health, aggressive); });
 		Give (new Inventory_Club ());
 		Click (Cell (0));
 		Host.Step (2);
@@ -338,7 +319,7 @@ public class CombatTests : GameTest {
 		Assert.Equal ("idle", deer.GetComponent<Animation> ().playing);
 
 		GameObject rabbit = null;
-		Host.Build (delegate { rabbit = Mob ("Rabbit", new Vector3 (0, 0, 1.2f), 20, false); });
+		Host.Build (delegate { rabbit = Scenes.MobObject ("Rabbit", new Vector3 (0, 0, 1.2f), 20, false); });
 		Host.Step (2);
 		Click (ActionButton ());
 		Host.Wait (1f);
@@ -353,7 +334,7 @@ public class CombatTests : GameTest {
 		World ();
 		GameObject wolf = null;
 		Host.Build (delegate {
-			wolf = Mob ("Wolf", new Vector3 (20, 0, 20), 50, true);
+			wolf = Scenes.MobObject ("Wolf", new Vector3 (20, 0, 20), 50, true);
 			MobBrain brain = wolf.GetComponent<MobBrain> ();
 			brain.DoesRoam = true; brain.RoamDistance = 4f; brain.PercentChanceRoam = 100f;
 		});
@@ -370,42 +351,10 @@ public class CombatTests : GameTest {
 
 	// ---- C4 build ----
 
-	static GameObject FoundationPreviewPrefab () {
-		GameObject preview = new GameObject ("Deployable_Wooden foundation");
-		preview.AddComponent<MeshRenderer> ();
-		Deployable_BuildingComponent part = preview.AddComponent<Deployable_BuildingComponent> ();
-		part.StayOnFloor = true;
-		part.DontNeedSnapping = true;
-		preview.AddComponent<DeployableObjectController> ();
-		preview.transform.localScale = new Vector3 (4, 1, 4);
-		Host.RegisterPrefab ("Prefabs/Deployables/Deployable_Wooden foundation", preview);
-		return preview;
-	}
-
-	static GameObject PlacedFoundationPrefab () {
-		GameObject placed = new GameObject ("Deployed_Wooden foundation");
-		placed.AddComponent<BuildingDamageObject> ();
-		GameObject box = new GameObject ("FoundationBox");
-		box.AddComponent<BoxCollider> ().size = new Vector3 (4, 1, 4);
-		box.tag = "BuildingFoundation";
-		box.transform.parent = placed.transform;
-		box.transform.localPosition = new Vector3 (0, 1.25f, 0);
-		Host.RegisterPrefab ("Prefabs/Deployed/Wooden foundation", placed);
-		return placed;
-	}
-
-	static GameObject Ground () {
-		GameObject ground = Make ("WorldFloor", typeof (BoxCollider), typeof (Terrain));
-		ground.GetComponent<BoxCollider> ().size = new Vector3 (400, 1, 400);
-		ground.GetComponent<BoxCollider> ().center = new Vector3 (0, -0.5f, 0);
-		return ground;
-	}
-
 	[Fact]
 	public void AFoundationChosenOnTheHotbarIsPreviewedPlacedAndThenDamaged () {
-		FoundationPreviewPrefab ();
-		PlacedFoundationPrefab ();
-		World (delegate { Ground (); });
+		Scenes.FoundationPrefabs ();
+		World (delegate { Scenes.GroundObject (); });
 		Give (new Inventory_WoodenFoundation (), 2);
 		Give (new Inventory_StoneHatchet ());
 		// look down at the ground before choosing
@@ -451,7 +400,7 @@ public class CombatTests : GameTest {
 		Host.RegisterPrefab ("Prefabs/Deployed/Wooden chest", new GameObject ("Deployed_Wooden chest"));
 		GameObject rock = null;
 		World (delegate {
-			Ground ();
+			Scenes.GroundObject ();
 			rock = Make ("Boulder", typeof (BoxCollider));
 			rock.transform.position = new Vector3 (10, 0, 3);
 		});
@@ -467,7 +416,7 @@ public class CombatTests : GameTest {
 		Click (ActionButton ());
 		Assert.Contains ("You cannot place this here.", chat.text);
 		Assert.Equal (1, Count ("Wooden chest"));
-		Assert.Empty (GameObject.FindObjectsOfType<PhotonView> ().Where (v => v.name.StartsWith ("Wooden chest_")));
+		Assert.DoesNotContain (GameObject.FindObjectsOfType<PhotonView> (), v => v.name.StartsWith ("Wooden chest_"));
 
 		rock.transform.position = new Vector3 (10, 0, 3);
 		Host.Wait (1f);
@@ -482,8 +431,9 @@ public class CombatTests : GameTest {
 	[Fact]
 	public void ABrokenBuildingPieceIsRemovedForEveryPlayer () {
 		JoinRoom ();
-		PhotonPlayer bob = RemotePlayer ("Bob");
-		GameObject prefab = PlacedFoundationPrefab ();
+		PhotonPlayer bob = Remote ("Bob");
+		Scenes.FoundationPrefabs ();
+		GameObject prefab = Resources.Load<GameObject> ("Prefabs/Deployed/Wooden foundation");
 		World ();
 		GameObject placed = null;
 		Host.Build (delegate { placed = (GameObject)UnityEngine.Object.Instantiate (prefab, new Vector3 (0.65f, 1, 3), Quaternion.identity); placed.name = "Wooden foundation_48213377"; });

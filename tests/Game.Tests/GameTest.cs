@@ -67,6 +67,20 @@ public abstract class GameTest : IDisposable {
 		PhotonNetwork.player.SetCustomProperties (new ExitGames.Client.Photon.Hashtable { { "IsAlive", true }, { "PlayerKills", 0 }, { "DamageDealt", 0 }, { "KilledBy", "Nature" }, { "PositionKilled", -1 } });
 	}
 
+	/// <summary>Another player joining the room, alive and with nothing dealt yet, as that player's name panel sets it.</summary>
+	protected static PhotonPlayer Remote (string nick) {
+		PhotonPlayer p = PhotonHost.AddRemotePlayer (nick);
+		p.SetCustomProperties (new ExitGames.Client.Photon.Hashtable { { "IsAlive", true }, { "PlayerKills", 0 }, { "DamageDealt", 0 }, { "PositionKilled", -1 } });
+		return p;
+	}
+
+	/// <summary>The title scene (build index 0) as the example builds it, loaded.</summary>
+	protected static void Title () {
+		Host.RegisterScene ("Titlescreen", 0, Scenes.BuildTitle);
+		Host.LoadScene ("Titlescreen");
+		Host.Step ();
+	}
+
 	protected static GUIText Text (string name) {
 		GameObject go = Make (name, typeof (GUIText));
 		return go.GetComponent<GUIText> ();

@@ -148,7 +148,7 @@ public class InventoryTests : GameTest {
 		for (int i = 0; i < 5; i++) { WeaponController.instance.TriggerObject (true); Host.Wait (1.1f, 0.25f); }
 		Assert.Equal ("42;1;0", Slot (0));
 		ClickOn ("ConstantCell 1");
-		InFront ("Anvil_3", "Anvil", typeof (Anvil_Smith));
+		InFront (Scenes.AnvilObject);
 		WeaponController.instance.TryInteract (true);
 		Assert.Equal ("0;1;0", Slot (1));
 		Assert.Contains ("Your item has broke.", Chat ());
@@ -156,22 +156,18 @@ public class InventoryTests : GameTest {
 
 	// ---------- I2 containers ----------
 
-	/// <summary>A world object in front of the player, touched by its hit collider.</summary>
-	static GameObject InFront (string name, string itemName, params Type[] types) {
+	/// <summary>A world object, built where it stands, in front of the player, touched by its hit collider.</summary>
+	static GameObject InFront (Func<Vector3, GameObject> build) {
 		GameObject go = null;
-		Host.Build (delegate {
-			go = Make (name, new[] { typeof (BoxCollider), typeof (InworldItem) }.Concat (types).ToArray ());
-			go.GetComponent<InworldItem> ().ItemName = itemName;
-			go.transform.position = new Vector3 (0, 0, 1.2f);
-		});
+		Host.Build (delegate { go = build (new Vector3 (0, 0, 1.2f)); });
 		Host.Step (2);
 		return go;
 	}
 
 	/// <summary>The match with the inventory given and a station in front of the player, touched with the action.</summary>
-	GameObject UseStation (string inventory, string name, string itemName, Type station) {
+	GameObject UseStation (string inventory, Func<Vector3, GameObject> station) {
 		World (inventory);
-		GameObject go = InFront (name, itemName, station);
+		GameObject go = InFront (station);
 		WeaponController.instance.TryInteract (true);
 		return go;
 	}
@@ -182,8 +178,7 @@ public class InventoryTests : GameTest {
 	public void ACrateIsFilledOnceWithRandomLootIsBusyForTheOthersAndItsItemsAreTakenOneAndAll () {
 		World ("", true);
 		PhotonPlayer bob = PhotonHost.AddRemotePlayer ("Bob");
-		GameObject crate = InFront ("Crate_5", "Crate", typeof (PhotonView), typeof (Item_Crate));
-		crate.GetComponent<InworldItem> ().DoesPopulateRandomLoot = true;
+		GameObject crate = InFront (Scenes.CrateObject);
 		UnityEngine.Random.seed = 14;
 		WeaponController.instance.TryInteract (true);
 		InworldItem crateItem = crate.GetComponent<InworldItem> ();
@@ -227,7 +222,12 @@ public class InventoryTests : GameTest {
 	[Fact]
 	public void StoreMovesAnItemKnownOnlyByItsIdIntoTheChestAndAFullChestKeepsBoth () {
 		World ("82;1;0,11;4;0");
-		GameObject chest = InFront ("Wooden chest_7", "Wooden chest", typeof (PhotonView), typeof (Item_Crate));
+		GameObject chest = InFront (delegate (Vector3 at) {
+			GameObject placed = Make ("Wooden chest_7", typeof (BoxCollider), typeof (InworldItem), typeof (PhotonView), typeof (Item_Crate));
+			placed.GetComponent<InworldItem> ().ItemName = "Wooden chest";
+			placed.transform.position = at;
+			return placed;
+		});
 		chest.GetComponent<PhotonView> ().instantiationData = new object[] { string.Join (",", Enumerable.Repeat ("1;1;0", 15)) + ",0;1;0" };
 		Transform hand = player.transform.Find ("WeaponHolder/Club");
 		Assert.True (hand.gameObject.activeSelf);
@@ -329,7 +329,7 @@ public class InventoryTests : GameTest {
 
 	[Fact]
 	public void TheAnvilOpensSmithingOnlyWithAHammerHeldAndASmithedPartIsTaken () {
-		UseStation ("82;1;0,32;1;3000,22;2;0", "Anvil_3", "Anvil", typeof (Anvil_Smith));
+		UseStation ("82;1;0,32;1;3000,22;2;0", Scenes.AnvilObject);
 		Assert.Contains ("You must be wearing a hammer to use this.", Chat ());
 		Assert.Equal ("", Manager.RightPanelString);
 
@@ -359,7 +359,7 @@ public class InventoryTests : GameTest {
 
 	[Fact]
 	public void TheForgeSmeltsTheHeldOreTheIngotIsTakenInItsWindowAndIsLostAfterIt () {
-		GameObject forge = UseStation ("21;2;0", "Forge_1", "Forge", typeof (Forge_Smelt));
+		GameObject forge = UseStation ("21;2;0", Scenes.ForgeObject);
 		Assert.Contains ("You started to smelt Iron ore..", Chat ());
 		Assert.Equal ("21;1;0", Slot (0));
 		Host.Wait (1.2f);
@@ -380,7 +380,7 @@ public class InventoryTests : GameTest {
 
 	[Fact]
 	public void TheFireCooksRawMeat () {
-		UseStation ("12;1;0", "Fire_1", "Firepit", typeof (Fire_Cook));
+		UseStation ("12;1;0", Scenes.FireObject);
 		Assert.Contains ("You started to heat Raw bear meat..", Chat ());
 		Assert.Equal ("0;1;0", Slot (0));
 		Host.Wait (1.2f);

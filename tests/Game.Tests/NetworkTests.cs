@@ -32,19 +32,12 @@ public class NetworkTests : GameTest {
 		PhotonNetwork.player.SetCustomProperties (new Hashtable { { "PlayerKills", kills }, { "DamageDealt", damage } });
 	}
 
-	static PhotonPlayer Remote (string name) {
-		PhotonPlayer p = PhotonHost.AddRemotePlayer (name);
-		p.SetCustomProperties (new Hashtable { { "IsAlive", true }, { "PlayerKills", 0 }, { "DamageDealt", 0 }, { "PositionKilled", -1 } });
-		return p;
-	}
-
 	/// <summary>This player's avatar, hidden here, which takes the hits the others send.</summary>
 	static PhotonView Avatar () { return PhotonHost.SentInstantiations [0]; }
 
 	/// <summary>The title loaded and its save slots window opened.</summary>
 	static StartSinglePlayerWindowPrefab OpenSlots () {
-		Host.LoadScene ("Titlescreen");
-		Host.Step ();
+		Title ();
 		Click (GameObject.Find ("StartButton"));
 		return GameObject.FindWithTag ("SinglePlayerPanel").GetComponent<StartSinglePlayerWindowPrefab> ();
 	}

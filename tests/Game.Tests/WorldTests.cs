@@ -104,19 +104,13 @@ public class WorldTests : GameTest {
 
 	// ---- P2 interact ----
 
-	static GameObject Crate (string name, float z, params string[] loot) {
-		GameObject crate = Make (name, typeof (BoxCollider), typeof (AudioSource), typeof (InworldItem), typeof (Loot_Crate));
-		crate.GetComponent<InworldItem> ().ItemName = "Loot crate";
-		crate.GetComponent<Loot_Crate> ().itemsAndAmounts = new List<string> (loot);
-		crate.GetComponent<Loot_Crate> ().thisItemsAndAmounts = new List<string> ();
-		crate.transform.position = new Vector3 (0, 0, z);
-		return crate;
-	}
+	/// <summary>Where the trigger in front of the player touches an object.</summary>
+	static readonly Vector3 InFront = new Vector3 (0, 0, 1.2f);
 
 	[Fact]
 	public void TheActionButtonTakesALootStackFromTheCrateInFront () {
 		GameObject crate = null;
-		World (delegate { crate = Crate ("Crate_1", 1.2f, "Apple;3", "Log;2"); });
+		World (delegate { crate = Scenes.LootStackObject (InFront, "Apple;3", "Log;2"); });
 		Assert.Equal (crate, hit.GetComponent<PlayerHitColliderInteractionController> ().currentCollidingObject);
 		Assert.Equal ("ActionButtonImage_Interact", actionButton.name);
 		Assert.NotNull (crate.transform.Find ("InteractiveItemText(Clone)"));
@@ -135,12 +129,7 @@ public class WorldTests : GameTest {
 	[Fact]
 	public void TheActionButtonTurnsADoorAndTheTakeButtonPicksItUp () {
 		GameObject door = null;
-		World (delegate {
-			door = Make ("Door_1", typeof (BoxCollider), typeof (InworldItem), typeof (Door_Open), typeof (Door));
-			door.GetComponent<InworldItem> ().ItemName = "Wooden door";
-			door.transform.position = new Vector3 (0, 0, 1.2f);
-			door.transform.eulerAngles = new Vector3 (0, 30, 0);
-		}, new Inventory_StoneHatchet ());
+		World (delegate { door = Scenes.DoorObject (InFront, 30f); }, new Inventory_StoneHatchet ());
 		Assert.Equal ("SecondaryActionButtonImage_Interact", takeButton.name);
 		Host.Wait (1f);
 		Click (actionButton);
@@ -157,12 +146,7 @@ public class WorldTests : GameTest {
 
 	[Fact]
 	public void WaterFillsAHeldBucketAndRefusesAnythingElse () {
-		GameObject water = null;
-		World (delegate {
-			water = Make ("Daylight Water", typeof (BoxCollider), typeof (InworldItem), typeof (Water_Collect));
-			water.GetComponent<InworldItem> ().ItemName = "Daylight Water";
-			water.transform.position = new Vector3 (0, 0, 1.2f);
-		}, new Inventory_WoodenBucket (), new Inventory_StoneHatchet (), Worn (new Inventory_Waterskin (), 4));
+		World (delegate { Scenes.WaterObject (InFront); }, new Inventory_WoodenBucket (), new Inventory_StoneHatchet (), Worn (new Inventory_Waterskin (), 4));
 		GameObject hand = GameObject.Find ("WeaponHolder");
 		Host.Wait (1f);
 		Click (actionButton);
@@ -186,13 +170,6 @@ public class WorldTests : GameTest {
 
 	// ---- P3 gather ----
 
-	static GameObject Resource (string name, string tag, Type kind) {
-		GameObject thing = Make (name, typeof (BoxCollider), typeof (AudioSource), kind);
-		thing.tag = tag;
-		thing.transform.position = new Vector3 (0, 0, 1.2f);
-		return thing;
-	}
-
 	/// <summary>Presses the action button and lets the swing (the held tool's fireTime) end.</summary>
 	void Swing () {
 		Click (actionButton);
@@ -201,7 +178,7 @@ public class WorldTests : GameTest {
 
 	[Fact]
 	public void SwingingAHatchetAtATreeAddsLogsAndWearsTheHatchet () {
-		World (delegate { Resource ("Tree_1", "tree", typeof (Tree)); }, new Inventory_StoneHatchet ());
+		World (delegate { Scenes.TreeObject (InFront); }, new Inventory_StoneHatchet ());
 		Assert.Equal ("ActionButtonImage_Use", actionButton.name);
 		UnityEngine.Random.seed = 1;
 		for (int i = 0; i < 6; i++) Swing ();
@@ -214,8 +191,7 @@ public class WorldTests : GameTest {
 	[Fact]
 	public void APickaxeMinesARockOfItsKindWhileAHatchetAndObsidianWithoutSteelGiveNothing () {
 		GameObject rock = null;
-		World (delegate { rock = Resource ("Rock_1", "rock", typeof (Rock)); }, new Inventory_StonePickaxe (), new Inventory_StoneHatchet ());
-		rock.GetComponent<Rock> ().typeOfResource = "coal";
+		World (delegate { rock = Scenes.RockObject (InFront, "coal"); }, new Inventory_StonePickaxe (), new Inventory_StoneHatchet ());
 		Swing ();
 		Assert.Equal ("Coal", Slot (2).ItemName);
 		Assert.Equal (2970, Slot (0).CurrentHealth);
@@ -309,15 +285,6 @@ public class WorldTests : GameTest {
 
 	// ---- P5 hazards ----
 
-	static GameObject Trigger (string name, Vector3 at, Vector3 size, params Type[] components) {
-		GameObject zone = Make (name, typeof (BoxCollider));
-		zone.GetComponent<BoxCollider> ().isTrigger = true;
-		zone.GetComponent<BoxCollider> ().size = size;
-		zone.transform.position = at;
-		foreach (Type t in components) zone.AddComponent (t);
-		return zone;
-	}
-
 	[Fact]
 	public void TheCaveTeleporterTakesThePlayerIntoTheRadiatedCaveAndBackOut () {
 		GameObject world = null, cave = null, camLight = null;
@@ -328,25 +295,10 @@ public class WorldTests : GameTest {
 			ambience.WorldAmbienceSound = worldSound;
 			ambience.CaveAmbienceSound = caveSound;
 			world = new GameObject ("WORLD");
-			cave = new GameObject ("CAVE");
-			camLight = new GameObject ("CamLight");
-			camLight.SetActive (false);
-			GameObject radiation = Make ("CAVE RADIATION", typeof (CaveRadiation));
-			radiation.GetComponent<CaveRadiation> ().CamLight = camLight;
-			radiation.GetComponent<CaveRadiation> ().RadFogColor = Color.green;
-			radiation.transform.parent = cave.transform;
-			CaveTeleporter way = Trigger ("CaveEntrance", new Vector3 (0, 0, 5), new Vector3 (4, 2, 1), typeof (CaveTeleporter)).GetComponent<CaveTeleporter> ();
-			way.TeleportToLocation = new Vector3 (100, 0, 100);
-			way.YawDifference = 90f;
-			way.WorldParent = world; way.CaveParent = cave;
-			way.transform.parent = world.transform;
-			way = Trigger ("CaveExit", new Vector3 (105, 0, 100), new Vector3 (1, 2, 4), typeof (CaveTeleporter)).GetComponent<CaveTeleporter> ();
-			way.TeleportToLocation = new Vector3 (0, 0, -5);
-			way.TeleportingToCave = false;
-			way.NormalFogColor = Color.gray;
-			way.WorldParent = world; way.CaveParent = cave;
-			way.transform.parent = cave.transform;
-			cave.SetActive (false);
+			// In the cave the player faces east, where its exit is.
+			cave = Scenes.CaveObjects (world, new Vector3 (0, 0, 5), new Vector3 (100, 0, 100), new Vector3 (106.5f, 0, 100), new Vector3 (0, 0, -5));
+			GameObject.Find ("CaveEntrance").GetComponent<CaveTeleporter> ().YawDifference = 90f;
+			camLight = cave.transform.Find ("CAVE RADIATION").GetComponent<CaveRadiation> ().CamLight;
 		});
 		Assert.Same (worldSound, ambience.GetComponent<AudioSource> ().clip);
 		Walk (1.1f);
@@ -378,9 +330,8 @@ public class WorldTests : GameTest {
 
 	[Fact]
 	public void RadiationHurtsOnceTheProtectionIsGone () {
-		World (delegate {
-			Make ("CAVE RADIATION", typeof (CaveRadiation)).GetComponent<CaveRadiation> ().CamLight = new GameObject ("CamLight");
-		});
+		// The cave shown, as while the player is in it.
+		World (delegate { Scenes.CaveObjects (new GameObject ("WORLD"), new Vector3 (0, 0, 50), new Vector3 (100, 0, 100), new Vector3 (100, 0, 106), new Vector3 (0, 0, 50)).SetActive (true); });
 		Assert.True (GameObject.Find ("_PlayerManager").GetComponent<Player> ().IsInRadiation);
 		PlayerFunctions.AddPlayerRadiation (-99);
 		Host.Wait (9f);
@@ -393,7 +344,7 @@ public class WorldTests : GameTest {
 	[Fact]
 	public void FallingOntoTheDeathFloorKillsThePlayerOnce () {
 		JoinRoom ();
-		World (delegate { Trigger ("DeathFloor", new Vector3 (0, 0, 3), new Vector3 (4, 1, 1), typeof (DeathFloor)).GetComponent<DeathFloor> ().DontLoseInventory = true; });
+		World (delegate { Scenes.DeathFloorObject (new Vector3 (0, 0, 5)); });
 		Walk (1f);
 		Assert.Equal (-10, PlayerFunctions.GetPlayerHealth ());
 		Assert.Equal ("Death", manager.GetComponent<MainMenuManager> ().WindowString);
@@ -401,7 +352,7 @@ public class WorldTests : GameTest {
 		Assert.Equal (1, PlayerPrefs.GetInt ("DontLoseInventory"));
 		player.transform.position = Vector3.zero;
 		Host.Step (2);
-		player.transform.position = new Vector3 (0, 0, 3);
+		player.transform.position = new Vector3 (0, 0, 5);
 		Host.Step (2);
 		Assert.Equal (-10, PlayerFunctions.GetPlayerHealth ());
 	}
@@ -409,8 +360,8 @@ public class WorldTests : GameTest {
 	[Fact]
 	public void FireSetsThePlayerBurningUntilWaterPutsItOut () {
 		World (delegate {
-			Trigger ("Campfire", new Vector3 (0, 0, 2), new Vector3 (1, 1, 1), typeof (FireCollision));
-			Trigger ("Pond", new Vector3 (0, 0, 8), new Vector3 (4, 1, 1), typeof (WaterCollision));
+			Scenes.FireObject (new Vector3 (0, 0, 2));
+			Scenes.WaterObject (new Vector3 (0, 0, 8));
 		});
 		Walk (0.5f);
 		Assert.True (player.GetComponent<PlayerFire> ().IsOnFire);
@@ -427,48 +378,12 @@ public class WorldTests : GameTest {
 
 	// ---- P6 animals ----
 
-	/// <summary>An animal as its prefab holds it: a short body, its animations, a switched-off agent and loot,
-	/// and a wide view trigger on the Ignore Raycast layer. It leaves spawnerPrefab where it dies.</summary>
-	static GameObject Animal (string name, AnimalBrain.ChaseFleeTypes agro, Vector3 at, GameObject spawnerPrefab, params string[] loot) {
-		GameObject animal = Make (name, typeof (CharacterController), typeof (Animation), typeof (UnityEngine.AI.NavMeshAgent), typeof (InworldItem), typeof (AnimalLoot), typeof (AnimalBrain));
-		animal.tag = "animal";
-		animal.transform.position = at;
-		animal.GetComponent<CharacterController> ().height = 0.8f;
-		animal.GetComponent<CharacterController> ().center = new Vector3 (0, 0.4f, 0);
-		animal.GetComponent<UnityEngine.AI.NavMeshAgent> ().enabled = false;
-		animal.GetComponent<AnimalLoot> ().enabled = false;
-		animal.GetComponent<AnimalLoot> ().ItemsAndAmounts.AddRange (loot);
-		animal.GetComponent<InworldItem> ().ItemName = name;
-		AnimalBrain brain = animal.GetComponent<AnimalBrain> ();
-		brain.AgroType = agro;
-		brain.AnimalName = name;
-		brain.AnimalRespawnName = "Spawned_" + name;
-		brain.AnimalSpawner = spawnerPrefab;
-		brain.IdleAnimations.Add ("idle");
-		brain.AttackAnimations.Add ("bite");
-		brain.WalkAnimation = "walk"; brain.RunAnimation = "run"; brain.DeathAnimation = "die";
-		GameObject view = Make ("View", typeof (SphereCollider), typeof (AnimalView));
-		view.layer = 2;
-		view.GetComponent<SphereCollider> ().isTrigger = true;
-		view.GetComponent<SphereCollider> ().radius = 10f;
-		view.transform.parent = animal.transform;
-		view.transform.localPosition = Vector3.zero;
-		return animal;
-	}
-
-	static GameObject SpawnerPrefab (float delay) {
-		GameObject prefab = Make ("AnimalSpawner", typeof (AnimalSpawner));
-		prefab.GetComponent<AnimalSpawner> ().RespawnDelay = delay;
-		Host.RegisterPrefab ("Prefabs/Animals/AnimalSpawner", prefab);
-		return prefab;
-	}
-
 	[Fact]
 	public void AWolfThatSeesThePlayerChasesAndBitesAndDeadLeavesItsLootAndARespawner () {
 		GameObject wolf = null;
 		UnityEngine.Random.seed = 2;
 		World (delegate {
-			wolf = Animal ("Wolf", AnimalBrain.ChaseFleeTypes.ChaseAttackWhenSee, new Vector3 (0, 0, 8), SpawnerPrefab (20f), "Wolf skin;1;Sharp");
+			wolf = Scenes.AnimalObject ("Wolf", AnimalBrain.ChaseFleeTypes.ChaseAttackWhenSee, new Vector3 (0, 0, 8), Scenes.AnimalSpawnerPrefab (20f), "Wolf skin;1;Sharp");
 			Host.RegisterPrefab ("Prefabs/Animals/Spawned_Wolf", new GameObject ("WolfPrefab"));
 			new GameObject ("AnimalSpawners");
 		}, new Inventory_StoneHatchet ());
@@ -502,9 +417,9 @@ public class WorldTests : GameTest {
 		GameObject deer = null, boar = null, wolf = null;
 		UnityEngine.Random.seed = 3;
 		World (delegate {
-			deer = Animal ("Deer", AnimalBrain.ChaseFleeTypes.Flee, new Vector3 (8, 0, 0), null);
-			boar = Animal ("Boar", AnimalBrain.ChaseFleeTypes.ChaseAttackWhenHit, new Vector3 (-8, 0, 0), null);
-			wolf = Animal ("Wolf", AnimalBrain.ChaseFleeTypes.ChaseAttackWhenSee, new Vector3 (0, 0, -7), null);
+			deer = Scenes.AnimalObject ("Deer", AnimalBrain.ChaseFleeTypes.Flee, new Vector3 (8, 0, 0), null);
+			boar = Scenes.AnimalObject ("Boar", AnimalBrain.ChaseFleeTypes.ChaseAttackWhenHit, new Vector3 (-8, 0, 0), null);
+			wolf = Scenes.AnimalObject ("Wolf", AnimalBrain.ChaseFleeTypes.ChaseAttackWhenSee, new Vector3 (0, 0, -7), null);
 			wolf.transform.eulerAngles = new Vector3 (0, 180, 0);
 			GameObject wall = Make ("Wall", typeof (BoxCollider));
 			wall.GetComponent<BoxCollider> ().size = new Vector3 (6, 4, 0.5f);
@@ -531,16 +446,9 @@ public class WorldTests : GameTest {
 		GameObject boar = null, rock = null;
 		UnityEngine.Random.seed = 1;
 		World (delegate {
-			boar = Animal ("Boar", AnimalBrain.ChaseFleeTypes.ChaseAttackWhenHit, new Vector3 (0, 0, 50), null);
-			boar.transform.GetChild (0).GetComponent<SphereCollider> ().radius = 0.1f;
-			GameObject feeler = Make ("Feeler", typeof (BoxCollider), typeof (AnimalObstacle));
-			feeler.GetComponent<BoxCollider> ().isTrigger = true;
-			feeler.GetComponent<BoxCollider> ().size = new Vector3 (0.6f, 0.6f, 0.6f);
-			feeler.transform.parent = boar.transform;
-			feeler.transform.localPosition = new Vector3 (0, 0.4f, 1f);
-			rock = Make ("Rock_1", typeof (BoxCollider));
-			rock.tag = "rock";
-			rock.transform.position = new Vector3 (0, 0, -100);
+			boar = Scenes.AddAnimalFeeler (Scenes.AnimalObject ("Boar", AnimalBrain.ChaseFleeTypes.ChaseAttackWhenHit, new Vector3 (0, 0, 50), null));
+			boar.transform.Find ("View").GetComponent<SphereCollider> ().radius = 0.1f;
+			rock = Scenes.RockObject (new Vector3 (0, 0, -100), "any");
 		});
 		Assert.Equal (AnimalBrain.CurrentStates.Roam, boar.GetComponent<AnimalBrain> ().CurrentState);
 		float yaw = boar.transform.eulerAngles.y;
