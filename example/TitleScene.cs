@@ -11,6 +11,8 @@ public static partial class Scenes {
 	public static void BuildTitle () {
 		// The ads object of the first scene keeps itself across loads (BannerAd), so a later title load finds it.
 		if (GameObject.Find ("ADS") == null) Make ("ADS", null, typeof (BannerAd), typeof (FullscreenAd), typeof (RewardAds));
+		// Likewise the last match's results (LMS_STATS), which the stats window reads: an empty table before any match.
+		if (GameObject.Find ("LMS_STATS") == null) Make ("LMS_STATS", null, typeof (LmsStats));
 		Make ("MEMORY", null, typeof (MultiplayerMemory));
 		Multiplayer ();
 		Make ("ClientMemory", null, typeof (ClientMemory));

@@ -11,6 +11,9 @@ public class PlayerCombat : Photon.MonoBehaviour {
 
 	public int Health = 100;
 
+	int sentHealth = 100;
+	PhotonView avatarView;
+
 	/// <summary>
 	/// _source (e.g. the animal's name) becomes the "KilledBy" of a killing hit; an empty one keeps
 	/// the KilledBy already set.
@@ -32,13 +35,14 @@ public class PlayerCombat : Photon.MonoBehaviour {
 
 	/// <summary>
 	/// The local player's health also changes by healing, fire, radiation and hunger: its copy
-	/// follows, and so does the other clients' copy of this player.
+	/// follows, and the other clients' copy of this player, its avatar, is told through the
+	/// avatar's view.
 	/// </summary>
 	void Update() {
-		if (tag == "Player" && Health != PlayerFunctions.GetPlayerHealth()) {
-			Health = PlayerFunctions.GetPlayerHealth();
-			if (PhotonNetwork.room != null && photonView != null) {
-				photonView.RPC("b", PhotonTargets.Others, Health);
+		if (tag == "Player" && sentHealth != PlayerFunctions.GetPlayerHealth()) {
+			Health = sentHealth = PlayerFunctions.GetPlayerHealth();
+			if (PhotonNetwork.room != null && avatarView != null) {
+				avatarView.RPC("b", PhotonTargets.Others, Health);
 			}
 		}
 	}
@@ -59,10 +63,12 @@ public class PlayerCombat : Photon.MonoBehaviour {
 	/// <summary>
 	/// On the avatar GameNetworking instantiates for each player (tag OtherPlayer): on the other
 	/// machines it takes the name that player's object has on its own machine, for the RPCs that
-	/// find a player by name; on the owner's it is hidden, only taking the hits sent to its view.
+	/// find a player by name; on the owner's it is hidden, only taking the hits sent to its view,
+	/// and the player's health goes out through it.
 	/// </summary>
 	void OnPhotonInstantiate(PhotonMessageInfo _info) {
 		if (photonView.isMine) {
+			GameObject.FindWithTag("Player").GetComponent<PlayerCombat>().avatarView = photonView;
 			gameObject.SetActive(false);
 		} else {
 			name = (string)photonView.instantiationData[0];

@@ -176,16 +176,17 @@ public class CombatTests : GameTest {
 	public void AHealIsSentToTheOtherPlayersAsTheShotWas () {
 		JoinRoom ();
 		PhotonPlayer bob = RemotePlayer ("Bob");
-		World (delegate {
-			player.AddComponent<PhotonView> ().viewID = PhotonNetwork.player.ID * 1000 + 1;
-		});
-		player.GetComponent<PhotonView> ().RPC ("a", PhotonNetwork.player, 30);
+		World ();
+		PhotonView avatar = PhotonHost.SentInstantiations [0];
+		avatar.RPC ("a", PhotonNetwork.player, 30);
 		Give (new Inventory_Bandage ());
 		Click (Cell (0));
 		Click (ActionButton ());
 		Host.Wait (4.5f);
 		Assert.Equal (80, player.GetComponent<PlayerCombat> ().Health);
-		Assert.Equal (80, PhotonHost.SentRpcs.Last (r => r.Method == "b" && r.To == bob).Args [0]);
+		PhotonHost.SentRpc sent = PhotonHost.SentRpcs.Last (r => r.Method == "b" && r.To == bob);
+		Assert.Same (avatar, sent.View);
+		Assert.Equal (80, sent.Args [0]);
 	}
 
 	// ---- C2 scopes ----
