@@ -73,11 +73,8 @@ public class GameNetworking : MonoBehaviour {
 	/// CosmeticsHolder also shows it to the other players.
 	/// </summary>
 	void WearSavedOutfit() {
-		CosmeticsHolder _cosmetics = GameObject.FindWithTag("Player").GetComponentInChildren<CosmeticsHolder>();
-		if (_cosmetics != null) {
-			string _gender = PlayerPrefs.GetString("CurrentGameGender");
-			_cosmetics.DoVisualClothing(_gender, CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString(_gender == "male" ? "MaleOutfit" : "FemaleOutfit"));
-		}
+		string _gender = PlayerPrefs.GetString("CurrentGameGender");
+		GameObject.FindWithTag("Player").GetComponentInChildren<CosmeticsHolder>().DoVisualClothing(_gender, CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString(_gender == "male" ? "MaleOutfit" : "FemaleOutfit"));
 	}
 
 	/// <summary>
