@@ -183,13 +183,11 @@ public class ItemDetailsPrefab : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Only the first parsed item is used. The stored string must parse to at least one item, or
-	/// the index throws.
+	/// Only the first parsed item is used; an empty selection is read as the empty item.
 	/// </summary>
 	private Inventory_Item GetInventoryItemFromPlayerPrefsString()
 	{
 		string itemName = ClientMemory.GetString("CurrentSelectedItemDetails");
-		// With nothing selected yet the details show the empty item.
 		if (itemName == string.Empty) itemName = "0";
 
 		List<Inventory_Item> itemDetailsItem = InventoryItemFunctions.ParseInventoryItemsFromString(itemName);
