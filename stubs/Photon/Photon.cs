@@ -17,7 +17,6 @@ namespace ExitGames.Client.Photon {
 	/// <summary>Photon's Hashtable: a dictionary whose indexer answers null for a missing key, enumerated as DictionaryEntry.</summary>
 	public class Hashtable : Dictionary<object, object> {
 		public Hashtable () { }
-		public Hashtable (int capacity) : base (capacity) { }
 		public new object this [object key] {
 			get { object v; TryGetValue (key, out v); return v; }
 			set { base [key] = value; }
@@ -33,44 +32,23 @@ namespace Photon {
 		public PhotonView photonView { get { return PhotonView.Get (this); } }
 	}
 
-	/// <summary>PUN's callbacks as virtual methods; the sender calls each one once per component.</summary>
+	/// <summary>PUN's callbacks as virtual methods (the one the game overrides); the sender calls each one once per component.</summary>
 	public class PunBehaviour : MonoBehaviour {
-		public virtual void OnConnectedToPhoton () { }
-		public virtual void OnConnectedToMaster () { }
 		public virtual void OnJoinedLobby () { }
-		public virtual void OnDisconnectedFromPhoton () { }
-		public virtual void OnPhotonCreateRoomFailed (object[] codeAndMsg) { }
-		public virtual void OnPhotonJoinRoomFailed (object[] codeAndMsg) { }
-		public virtual void OnPhotonRandomJoinFailed (object[] codeAndMsg) { }
-		public virtual void OnCreatedRoom () { }
-		public virtual void OnJoinedRoom () { }
-		public virtual void OnLeftRoom () { }
-		public virtual void OnMasterClientSwitched (PhotonPlayer newMasterClient) { }
-		public virtual void OnPhotonPlayerConnected (PhotonPlayer newPlayer) { }
-		public virtual void OnPhotonPlayerDisconnected (PhotonPlayer otherPlayer) { }
-		public virtual void OnPhotonInstantiate (PhotonMessageInfo info) { }
-		public virtual void OnPhotonPlayerPropertiesChanged (object[] playerAndUpdatedProps) { }
-		public virtual void OnPhotonCustomRoomPropertiesChanged (Hashtable propertiesThatChanged) { }
 	}
 }
 
-public enum PhotonTargets { All, Others, MasterClient, AllBuffered, OthersBuffered, AllViaServer, AllBufferedViaServer }
+public enum PhotonTargets { All, Others, MasterClient, AllBuffered, OthersBuffered }
 
 [AttributeUsage (AttributeTargets.Method)]
 public class PunRPC : Attribute { }
 
 public struct PhotonMessageInfo {
 	public readonly PhotonPlayer sender;
-	public readonly PhotonView photonView;
-	readonly double time;
-	public PhotonMessageInfo (PhotonPlayer player, double timestamp, PhotonView view) { sender = player; time = timestamp; photonView = view; }
-	public double timestamp { get { return time; } }
-	public override string ToString () { return string.Format ("[PhotonMessageInfo: Sender='{0}' Senttime={1}]", sender, time); }
+	public PhotonMessageInfo (PhotonPlayer player) { sender = player; }
 }
 
-public class TypedLobby {
-	public string Name = "";
-}
+public class TypedLobby { }
 
 public class RoomOptions {
 	public byte MaxPlayers;
@@ -87,18 +65,9 @@ public class RoomInfo {
 	protected readonly Hashtable customPropertiesField = new Hashtable ();
 	internal readonly List<PhotonPlayer> players = new List<PhotonPlayer> ();
 
-	public string Name { get { return nameField; } }
-	public string name { get { return nameField; } }
 	public int PlayerCount { get { return players.Count; } }
-	public int playerCount { get { return players.Count; } }
-	public byte MaxPlayers { get { return (byte)maxPlayersField; } }
-	public bool IsOpen { get { return openField; } }
-	public bool IsVisible { get { return visibleField; } }
 	public Hashtable CustomProperties { get { return customPropertiesField; } }
 	public Hashtable customProperties { get { return customPropertiesField; } }
-	public override string ToString () {
-		return string.Format ("Room: '{0}' {1},{2} {4}/{3} players.", nameField, visibleField ? "visible" : "hidden", openField ? "open" : "closed", maxPlayersField, players.Count);
-	}
 }
 
 public class Room : RoomInfo {
@@ -115,29 +84,23 @@ public class Room : RoomInfo {
 		if (options.CustomRoomPropertiesForLobby != null) propertiesListedInLobby = options.CustomRoomPropertiesForLobby;
 	}
 
-	public new string Name { get { return nameField; } internal set { nameField = value; } }
-	public new string name { get { return nameField; } internal set { nameField = value; } }
-	public new int MaxPlayers { get { return maxPlayersField; } set { maxPlayersField = value; } }
-	public int maxPlayers { get { return maxPlayersField; } set { maxPlayersField = value; } }
-	public new bool IsOpen { get { return openField; } set { openField = value; } }
-	public bool open { get { return openField; } set { openField = value; } }
-	public new bool IsVisible { get { return visibleField; } set { visibleField = value; } }
-	public bool visible { get { return visibleField; } set { visibleField = value; } }
+	public string Name { get { return nameField; } }
+	public int MaxPlayers { get { return maxPlayersField; } }
+	public bool IsOpen { get { return openField; } }
+	public bool IsVisible { get { return visibleField; } }
 
-	/// <summary>Without expected values the change is made at once (and OnPhotonCustomRoomPropertiesChanged sent);
-	/// with them the "server" checks and sets them on a later frame.</summary>
+	/// <summary>Without expected values the change is made at once; with them the "server" checks and sets them on a
+	/// later frame.</summary>
 	public bool SetCustomProperties (Hashtable propertiesToSet, Hashtable expectedValues = null, bool webForward = false) {
 		if (propertiesToSet == null) return false;
 		Hashtable props = PhotonNetwork.StringKeys (propertiesToSet), expected = PhotonNetwork.StringKeys (expectedValues);
 		if (expected == null || expected.Count == 0) {
 			PhotonNetwork.MergeProps (customPropertiesField, props);
-			PhotonNetwork.SendToAll ("OnPhotonCustomRoomPropertiesChanged", props);
 			return true;
 		}
 		PhotonNetwork.Later (delegate {
 			if (PhotonNetwork.room != this || !PhotonNetwork.PropsMatch (customPropertiesField, expected)) return;
 			PhotonNetwork.MergeProps (customPropertiesField, props);
-			PhotonNetwork.SendToAll ("OnPhotonCustomRoomPropertiesChanged", props);
 		});
 		return true;
 	}
@@ -153,11 +116,7 @@ public class PhotonPlayer {
 
 	public int ID { get { return actorId; } internal set { actorId = value; } }
 	public string NickName { get { return nickName; } set { nickName = value ?? ""; } }
-	public string name { get { return NickName; } set { NickName = value; } }
 	public bool IsLocal { get { return local; } }
-	public bool isLocal { get { return local; } }
-	public bool IsMasterClient { get { Room r = PhotonNetwork.room; return r != null && r.players.Contains (this) && r.masterClientId == actorId; } }
-	public bool isMasterClient { get { return IsMasterClient; } }
 	public Hashtable CustomProperties { get { return customPropertiesField; } }
 	public Hashtable customProperties { get { return customPropertiesField; } }
 
@@ -204,8 +163,6 @@ public class PhotonView : Photon.MonoBehaviour {
 			PhotonNetwork.RegisterView (this);
 		}
 	}
-	public int CreatorActorNr { get { return viewIdField / MaxViewIds; } }
-	public bool isSceneView { get { return CreatorActorNr == 0; } }
 	public PhotonPlayer owner { get { return PhotonPlayer.Find (ownerId); } }
 	public bool isOwnerActive { get { return ownerId != 0 && PhotonPlayer.Find (ownerId) != null; } }
 	public bool isMine {
@@ -215,7 +172,6 @@ public class PhotonView : Photon.MonoBehaviour {
 	void OnDestroy () { PhotonNetwork.UnregisterView (this); }
 
 	public static PhotonView Get (Component component) { return component.GetComponent<PhotonView> (); }
-	public static PhotonView Get (GameObject gameObj) { return gameObj.GetComponent<PhotonView> (); }
 	public static PhotonView Find (int viewID) { return PhotonNetwork.FindView (viewID); }
 
 	/// <summary>Runs the [PunRPC] methods named methodName on this object here when the target includes the local
@@ -272,7 +228,7 @@ public class PhotonView : Photon.MonoBehaviour {
 		if (!withInfo) return args;
 		object[] call = new object[ps.Length];
 		Array.Copy (args, call, args.Length);
-		call [args.Length] = new PhotonMessageInfo (sender, PhotonNetwork.time, this);
+		call [args.Length] = new PhotonMessageInfo (sender);
 		return call;
 	}
 }
@@ -290,11 +246,9 @@ public static class PhotonNetwork {
 	internal static readonly List<GameObject> instantiated = new List<GameObject> ();
 
 	public static bool autoJoinLobby = true;
-	public static string gameVersion { get; set; }
 
 	public static bool connected { get { return state == State.ConnectedToMaster || state == State.Joining || state == State.Joined || state == State.Leaving; } }
 	public static bool inRoom { get { return state == State.Joined; } }
-	public static bool insideLobby { get { return inLobby; } }
 	public static Room room { get { return currentRoom; } }
 	public static PhotonPlayer player { get { return localPlayer; } }
 	public static string playerName { get { return localPlayer.NickName; } set { localPlayer.NickName = value; } }
@@ -302,33 +256,17 @@ public static class PhotonNetwork {
 	public static bool isMasterClient { get { return currentRoom != null && currentRoom.masterClientId == localPlayer.ID; } }
 	public static PhotonPlayer[] playerList { get { return currentRoom == null ? new PhotonPlayer[0] : currentRoom.players.ToArray (); } }
 	public static PhotonPlayer[] otherPlayers { get { return currentRoom == null ? new PhotonPlayer[0] : currentRoom.players.Where (p => !p.IsLocal).ToArray (); } }
-	/// <summary>The one machine's clock stands for the server's.</summary>
-	public static double time { get { return Time.time; } }
 
 	public static bool ConnectUsingSettings (string version) {
 		if (state != State.Disconnected) { Debug.LogWarning ("ConnectUsingSettings() failed. Can only connect while in state 'Disconnected'. Current state: " + state); return false; }
-		gameVersion = version;
 		state = State.Connecting;
 		Later (delegate {
 			if (state != State.Connecting) return;
 			state = State.ConnectedToMaster;
-			SendToAll ("OnConnectedToPhoton");
 			ArriveOnMaster ();
 		});
 		return true;
 	}
-
-	public static bool JoinLobby () {
-		if (state != State.ConnectedToMaster || inLobby) { Debug.LogError ("JoinLobby() failed. Not connected to the master server or already in the lobby. State: " + state); return false; }
-		Later (delegate {
-			if (state != State.ConnectedToMaster || inLobby) return;
-			inLobby = true;
-			SendToAll ("OnJoinedLobby");
-		});
-		return true;
-	}
-
-	public static bool JoinRandomRoom () { return JoinRandomRoom (null, 0); }
 
 	/// <summary>Joins an open, visible, not full room whose lobby-listed properties match; else OnPhotonRandomJoinFailed.</summary>
 	public static bool JoinRandomRoom (Hashtable expectedCustomRoomProperties, byte expectedMaxPlayers) {
@@ -339,7 +277,7 @@ public static class PhotonNetwork {
 			Room found = rooms.FirstOrDefault (r => r.IsOpen && r.IsVisible && (r.MaxPlayers == 0 || r.PlayerCount < r.MaxPlayers)
 				&& (expectedMaxPlayers == 0 || r.MaxPlayers == expectedMaxPlayers)
 				&& (expected == null || expected.Keys.All (k => r.propertiesListedInLobby.Contains (k) && Equals (r.CustomProperties [k], expected [k]))));
-			if (found != null) { EnterRoom (found, false); return; }
+			if (found != null) { EnterRoom (found); return; }
 			state = State.ConnectedToMaster;
 			SendToAll ("OnPhotonRandomJoinFailed", (short)32760, "No match found");
 		});
@@ -354,27 +292,10 @@ public static class PhotonNetwork {
 		RoomOptions options = roomOptions ?? new RoomOptions ();
 		Later (delegate {
 			if (state != State.Joining) return;
-			if (rooms.Any (r => r.Name == n)) {
-				state = State.ConnectedToMaster;
-				SendToAll ("OnPhotonCreateRoomFailed", (short)32766, "A game with the specified id already exist.");
-				return;
-			}
+			if (rooms.Any (r => r.Name == n)) { state = State.ConnectedToMaster; return; }
 			Room created = new Room (n, options);
 			rooms.Add (created);
-			EnterRoom (created, true);
-		});
-		return true;
-	}
-
-	public static bool JoinRoom (string roomName) {
-		if (!StartJoining ("JoinRoom")) return false;
-		Later (delegate {
-			if (state != State.Joining) return;
-			Room r = rooms.FirstOrDefault (x => x.Name == roomName);
-			string fail = r == null ? "Game does not exist" : !r.IsOpen ? "Game closed" : r.MaxPlayers != 0 && r.PlayerCount >= r.MaxPlayers ? "Game full" : null;
-			if (fail == null) { EnterRoom (r, false); return; }
-			state = State.ConnectedToMaster;
-			SendToAll ("OnPhotonJoinRoomFailed", (short)(r == null ? 32758 : !r.IsOpen ? 32764 : 32765), fail);
+			EnterRoom (created);
 		});
 		return true;
 	}
@@ -404,37 +325,11 @@ public static class PhotonNetwork {
 		});
 	}
 
-	public static GameObject Instantiate (string prefabName, Vector3 position, Quaternion rotation, byte group) {
-		return Instantiate (prefabName, position, rotation, group, null);
-	}
-
 	/// <summary>Loads the prefab through Resources, clones it, gives its PhotonViews the local player as owner and new
 	/// view IDs, and sends OnPhotonInstantiate to its scripts; the others' copy is recorded (PhotonHost.SentInstantiations).</summary>
 	public static GameObject Instantiate (string prefabName, Vector3 position, Quaternion rotation, byte group, object[] data) {
 		if (!inRoom) { Debug.LogError ("Failed to Instantiate prefab: " + prefabName + ". Client should be in a room. Current connectionStateDetailed: " + state); return null; }
 		return NetworkInstantiate (prefabName, position, rotation, data, localPlayer.ID, localPlayer);
-	}
-
-	public static GameObject InstantiateSceneObject (string prefabName, Vector3 position, Quaternion rotation, byte group, object[] data) {
-		if (!inRoom) { Debug.LogError ("Failed to InstantiateSceneObject prefab: " + prefabName + ". Client should be in a room."); return null; }
-		if (!isMasterClient) { Debug.LogError ("Failed to InstantiateSceneObject prefab: " + prefabName + ". Client is not the MasterClient in this room."); return null; }
-		return NetworkInstantiate (prefabName, position, rotation, data, 0, localPlayer);
-	}
-
-	public static void Destroy (PhotonView targetView) {
-		if (targetView == null) { Debug.LogError ("Destroy(targetPhotonView) failed, cause targetPhotonView is null."); return; }
-		Destroy (targetView.gameObject);
-	}
-
-	/// <summary>Destroys the object; in a room only when its first PhotonView is this client's (or the master's).</summary>
-	public static void Destroy (GameObject targetGo) {
-		if (targetGo == null) { Debug.LogError ("Failed to 'network-remove' GameObject because it's null."); return; }
-		PhotonView[] vs = targetGo.GetComponentsInChildren<PhotonView> (true);
-		if (vs.Length == 0) { Debug.LogError ("Failed to 'network-remove' GameObject because has no PhotonView components: " + targetGo); return; }
-		if (inRoom && !vs [0].isMine) { Debug.LogError ("Failed to 'network-remove' GameObject. Client is neither owner nor masterClient taking over for owner who left: " + vs [0]); return; }
-		foreach (PhotonView v in vs) UnregisterView (v);
-		instantiated.Remove (targetGo);
-		UnityEngine.Object.Destroy (targetGo);
 	}
 
 	// --- the one machine's "server" ---
@@ -448,17 +343,15 @@ public static class PhotonNetwork {
 	static void ArriveOnMaster () {
 		if (state != State.ConnectedToMaster) return;
 		if (autoJoinLobby) { inLobby = true; SendToAll ("OnJoinedLobby"); }
-		else SendToAll ("OnConnectedToMaster");
 	}
 
-	static void EnterRoom (Room r, bool created) {
+	static void EnterRoom (Room r) {
 		state = State.Joined;
 		inLobby = false;
 		currentRoom = r;
 		localPlayer.ID = r.nextActorNr++;
 		r.players.Add (localPlayer);
 		if (r.masterClientId == 0 || PhotonPlayer.Find (r.masterClientId) == null) r.masterClientId = localPlayer.ID;
-		if (created) SendToAll ("OnCreatedRoom");
 		SendToAll ("OnJoinedRoom");
 	}
 
@@ -490,7 +383,7 @@ public static class PhotonNetwork {
 		foreach (PhotonView v in goViews) RegisterView (v);
 		instantiated.Add (go);
 		if (sender.IsLocal) PhotonHost.SentInstantiations.Add (goViews [0]);
-		go.BroadcastMessage ("OnPhotonInstantiate", new PhotonMessageInfo (sender, time, goViews [0]), SendMessageOptions.DontRequireReceiver);
+		go.BroadcastMessage ("OnPhotonInstantiate", new PhotonMessageInfo (sender), SendMessageOptions.DontRequireReceiver);
 		return go;
 	}
 

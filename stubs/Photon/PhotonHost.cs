@@ -12,7 +12,6 @@ public static class PhotonHost {
 		public PhotonView View;
 		public string Method;
 		public object[] Args;
-		public override string ToString () { return Method + " -> " + To + " (view " + View.viewID + ")"; }
 	}
 
 	public static readonly List<SentRpc> SentRpcs = new List<SentRpc> ();
@@ -43,7 +42,7 @@ public static class PhotonHost {
 	}
 
 	/// <summary>A remote player leaves: its objects are destroyed (PUN's auto clean-up), OnPhotonPlayerDisconnected is
-	/// sent, and if it was master the lowest remaining ID takes over (OnMasterClientSwitched).</summary>
+	/// sent, and if it was master the lowest remaining ID takes over.</summary>
 	public static void RemoveRemotePlayer (PhotonPlayer p) {
 		Room r = PhotonNetwork.room;
 		if (p == null || p.IsLocal || r == null || !r.players.Contains (p)) throw new ArgumentException ("PhotonHost.RemoveRemotePlayer: not a remote player of the current room: " + p);
@@ -55,10 +54,7 @@ public static class PhotonHost {
 				UnityEngine.Object.Destroy (v.gameObject);
 			}
 		PhotonNetwork.SendToAll ("OnPhotonPlayerDisconnected", p);
-		if (r.masterClientId == p.ID) {
-			r.masterClientId = r.players.Min (x => x.ID);
-			PhotonNetwork.SendToAll ("OnMasterClientSwitched", PhotonNetwork.masterClient);
-		}
+		if (r.masterClientId == p.ID) r.masterClientId = r.players.Min (x => x.ID);
 	}
 
 	/// <summary>Back to a fresh, disconnected client: no rooms, views or recorded RPCs and instantiations (Host.Reset drops answers still pending).</summary>
@@ -72,7 +68,6 @@ public static class PhotonHost {
 		PhotonNetwork.lastViewSubId.Clear ();
 		PhotonNetwork.instantiated.Clear ();
 		PhotonNetwork.autoJoinLobby = true;
-		PhotonNetwork.gameVersion = null;
 		SentRpcs.Clear ();
 		SentInstantiations.Clear ();
 	}
