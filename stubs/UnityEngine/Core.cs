@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's object model (UnityEngine.Object, GameObject, Component, Behaviour, MonoBehaviour,
-// Transform), its message and frame loop, Invoke and coroutines, scenes and Time. Plain: it runs the game's scripts
+// Transform), its message and frame loop, coroutines, scenes and Time. Plain: it runs the game's scripts
 // on .NET, frame by frame as the host (the example or a test, through Host) steps them; nothing is rendered.
 using System;
 using System.Collections;
@@ -18,7 +18,6 @@ namespace UnityEngine {
 		readonly int id = ++nextId;
 
 		public virtual string name { get { return objName; } set { objName = value; } }
-		public int GetInstanceID () { return id; }
 		public override string ToString () { return name; }
 		public override bool Equals (object o) { return (o == null || o is Object) && this == (Object)o; }
 		public override int GetHashCode () { return id; }
@@ -34,7 +33,6 @@ namespace UnityEngine {
 
 		public static void Destroy (Object obj) { Destroy (obj, 0f); }
 		public static void Destroy (Object obj, float t) { if (!IsNull (obj)) Engine.ScheduleDestroy (obj, Time.time + t); }
-		public static void DestroyImmediate (Object obj) { if (!IsNull (obj)) Engine.DestroyNow (obj); }
 		public static void DontDestroyOnLoad (Object obj) {
 			GameObject go = obj is Component ? ((Component)obj).gameObject : obj as GameObject;
 			if (go != null) go.transform.root.gameObject.keepOnLoad = true;
@@ -86,7 +84,6 @@ namespace UnityEngine {
 		public int layer;
 		public bool isStatic;
 
-		public GameObject () : this ("New Game Object") { }
 		public GameObject (string name) : this (name, true) { }
 		internal GameObject (string name, bool register) {
 			this.name = name;
@@ -109,14 +106,12 @@ namespace UnityEngine {
 				return p == null ? !isPrefab : p.gameObject.activeInHierarchy;
 			}
 		}
-		public bool active { get { return activeInHierarchy; } set { SetActive (value); } }
 		public void SetActive (bool value) {
 			if (selfActive == value) return;
 			bool was = activeInHierarchy;
 			selfActive = value;
 			if (was != activeInHierarchy) Engine.ActivationChanged (this, activeInHierarchy);
 		}
-		public bool CompareTag (string t) { return tag == t; }
 
 		public T AddComponent<T> () where T : Component { return (T)AddComponent (typeof (T)); }
 		public Component AddComponent (Type type) {
@@ -133,8 +128,7 @@ namespace UnityEngine {
 			}
 			components.Add (c);
 			foreach (RequireComponent rc in type.GetCustomAttributes (typeof (RequireComponent), true))
-				foreach (Type need in new[] { rc.m_Type0, rc.m_Type1 })
-					if (need != null && GetComponent (need) == null) AddComponent (need);
+				if (GetComponent (rc.m_Type0) == null) AddComponent (rc.m_Type0);
 			Engine.Added (c);
 			return c;
 		}
@@ -144,10 +138,6 @@ namespace UnityEngine {
 			return null;
 		}
 		public T GetComponent<T> () { return (T)(object)GetComponent (typeof (T)); }
-		public Component GetComponent (string type) {
-			foreach (Component c in components) if (!c.destroyed && c.GetType ().Name == type) return c;
-			return null;
-		}
 		public Component[] GetComponents (Type type) { return components.Where (c => !c.destroyed && type.IsInstanceOfType (c)).ToArray (); }
 		public T[] GetComponents<T> () { return GetComponents (typeof (T)).Cast<T> ().ToArray (); }
 		public Component GetComponentInChildren (Type type) { return GetComponentInChildren (type, false); }
@@ -166,7 +156,6 @@ namespace UnityEngine {
 			list.AddRange (go.GetComponents (type));
 			foreach (Transform ch in go.transform.children.ToArray ()) Collect (ch.gameObject, type, includeInactive, list);
 		}
-		public T[] GetComponentsInChildren<T> () { return GetComponentsInChildren<T> (false); }
 		public T[] GetComponentsInChildren<T> (bool includeInactive) { return GetComponentsInChildren (typeof (T), includeInactive).Cast<T> ().ToArray (); }
 		public Component GetComponentInParent (Type type) {
 			for (Transform t = transform; t != null; t = t.parent) {
@@ -196,24 +185,13 @@ namespace UnityEngine {
 			return Engine.Live ().Where (go => go.tag == tag && go.activeInHierarchy).ToArray ();
 		}
 
-		public void SendMessage (string method) { SendMessage (method, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage (string method, object value) { SendMessage (method, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage (string method, SendMessageOptions options) { SendMessage (method, null, options); }
-		public void SendMessage (string method, object value, SendMessageOptions options) {
-			if (!Engine.Send (this, method, value) && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError ("SendMessage " + method + " has no receiver!");
-		}
 		public void BroadcastMessage (string method) { BroadcastMessage (method, null, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage (string method, object value) { BroadcastMessage (method, value, SendMessageOptions.RequireReceiver); }
 		public void BroadcastMessage (string method, SendMessageOptions options) { BroadcastMessage (method, null, options); }
 		public void BroadcastMessage (string method, object value, SendMessageOptions options) {
 			bool any = false;
 			foreach (GameObject go in Tree (this)) any |= Engine.Send (go, method, value);
 			if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError ("BroadcastMessage " + method + " has no receiver!");
 		}
-		public void SendMessageUpwards (string method) { SendMessageUpwards (method, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessageUpwards (string method, object value) { SendMessageUpwards (method, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessageUpwards (string method, SendMessageOptions options) { SendMessageUpwards (method, null, options); }
 		public void SendMessageUpwards (string method, object value, SendMessageOptions options) {
 			bool any = false;
 			for (Transform t = transform; t != null; t = t.parent) any |= Engine.Send (t.gameObject, method, value);
@@ -235,29 +213,14 @@ namespace UnityEngine {
 		public Transform transform { get { return go.transform; } }
 		public override string name { get { return go.name; } set { go.name = value; } }
 		public string tag { get { return go.tag; } set { go.tag = value; } }
-		public bool CompareTag (string t) { return go.tag == t; }
 
-		public Component GetComponent (Type type) { return go.GetComponent (type); }
 		public T GetComponent<T> () { return go.GetComponent<T> (); }
-		public Component GetComponent (string type) { return go.GetComponent (type); }
-		public Component[] GetComponents (Type type) { return go.GetComponents (type); }
 		public T[] GetComponents<T> () { return go.GetComponents<T> (); }
 		public T GetComponentInChildren<T> () { return go.GetComponentInChildren<T> (); }
-		public T GetComponentInChildren<T> (bool includeInactive) { return go.GetComponentInChildren<T> (includeInactive); }
-		public Component GetComponentInChildren (Type type) { return go.GetComponentInChildren (type); }
-		public T[] GetComponentsInChildren<T> () { return go.GetComponentsInChildren<T> (); }
-		public T[] GetComponentsInChildren<T> (bool includeInactive) { return go.GetComponentsInChildren<T> (includeInactive); }
 		public T GetComponentInParent<T> () { return go.GetComponentInParent<T> (); }
-		public void SendMessage (string method) { go.SendMessage (method); }
-		public void SendMessage (string method, object value) { go.SendMessage (method, value); }
-		public void SendMessage (string method, SendMessageOptions options) { go.SendMessage (method, options); }
-		public void SendMessage (string method, object value, SendMessageOptions options) { go.SendMessage (method, value, options); }
-		public void BroadcastMessage (string method) { go.BroadcastMessage (method); }
-		public void BroadcastMessage (string method, object value) { go.BroadcastMessage (method, value); }
 		public void BroadcastMessage (string method, SendMessageOptions options) { go.BroadcastMessage (method, options); }
 		public void BroadcastMessage (string method, object value, SendMessageOptions options) { go.BroadcastMessage (method, value, options); }
 		public void SendMessageUpwards (string method, object value, SendMessageOptions options) { go.SendMessageUpwards (method, value, options); }
-		public void SendMessageUpwards (string method, SendMessageOptions options) { go.SendMessageUpwards (method, options); }
 	}
 
 	public class Behaviour : Component {
@@ -270,7 +233,6 @@ namespace UnityEngine {
 				if (go != null && go.activeInHierarchy && awoken) Engine.EnabledChanged (this, value);
 			}
 		}
-		public bool isActiveAndEnabled { get { return isEnabled && go != null && go.activeInHierarchy; } }
 	}
 
 	public class Coroutine : YieldInstruction {
@@ -285,31 +247,10 @@ namespace UnityEngine {
 		internal float seconds;
 		public WaitForSeconds (float seconds) { this.seconds = seconds; }
 	}
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	public class MonoBehaviour : Behaviour {
-		public bool useGUILayout = true;
-		public static void print (object message) { Debug.Log (message); }
-
-		public void Invoke (string method, float time) { Engine.AddInvoke (this, method, time, -1f); }
-		public void InvokeRepeating (string method, float time, float repeatRate) { Engine.AddInvoke (this, method, time, repeatRate); }
-		public void CancelInvoke () { Engine.CancelInvoke (this, null); }
-		public void CancelInvoke (string method) { Engine.CancelInvoke (this, method); }
-		public bool IsInvoking (string method) { return Engine.IsInvoking (this, method); }
-		public bool IsInvoking () { return Engine.IsInvoking (this, null); }
-
 		public Coroutine StartCoroutine (IEnumerator routine) { return Engine.StartCoroutine (this, routine); }
-		public Coroutine StartCoroutine (string method) { return StartCoroutine (method, null); }
-		public Coroutine StartCoroutine (string method, object value) {
-			MethodInfo m = Engine.FindMethod (GetType (), method, value);
-			if (m == null) { Debug.LogError ("Coroutine '" + method + "' couldn't be started!"); return null; }
-			return StartCoroutine ((IEnumerator)m.Invoke (this, m.GetParameters ().Length == 0 ? null : new[] { value }));
-		}
 		public void StopCoroutine (IEnumerator routine) { Engine.StopCoroutines (this, c => c.routine == routine); }
-		public void StopCoroutine (Coroutine routine) { Engine.StopCoroutines (this, c => c == routine); }
-		public void StopCoroutine (string method) { Engine.StopCoroutines (this, c => c.routine.GetType ().Name.Contains ("<" + method + ">")); }
-		public void StopAllCoroutines () { Engine.StopCoroutines (this, c => true); }
 	}
 
 	public class Transform : Component, IEnumerable {
@@ -322,7 +263,6 @@ namespace UnityEngine {
 		public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
 		public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
 		public Vector3 localScale { get { return localScl; } set { localScl = value; } }
-		public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRot = Quaternion.Euler (value); } }
 		public Vector3 position {
 			get { return parentT == null ? localPos : parentT.TransformPoint (localPos); }
 			set { localPos = parentT == null ? value : parentT.InverseTransformPoint (value); }
@@ -336,9 +276,8 @@ namespace UnityEngine {
 		public Vector3 lossyScale {
 			get { return parentT == null ? localScl : Vector3.Scale (parentT.lossyScale, localScl); }
 		}
-		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation (value); } }
+		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public Transform parent { get { return parentT; } set { SetParent (value, true); } }
 		public Transform root { get { Transform t = this; while (t.parentT != null) t = t.parentT; return t; } }
@@ -355,8 +294,6 @@ namespace UnityEngine {
 		}
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild (int index) { return children [index]; }
-		public void DetachChildren () { foreach (Transform c in children.ToArray ()) c.SetParent (null); }
-		public bool IsChildOf (Transform p) { for (Transform t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
 		public Transform Find (string path) {
 			Transform t = this;
 			foreach (string part in path.Split ('/')) {
@@ -368,8 +305,6 @@ namespace UnityEngine {
 		}
 		public Transform FindChild (string path) { return Find (path); }
 		public IEnumerator GetEnumerator () { return children.ToList ().GetEnumerator (); }
-		public int GetSiblingIndex () { return parentT == null ? 0 : parentT.children.IndexOf (this); }
-		public void SetAsLastSibling () { if (parentT != null) { parentT.children.Remove (this); parentT.children.Add (this); } }
 
 		public Vector3 TransformPoint (Vector3 p) {
 			Vector3 x = localPos + localRot * Vector3.Scale (localScl, p);
@@ -383,26 +318,10 @@ namespace UnityEngine {
 		static float Div (float a, float b) { return b == 0 ? 0 : a / b; }
 		public Vector3 TransformDirection (Vector3 d) { return rotation * d; }
 		public Vector3 InverseTransformDirection (Vector3 d) { return Quaternion.Inverse (rotation) * d; }
-		public Vector3 TransformVector (Vector3 v) { return TransformPoint (v) - TransformPoint (Vector3.zero); }
 
-		public void Translate (Vector3 t) { Translate (t, Space.Self); }
-		public void Translate (Vector3 t, Space relativeTo) { position += relativeTo == Space.Self ? TransformDirection (t) : t; }
-		public void Translate (float x, float y, float z) { Translate (new Vector3 (x, y, z)); }
-		public void Translate (float x, float y, float z, Space relativeTo) { Translate (new Vector3 (x, y, z), relativeTo); }
-		public void Rotate (Vector3 euler) { Rotate (euler, Space.Self); }
-		public void Rotate (Vector3 euler, Space relativeTo) {
-			Quaternion q = Quaternion.Euler (euler);
-			if (relativeTo == Space.Self) localRot = localRot * q;
-			else rotation = q * rotation;
-		}
+		public void Translate (Vector3 t) { position += TransformDirection (t); }
+		public void Rotate (Vector3 euler) { localRot = localRot * Quaternion.Euler (euler); }
 		public void Rotate (float x, float y, float z) { Rotate (new Vector3 (x, y, z)); }
-		public void Rotate (float x, float y, float z, Space relativeTo) { Rotate (new Vector3 (x, y, z), relativeTo); }
-		public void Rotate (Vector3 axis, float angle) { localRot = localRot * Quaternion.AngleAxis (angle, axis); }
-		public void RotateAround (Vector3 point, Vector3 axis, float angle) {
-			Quaternion q = Quaternion.AngleAxis (angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
-		}
 		public void LookAt (Transform target) { LookAt (target.position, Vector3.up); }
 		public void LookAt (Vector3 worldPosition) { LookAt (worldPosition, Vector3.up); }
 		public void LookAt (Vector3 worldPosition, Vector3 worldUp) {
@@ -411,30 +330,20 @@ namespace UnityEngine {
 		}
 	}
 
-	public enum Space { World, Self }
-
 	public static class Time {
 		public static float time { get; internal set; }
 		public static float deltaTime { get; internal set; }
-		public static float fixedDeltaTime = 0.02f;
 		public static float timeScale = 1f;
 		public static int frameCount { get; internal set; }
-		public static float realtimeSinceStartup { get { return time; } }
-		public static float timeSinceLevelLoad { get { return time - Engine.levelLoadTime; } }
-		public static float unscaledDeltaTime { get { return deltaTime; } }
-		public static float fixedTime { get { return time; } }
 	}
 
-	/// <summary>The engine's loop: objects, lifecycle messages, invokes, coroutines, deferred destroys.</summary>
+	/// <summary>The engine's loop: objects, lifecycle messages, coroutines, deferred destroys.</summary>
 	internal static class Engine {
 		internal static readonly List<GameObject> objects = new List<GameObject> ();
 		static readonly List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>> ();
 		static readonly List<Coroutine> coroutines = new List<Coroutine> ();
-		class InvokeEntry { public MonoBehaviour mb; public string method; public float at, repeat; }
-		static readonly List<InvokeEntry> invokes = new List<InvokeEntry> ();
 		internal static List<Component> deferred;
 		internal static bool inFrame;
-		internal static float levelLoadTime;
 
 		internal static IEnumerable<GameObject> Live () { return objects.Where (o => !o.destroyed && !o.isPrefab).ToList (); }
 
@@ -443,7 +352,7 @@ namespace UnityEngine {
 		internal static void Reset () {
 			foreach (GameObject go in objects) go.destroyed = true;
 			foreach (GameObject go in objects) foreach (Component c in go.components) c.destroyed = true;
-			objects.Clear (); destroys.Clear (); coroutines.Clear (); invokes.Clear ();
+			objects.Clear (); destroys.Clear (); coroutines.Clear ();
 			deferred = null; inFrame = false;
 		}
 
@@ -505,7 +414,6 @@ namespace UnityEngine {
 			if (c.awoken) Call (c, "OnDestroy");
 			c.destroyed = true;
 			coroutines.RemoveAll (k => k.owner == c);
-			invokes.RemoveAll (k => k.mb == c);
 		}
 		internal static void RunDestroys () {
 			List<KeyValuePair<Object, float>> due = destroys.Where (d => d.Value <= Time.time + 1e-5f).ToList ();
@@ -570,21 +478,7 @@ namespace UnityEngine {
 			foreach (GameObject go in Live ()) Send (go, method, value);
 		}
 
-		// --- invokes and coroutines ---
-		internal static void AddInvoke (MonoBehaviour mb, string method, float time, float repeat) {
-			invokes.Add (new InvokeEntry { mb = mb, method = method, at = Time.time + time, repeat = repeat });
-		}
-		internal static void CancelInvoke (MonoBehaviour mb, string method) { invokes.RemoveAll (i => i.mb == mb && (method == null || i.method == method)); }
-		internal static bool IsInvoking (MonoBehaviour mb, string method) { return invokes.Any (i => i.mb == mb && (method == null || i.method == method)); }
-		static void RunInvokes () {
-			foreach (InvokeEntry i in invokes.Where (i => i.at <= Time.time + 1e-5f).OrderBy (i => i.at).ToList ()) {
-				if (!invokes.Contains (i)) continue;
-				if (i.mb.destroyed) { invokes.Remove (i); continue; }
-				if (!i.mb.go.activeInHierarchy) continue;
-				if (i.repeat > 0) i.at += i.repeat; else invokes.Remove (i);
-				Call (i.mb, i.method);
-			}
-		}
+		// --- coroutines ---
 		internal static Coroutine StartCoroutine (MonoBehaviour owner, IEnumerator routine) {
 			Coroutine c = new Coroutine { routine = routine, owner = owner };
 			c.stack.Push (routine);
@@ -651,7 +545,6 @@ namespace UnityEngine {
 				Each ("FixedUpdate");
 				Physics.Step ();
 				Each ("Update");
-				RunInvokes ();
 				RunCoroutines ();
 				Each ("LateUpdate");
 				RunDestroys ();
@@ -734,7 +627,6 @@ namespace UnityEngine {
 		internal static void Load (Scene s) {
 			foreach (GameObject go in Engine.Live ().Where (g => g.transform.parent == null && !g.keepOnLoad)) Engine.DestroyNow (go);
 			current = s;
-			Engine.levelLoadTime = Time.time;
 			Host.Build (s.build);
 			foreach (GameObject go in Engine.Live ()) Engine.Send (go, "OnLevelWasLoaded", s.index);
 		}
@@ -744,18 +636,8 @@ namespace UnityEngine {
 
 	[AttributeUsage (AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute {
-		public Type m_Type0, m_Type1;
+		public Type m_Type0;
 		public RequireComponent (Type t) { m_Type0 = t; }
-		public RequireComponent (Type t0, Type t1) { m_Type0 = t0; m_Type1 = t1; }
 	}
-	[AttributeUsage (AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-	[AttributeUsage (AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
 	[AttributeUsage (AttributeTargets.Field, AllowMultiple = true)] public sealed class HeaderAttribute : Attribute { public HeaderAttribute (string header) { } }
-	[AttributeUsage (AttributeTargets.Field)] public sealed class TooltipAttribute : Attribute { public TooltipAttribute (string tooltip) { } }
-	[AttributeUsage (AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public RangeAttribute (float min, float max) { } }
-	[AttributeUsage (AttributeTargets.Field)] public sealed class TextAreaAttribute : Attribute { public TextAreaAttribute () { } public TextAreaAttribute (int a, int b) { } }
-	[AttributeUsage (AttributeTargets.Field)] public sealed class SpaceAttribute : Attribute { public SpaceAttribute () { } public SpaceAttribute (float h) { } }
-	[AttributeUsage (AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu (string menu) { } }
-	[AttributeUsage (AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-	[AttributeUsage (AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
 }

@@ -2,7 +2,6 @@
 // register scenes and prefabs, load a scene, step frames, press the mouse or a touch, set axes and keys.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine {
 
@@ -58,7 +57,6 @@ namespace UnityEngine {
 			SceneLoader.scenes.Add (new SceneLoader.Scene { name = name, index = buildIndex, build = build });
 		}
 		public static void LoadScene (string name) { SceneLoader.Request (SceneLoader.ByName (name)); }
-		public static void LoadScene (int index) { SceneLoader.Request (SceneLoader.ByIndex (index)); }
 
 		public static void Step (int frames = 1, float deltaTime = 1f / 30f) {
 			for (int i = 0; i < frames; i++) Engine.Frame (deltaTime);
@@ -80,7 +78,6 @@ namespace UnityEngine {
 		public static void EndTouch () { Input.touchList.Clear (); }
 		public static void SetAxis (string name, float value) { Input.axes [name] = value; }
 		public static void SetKey (KeyCode key, bool down) { Input.SetKey (key, down); }
-		public static DeviceType DeviceType { get { return SystemInfo.deviceType; } set { SystemInfo.deviceType = value; } }
 
 		/// <summary>Presses the mouse at the centre of a GUITexture's or GUIText's screen rect, then releases it a frame later.</summary>
 		public static void Click (GUIElement element) {

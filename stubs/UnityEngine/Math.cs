@@ -7,9 +7,6 @@ namespace UnityEngine {
 	public struct Vector2 {
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
-		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
-		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
 		public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0f); }
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
@@ -33,15 +30,12 @@ namespace UnityEngine {
 		public static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
 		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
-		public static Vector3 Min(Vector3 a, Vector3 b) { return new Vector3(Math.Min(a.x, b.x), Math.Min(a.y, b.y), Math.Min(a.z, b.z)); }
-		public static Vector3 Max(Vector3 a, Vector3 b) { return new Vector3(Math.Max(a.x, b.x), Math.Max(a.y, b.y), Math.Max(a.z, b.z)); }
 		public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta) {
 			Vector3 d = target - current; float m = d.magnitude;
 			return (m <= maxDistanceDelta || m == 0f) ? target : current + d / m * maxDistanceDelta;
 		}
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
-		public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator *(float d, Vector3 a) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
@@ -141,7 +135,6 @@ namespace UnityEngine {
 	public struct Color {
 		public float r, g, b, a;
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public Color(float r, float g, float b) : this(r, g, b, 1f) { }
 		public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
 		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
 		public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
@@ -153,7 +146,6 @@ namespace UnityEngine {
 			t = Mathf.Clamp01(t);
 			return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
 		}
-		public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
 	}
 
 	public struct Rect {
@@ -166,27 +158,23 @@ namespace UnityEngine {
 		public float yMax { get { return Math.Max(y, y + height); } }
 		public bool Contains(Vector2 p) { return p.x >= xMin && p.x < xMax && p.y >= yMin && p.y < yMax; }
 		public bool Contains(Vector3 p) { return Contains((Vector2)p); }
-		public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height); }
 	}
 
 	public struct Ray {
 		Vector3 o, d;
 		public Ray(Vector3 origin, Vector3 direction) { o = origin; d = direction.normalized; }
-		public Vector3 origin { get { return o; } set { o = value; } }
-		public Vector3 direction { get { return d; } set { d = value.normalized; } }
+		public Vector3 origin { get { return o; } }
+		public Vector3 direction { get { return d; } }
 		public Vector3 GetPoint(float distance) { return o + d * distance; }
-		public override string ToString() { return "Origin: " + o + ", Dir: " + d; }
 	}
 
 	public struct Bounds {
 		Vector3 c, e;
 		public Bounds(Vector3 center, Vector3 size) { c = center; e = size * 0.5f; }
-		public Vector3 center { get { return c; } set { c = value; } }
-		public Vector3 extents { get { return e; } set { e = value; } }
-		public Vector3 size { get { return e * 2f; } set { e = value * 0.5f; } }
-		public Vector3 min { get { return c - e; } set { SetMinMax(value, max); } }
-		public Vector3 max { get { return c + e; } set { SetMinMax(min, value); } }
-		public void SetMinMax(Vector3 min, Vector3 max) { e = (max - min) * 0.5f; c = min + e; }
+		public Vector3 center { get { return c; } }
+		public Vector3 extents { get { return e; } }
+		public Vector3 min { get { return c - e; } }
+		public Vector3 max { get { return c + e; } }
 		public bool Contains(Vector3 p) {
 			Vector3 lo = min, hi = max;
 			return p.x >= lo.x && p.x <= hi.x && p.y >= lo.y && p.y <= hi.y && p.z >= lo.z && p.z <= hi.z;
@@ -195,8 +183,6 @@ namespace UnityEngine {
 			Vector3 lo = min, hi = max, blo = b.min, bhi = b.max;
 			return lo.x <= bhi.x && hi.x >= blo.x && lo.y <= bhi.y && hi.y >= blo.y && lo.z <= bhi.z && hi.z >= blo.z;
 		}
-		public void Encapsulate(Vector3 p) { SetMinMax(Vector3.Min(min, p), Vector3.Max(max, p)); }
-		public void Encapsulate(Bounds b) { Encapsulate(b.min); Encapsulate(b.max); }
 		// Slab test: distance along the ray to the box (0 when the origin is inside).
 		public bool IntersectRay(Ray ray, out float distance) {
 			double tmin = 0, tmax = double.MaxValue;
@@ -215,7 +201,6 @@ namespace UnityEngine {
 			}
 			distance = (float)tmin; return true;
 		}
-		public override string ToString() { return "Center: " + c + ", Extents: " + e; }
 	}
 
 	public static class Mathf {
@@ -226,11 +211,8 @@ namespace UnityEngine {
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
 		public static float Tan(float f) { return (float)Math.Tan(f); }
-		public static int Abs(int i) { return Math.Abs(i); }
 		public static float Min(float a, float b) { return a < b ? a : b; }
-		public static int Min(int a, int b) { return a < b ? a : b; }
 		public static float Max(float a, float b) { return a > b ? a : b; }
-		public static int Max(int a, int b) { return a > b ? a : b; }
 		public static float Max(params float[] values) {
 			if (values.Length == 0) return 0f;
 			float m = values[0];
@@ -277,8 +259,7 @@ namespace UnityEngine {
 
 	public static class Random {
 		static System.Random rng = new System.Random();
-		static int s;
-		public static int seed { get { return s; } set { s = value; rng = new System.Random(value); } }
+		public static int seed { set { rng = new System.Random(value); } }
 		// 0..1, both ends included.
 		public static float value { get { return rng.Next(0, 16777217) / 16777216f; } }
 		public static float Range(float min, float max) { return min + (max - min) * value; }

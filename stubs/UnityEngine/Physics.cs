@@ -9,9 +9,8 @@ namespace UnityEngine {
 
 	public class Collider : Component {
 		internal bool isEnabled = true;
-		public bool enabled { get { return isEnabled; } set { isEnabled = value; } }
+		public bool enabled { set { isEnabled = value; } }
 		public bool isTrigger;
-		public Material sharedMaterial;
 		public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody> (); } }
 		protected virtual Vector3 LocalSize { get { return Vector3.one; } }
 		protected virtual Vector3 LocalCenter { get { return Vector3.zero; } }
@@ -22,17 +21,6 @@ namespace UnityEngine {
 			}
 		}
 		internal bool Live { get { return !destroyed && isEnabled && gameObject.activeInHierarchy; } }
-		public bool Raycast (Ray ray, out RaycastHit hit, float maxDistance) {
-			hit = new RaycastHit ();
-			float d;
-			if (!bounds.IntersectRay (ray, out d) || d > maxDistance) return false;
-			hit = Physics.MakeHit (this, ray, d);
-			return true;
-		}
-		public Vector3 ClosestPointOnBounds (Vector3 p) {
-			Bounds b = bounds;
-			return new Vector3 (Mathf.Clamp (p.x, b.min.x, b.max.x), Mathf.Clamp (p.y, b.min.y, b.max.y), Mathf.Clamp (p.z, b.min.z, b.max.z));
-		}
 	}
 	public class BoxCollider : Collider {
 		public Vector3 center, size = Vector3.one;
@@ -48,40 +36,21 @@ namespace UnityEngine {
 	public class CapsuleCollider : Collider {
 		public Vector3 center;
 		public float radius = 0.5f, height = 2f;
-		public int direction = 1;
 		protected override Vector3 LocalSize { get { return new Vector3 (radius * 2, Mathf.Max (height, radius * 2), radius * 2); } }
 		protected override Vector3 LocalCenter { get { return center; } }
 	}
-	public class MeshCollider : Collider {
-		public Mesh sharedMesh;
-		public bool convex;
-	}
-	public class TerrainCollider : Collider { }
 
 	public struct RaycastHit {
 		public Vector3 point { get; set; }
 		public Vector3 normal { get; set; }
 		public float distance { get; set; }
 		public Collider collider { get; set; }
-		public Transform transform { get { return collider == null ? null : collider.transform; } }
-		public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
 	}
 	public class Collision {
 		public Collider collider { get; internal set; }
-		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
-		public Vector3 relativeVelocity { get; internal set; }
-		public ContactPoint[] contacts { get; internal set; }
 	}
-	public struct ContactPoint { public Vector3 point { get; set; } public Vector3 normal { get; set; } }
-	public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
-	public enum QueryTriggerInteraction { UseGlobal, Ignore, Collide }
 
 	public static class Physics {
-		public const int DefaultRaycastLayers = -5;
-		public const int AllLayers = -1;
-		public static Vector3 gravity = new Vector3 (0, -9.81f, 0);
 		static readonly HashSet<KeyValuePair<Collider, Collider>> touching = new HashSet<KeyValuePair<Collider, Collider>> ();
 
 		internal static void Reset () { touching.Clear (); }
@@ -100,10 +69,7 @@ namespace UnityEngine {
 			return new RaycastHit { point = p, normal = n, distance = d, collider = c };
 		}
 		public static bool Raycast (Ray ray, out RaycastHit hit) { return Raycast (ray.origin, ray.direction, out hit, Mathf.Infinity); }
-		public static bool Raycast (Ray ray, out RaycastHit hit, float maxDistance) { return Raycast (ray.origin, ray.direction, out hit, maxDistance); }
-		public static bool Raycast (Ray ray, out RaycastHit hit, float maxDistance, int layerMask) { return Raycast (ray.origin, ray.direction, out hit, maxDistance, layerMask); }
 		public static bool Raycast (Vector3 origin, Vector3 direction, out RaycastHit hit) { return Raycast (origin, direction, out hit, Mathf.Infinity); }
-		public static bool Raycast (Vector3 origin, Vector3 direction, float maxDistance) { RaycastHit h; return Raycast (origin, direction, out h, maxDistance); }
 		public static bool Raycast (Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance, int layerMask = -5) {
 			hit = new RaycastHit ();
 			if (direction == Vector3.zero) return false;
@@ -117,18 +83,8 @@ namespace UnityEngine {
 			}
 			return found;
 		}
-		public static RaycastHit[] RaycastAll (Ray ray, float maxDistance) {
-			List<RaycastHit> hits = new List<RaycastHit> ();
-			foreach (Collider c in All ()) { float d; if (c.bounds.IntersectRay (ray, out d) && d <= maxDistance) hits.Add (MakeHit (c, ray, d)); }
-			return hits.ToArray ();
-		}
-		public static bool Linecast (Vector3 start, Vector3 end) { RaycastHit h; return Linecast (start, end, out h); }
 		public static bool Linecast (Vector3 start, Vector3 end, out RaycastHit hit) {
 			return Raycast (start, end - start, out hit, Vector3.Distance (start, end));
-		}
-		public static Collider[] OverlapSphere (Vector3 position, float radius) {
-			Bounds s = new Bounds (position, Vector3.one * radius * 2);
-			return All ().Where (c => c.bounds.Intersects (s)).ToArray ();
 		}
 
 		/// <summary>Once a frame: trigger and collision messages for pairs of live colliders that begin, go on or stop overlapping.</summary>
@@ -153,34 +109,22 @@ namespace UnityEngine {
 				if (a) Engine.Send (a.gameObject, "OnTrigger" + phase, b);
 				if (b) Engine.Send (b.gameObject, "OnTrigger" + phase, a);
 			} else {
-				if (a) Engine.Send (a.gameObject, "OnCollision" + phase, new Collision { collider = b, contacts = new ContactPoint [0] });
-				if (b) Engine.Send (b.gameObject, "OnCollision" + phase, new Collision { collider = a, contacts = new ContactPoint [0] });
+				if (a) Engine.Send (a.gameObject, "OnCollision" + phase, new Collision { collider = b });
+				if (b) Engine.Send (b.gameObject, "OnCollision" + phase, new Collision { collider = a });
 			}
 		}
 	}
 
 	public sealed class Rigidbody : Component {
-		public Vector3 velocity, angularVelocity;
-		public bool isKinematic, useGravity = true, detectCollisions = true;
-		public float mass = 1f, drag, angularDrag = 0.05f;
-		public RigidbodyConstraints constraints;
-		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-		public void AddForce (Vector3 f) { AddForce (f, ForceMode.Force); }
-		public void AddForce (Vector3 f, ForceMode mode) { velocity += mode == ForceMode.Impulse || mode == ForceMode.VelocityChange ? f / (mode == ForceMode.Impulse ? mass : 1f) : f * Time.deltaTime / mass; }
-		public void AddRelativeForce (Vector3 f) { AddForce (transform.TransformDirection (f)); }
-		public void MovePosition (Vector3 p) { transform.position = p; }
-		public void MoveRotation (Quaternion r) { transform.rotation = r; }
-		public void Sleep () { velocity = Vector3.zero; }
+		public Vector3 velocity;
 	}
-	[Flags] public enum RigidbodyConstraints { None = 0, FreezeRotation = 112, FreezeAll = 126 }
 
-	public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
+	public enum CollisionFlags { None = 0, Below = 4 }
 	public sealed class CharacterController : Collider {
-		public float radius = 0.5f, height = 2f, slopeLimit = 45f, stepOffset = 0.3f;
+		public float radius = 0.5f, height = 2f;
 		public Vector3 center;
 		public bool detectCollisions = true;
 		public bool isGrounded { get; private set; }
-		public Vector3 velocity { get; private set; }
 		protected override Vector3 LocalSize { get { return new Vector3 (radius * 2, height, radius * 2); } }
 		protected override Vector3 LocalCenter { get { return center; } }
 		/// <summary>Moves the transform and keeps it on the ground: it never sinks below the ground height.</summary>
@@ -189,44 +133,32 @@ namespace UnityEngine {
 			float ground = Terrain.activeTerrain != null ? Terrain.activeTerrain.SampleHeight (p) : 0f;
 			isGrounded = p.y <= ground + 0.001f;
 			if (isGrounded) p.y = ground;
-			velocity = Time.deltaTime > 0 ? (p - transform.position) / Time.deltaTime : Vector3.zero;
 			transform.position = p;
 			return isGrounded ? CollisionFlags.Below : CollisionFlags.None;
 		}
-		public bool SimpleMove (Vector3 speed) { Move (speed * Time.deltaTime + Physics.gravity * Time.deltaTime); return isGrounded; }
 	}
 
 	/// <summary>A flat terrain at its transform's height unless the host gives it a height function.</summary>
 	public sealed class Terrain : Behaviour {
-		public TerrainData terrainData = new TerrainData ();
 		public Func<Vector3, float> height;
-		public float detailObjectDensity = 1f, detailObjectDistance = 80f, treeDistance = 5000f, basemapDistance = 1000f;
+		public float detailObjectDensity = 1f;
 		public static Terrain activeTerrain {
 			get { foreach (GameObject go in Engine.Live ()) { Terrain t = go.activeInHierarchy ? go.GetComponent<Terrain> () : null; if (t != null && t.isEnabled) return t; } return null; }
 		}
 		public float SampleHeight (Vector3 worldPosition) { return height != null ? height (worldPosition) : transform.position.y; }
 	}
-	public sealed class TerrainData : Object { public Vector3 size = new Vector3 (1000, 600, 1000); }
 }
 
 namespace UnityEngine.AI {
 	public sealed class NavMeshAgent : MonoBehaviour {
 		public Vector3 destination;
-		public float speed = 3.5f, angularSpeed = 120f, acceleration = 8f, stoppingDistance, radius = 0.5f, height = 2f;
-		public bool isStopped, updateRotation = true, autoBraking = true;
-		public bool hasPath { get { return !isStopped && remainingDistance > stoppingDistance; } }
-		public bool pathPending { get { return false; } }
-		public float remainingDistance { get { return Vector3.Distance (Flat (transform.position), Flat (destination)); } }
-		public Vector3 velocity { get; private set; }
+		public float speed = 3.5f, stoppingDistance;
+		public bool isStopped, updateRotation = true;
 		static Vector3 Flat (Vector3 v) { return new Vector3 (v.x, 0, v.z); }
-		public bool SetDestination (Vector3 target) { destination = target; return true; }
 		public void Stop () { isStopped = true; }
 		public void Resume () { isStopped = false; }
-		public void ResetPath () { destination = transform.position; }
-		public bool Warp (Vector3 p) { transform.position = p; return true; }
 		/// <summary>Walks straight towards the destination at its speed while enabled and not stopped.</summary>
 		void Update () {
-			velocity = Vector3.zero;
 			if (isStopped) return;
 			Vector3 to = Flat (destination) - Flat (transform.position);
 			if (to.magnitude <= Mathf.Max (stoppingDistance, 0.001f)) return;
@@ -234,16 +166,15 @@ namespace UnityEngine.AI {
 			Vector3 p = transform.position + step;
 			if (Terrain.activeTerrain != null) p.y = Terrain.activeTerrain.SampleHeight (p);
 			transform.position = p;
-			velocity = Time.deltaTime > 0 ? step / Time.deltaTime : Vector3.zero;
 			if (updateRotation && step != Vector3.zero) transform.rotation = Quaternion.LookRotation (step);
 		}
 	}
-	public struct NavMeshHit { public Vector3 position { get; set; } public bool hit { get; set; } public float distance { get; set; } }
+	public struct NavMeshHit { public Vector3 position { get; set; } }
 	public static class NavMesh {
 		public const int AllAreas = -1;
 		/// <summary>With no baked mesh, every point is on it: the point itself comes back.</summary>
 		public static bool SamplePosition (Vector3 sourcePosition, out NavMeshHit hit, float maxDistance, int areaMask) {
-			hit = new NavMeshHit { position = sourcePosition, hit = true };
+			hit = new NavMeshHit { position = sourcePosition };
 			return true;
 		}
 	}

@@ -8,55 +8,41 @@ using System.Linq;
 
 namespace UnityEngine {
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Stationary, Ended, Canceled }
 	public struct Touch {
 		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
 		public TouchPhase phase { get; set; }
-		public int fingerId { get; set; }
-		public int tapCount { get; set; }
 	}
-	public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		UpArrow = 273, DownArrow, RightArrow, LeftArrow, RightShift = 303, LeftShift = 304, LeftControl = 306, Mouse0 = 323, Mouse1, Mouse2 }
+	public enum KeyCode { Space = 32 }
 
 	public static class Input {
 		internal static readonly Dictionary<string, float> axes = new Dictionary<string, float> ();
 		internal static readonly List<Touch> touchList = new List<Touch> ();
-		static readonly HashSet<KeyCode> held = new HashSet<KeyCode> (), downNow = new HashSet<KeyCode> (), upNow = new HashSet<KeyCode> ();
-		static bool mouseHeld, mouseDown, mouseUp;
+		static readonly HashSet<KeyCode> held = new HashSet<KeyCode> (), downNow = new HashSet<KeyCode> ();
+		static bool mouseDown, mouseUp;
 
 		public static Vector3 mousePosition { get; internal set; }
 		public static bool GetMouseButtonDown (int button) { return button == 0 && mouseDown; }
 		public static bool GetMouseButtonUp (int button) { return button == 0 && mouseUp; }
-		public static bool GetMouseButton (int button) { return button == 0 && mouseHeld; }
 		public static int touchCount { get { return touchList.Count; } }
 		public static Touch[] touches { get { return touchList.ToArray (); } }
-		public static Touch GetTouch (int index) { return touchList [index]; }
-		public static bool multiTouchEnabled = true;
 		public static float GetAxis (string name) { float v; return axes.TryGetValue (name, out v) ? v : 0f; }
-		public static float GetAxisRaw (string name) { return GetAxis (name); }
 		public static bool GetKeyDown (KeyCode key) { return downNow.Contains (key); }
 		public static bool GetKeyDown (string name) { KeyCode k; return Enum.TryParse (name, true, out k) && GetKeyDown (k); }
-		public static bool GetKeyUp (KeyCode key) { return upNow.Contains (key); }
-		public static bool GetKey (KeyCode key) { return held.Contains (key); }
-		public static bool GetButtonDown (string name) { return false; }
-		public static bool GetButton (string name) { return false; }
-		public static bool anyKeyDown { get { return downNow.Count > 0 || mouseDown; } }
 
-		internal static void Press (Vector2 p) { mousePosition = p; mouseHeld = true; mouseDown = true; }
-		internal static void Release () { mouseHeld = false; mouseUp = true; }
+		internal static void Press (Vector2 p) { mousePosition = p; mouseDown = true; }
+		internal static void Release () { mouseUp = true; }
 		internal static void SetTouch (Vector2 p, TouchPhase phase) {
 			touchList.Clear ();
-			touchList.Add (new Touch { position = p, phase = phase, tapCount = 1 });
+			touchList.Add (new Touch { position = p, phase = phase });
 		}
 		internal static void SetKey (KeyCode key, bool down) {
 			if (down && held.Add (key)) downNow.Add (key);
-			if (!down && held.Remove (key)) upNow.Add (key);
+			if (!down) held.Remove (key);
 		}
 		internal static void EndFrame () {
 			mouseDown = mouseUp = false;
-			downNow.Clear (); upNow.Clear ();
+			downNow.Clear ();
 			for (int i = 0; i < touchList.Count; i++) {
 				Touch t = touchList [i];
 				if (t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled) { touchList.RemoveAt (i--); continue; }
@@ -65,26 +51,21 @@ namespace UnityEngine {
 			}
 		}
 		internal static void Reset () {
-			axes.Clear (); touchList.Clear (); held.Clear (); downNow.Clear (); upNow.Clear ();
-			mouseHeld = mouseDown = mouseUp = false; mousePosition = Vector3.zero;
+			axes.Clear (); touchList.Clear (); held.Clear (); downNow.Clear ();
+			mouseDown = mouseUp = false; mousePosition = Vector3.zero;
 		}
 	}
 
 	public static class Screen {
 		public static int width { get { return 1280; } }
 		public static int height { get { return 720; } }
-		public static float dpi { get { return 96f; } }
 		public static bool lockCursor;
-		public static int sleepTimeout;
-		public static bool fullScreen;
 	}
-	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
 
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
-	public enum DeviceType { Unknown, Handheld, Console, Desktop }
+	public enum RuntimePlatform { OSXPlayer = 1, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+	public enum DeviceType { Handheld = 1, Desktop = 3 }
 	public static class SystemInfo {
 		public static DeviceType deviceType = DeviceType.Desktop;
-		public static string deviceUniqueIdentifier { get { return "local-device"; } }
 	}
 
 	public static class Application {
@@ -96,24 +77,15 @@ namespace UnityEngine {
 		public static void OpenURL (string url) { Host.OpenedUrls.Add (url); Console.WriteLine ("OpenURL: " + url); }
 		public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
 		public static string bundleIdentifier = "com.local.game";
-		public static string version = "1.0";
-		public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
-		public static string persistentDataPath { get { return Path.GetDirectoryName (PlayerPrefs.FilePath); } }
-		public static int targetFrameRate;
-		public static bool runInBackground;
 	}
 
 	public static class Debug {
 		public static void Log (object message) { string s = "" + message; Host.Log.Add (s); Console.WriteLine (s); }
-		public static void Log (object message, Object context) { Log (message); }
 		public static void LogWarning (object message) { Log (message); }
 		public static void LogError (object message) { Log (message); }
-		public static void LogException (Exception e) { Log (e); }
-		public static void DrawLine (Vector3 a, Vector3 b) { }
 		public static void DrawLine (Vector3 a, Vector3 b, Color c) { }
 		public static void DrawLine (Vector3 a, Vector3 b, Color c, float d) { }
 		public static void DrawRay (Vector3 a, Vector3 d) { }
-		public static void DrawRay (Vector3 a, Vector3 d, Color c) { }
 		public static void DrawRay (Vector3 a, Vector3 d, Color c, float t) { }
 	}
 
@@ -150,7 +122,6 @@ namespace UnityEngine {
 		public static void SetString (string key, string value) { Values [key] = value ?? ""; Dirty (); }
 		public static bool HasKey (string key) { return Values.ContainsKey (key); }
 		public static void DeleteKey (string key) { Values.Remove (key); Dirty (); }
-		public static void DeleteAll () { Values.Clear (); Dirty (); }
 		static bool dirty, hooked;
 		static void Dirty () {
 			dirty = true;
@@ -185,7 +156,7 @@ namespace UnityEngine {
 		}
 		public static AsyncOperation UnloadUnusedAssets () { return new AsyncOperation (); }
 	}
-	public class AsyncOperation : YieldInstruction { public bool isDone { get { return true; } } public float progress { get { return 1f; } } }
+	public class AsyncOperation : YieldInstruction { }
 
 	public class TextAsset : Object {
 		readonly string content;
@@ -195,13 +166,7 @@ namespace UnityEngine {
 }
 
 namespace UnityEngine.SceneManagement {
-	public struct Scene {
-		public string name { get { return Application.loadedLevelName; } }
-		public int buildIndex { get { return Application.loadedLevel; } }
-	}
 	public static class SceneManager {
-		public static void LoadScene (int index) { Application.LoadLevel (index); }
 		public static void LoadScene (string name) { Application.LoadLevel (name); }
-		public static Scene GetActiveScene () { return new Scene (); }
 	}
 }

@@ -2,7 +2,7 @@
 // hold their values; the host selects an input field by sending OnSelect/OnDeselect as the event system would.
 namespace UnityEngine {
 	public class RectTransform : Transform {
-		public Vector2 anchoredPosition, sizeDelta, anchorMin, anchorMax, pivot;
+		public Vector2 anchoredPosition;
 	}
 }
 
@@ -12,15 +12,12 @@ namespace UnityEngine.UI {
 	}
 	public class Text : Graphic {
 		public string text = "";
-		public int fontSize = 14;
 	}
 	public class Image : Graphic {
-		public Sprite sprite, overrideSprite;
-		public float fillAmount = 1f;
+		public Sprite overrideSprite;
 	}
 	public class InputField : Behaviour {
 		public string text = "";
-		public int characterLimit;
 	}
 }
 
