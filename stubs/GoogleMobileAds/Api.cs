@@ -2,11 +2,9 @@
 // when loaded, an interstitial when Show is called on a loaded one; showing prints a line and is counted
 // (BannerView.ShowCount/VisibleCount, InterstitialAd.ShowCount, for tests). An interstitial is finished (closed)
 // right after showing and must be loaded again.
-using System;
-
 namespace GoogleMobileAds.Api
 {
-	public enum AdPosition { Top, Bottom }
+	public enum AdPosition { Bottom }
 
 	public class AdSize
 	{

@@ -21,7 +21,6 @@ public sealed class TimeServer : IDisposable {
 		thread.Start ();
 	}
 
-	public IPAddress Address { get { return ((IPEndPoint)socket.LocalEndPoint).Address; } }
 	public int Port { get { return ((IPEndPoint)socket.LocalEndPoint).Port; } }
 	/// <summary>Client requests answered so far.</summary>
 	public int Requests { get { return Volatile.Read (ref requests); } }

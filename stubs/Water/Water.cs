@@ -4,7 +4,7 @@ namespace UnityStandardAssets.Water
 {
 	public class Water : UnityEngine.MonoBehaviour
 	{
-		public enum WaterMode { Simple = 0, Reflective = 1, Refractive = 2 }
+		public enum WaterMode { Simple = 0, Refractive = 2 }
 
 		public WaterMode waterMode = WaterMode.Refractive;
 	}
