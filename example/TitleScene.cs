@@ -11,6 +11,8 @@ public static partial class Scenes {
 	public static void BuildTitle () {
 		// The ads object of the first scene keeps itself across loads (BannerAd), so a later title load finds it.
 		if (GameObject.Find ("ADS") == null) Make ("ADS", null, typeof (BannerAd), typeof (FullscreenAd), typeof (RewardAds));
+		// Likewise the last match's results (LMS_STATS), which the stats window reads: an empty table before any match.
+		if (GameObject.Find ("LMS_STATS") == null) Make ("LMS_STATS", null, typeof (LmsStats));
 		Make ("MEMORY", null, typeof (MultiplayerMemory));
 		Multiplayer ();
 		Make ("ClientMemory", null, typeof (ClientMemory));
@@ -343,7 +345,7 @@ public static partial class Scenes {
 		gender.GetComponent<ChangeGender> ().MaleCharacterObject = male;
 		gender.GetComponent<ChangeGender> ().FemaleCharacterObject = female;
 		GameObject toggle = Button ("CustomizeButton", parent, 0.92f, 0.82f, "Customize", typeof (CustomizeCharacterToggle));
-		toggle.GetComponent<GUITexture> ().texture = Picture ("shirtIcon");
+		toggle.GetComponent<GUITexture> ().texture = toggle.GetComponent<CustomizeCharacterToggle> ().shirtIconTexture = Picture ("shirtIcon");
 		toggle.GetComponent<CustomizeCharacterToggle> ().ClothingCustomizer = customizer;
 		return c;
 	}
@@ -370,6 +372,7 @@ public static partial class Scenes {
 		DevMessage dev = Make ("DevMessage", null, typeof (DevMessage)).GetComponent<DevMessage> ();
 		dev.PanelHolder = Make ("DevMessagePanel", null);
 		dev.panelText = Label ("DevMessageText", dev.PanelHolder.transform, 0.5f, 0.03f, "");
+		dev.PanelHolder.SetActive (false);
 	}
 
 	/// <summary>The remote-settings server's part, once the game has started: the developer's four messages arrive.</summary>
