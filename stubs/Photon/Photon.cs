@@ -284,8 +284,6 @@ public static class PhotonNetwork {
 		return true;
 	}
 
-	public static bool CreateRoom (string roomName) { return CreateRoom (roomName, null, null); }
-
 	public static bool CreateRoom (string roomName, RoomOptions roomOptions, TypedLobby typedLobby) {
 		if (!StartJoining ("CreateRoom")) return false;
 		string n = string.IsNullOrEmpty (roomName) ? Guid.NewGuid ().ToString () : roomName;

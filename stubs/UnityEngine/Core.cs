@@ -92,9 +92,6 @@ namespace UnityEngine {
 			components.Add (t);
 			if (register) Engine.Register (this);
 		}
-		public GameObject (string name, params Type[] types) : this (name) {
-			foreach (Type t in types) AddComponent (t);
-		}
 
 		public GameObject gameObject { get { return this; } }
 		public Transform transform { get { return (Transform)components [0]; } }
@@ -281,7 +278,6 @@ namespace UnityEngine {
 
 		public Transform parent { get { return parentT; } set { SetParent (value, true); } }
 		public Transform root { get { Transform t = this; while (t.parentT != null) t = t.parentT; return t; } }
-		public void SetParent (Transform p) { SetParent (p, true); }
 		public void SetParent (Transform p, bool worldPositionStays) {
 			if (p == parentT) return;
 			Vector3 pos = position; Quaternion rot = rotation;
