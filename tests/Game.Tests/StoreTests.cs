@@ -32,9 +32,9 @@ public class StoreTests : GameTest {
 	}
 
 	/// <summary>The title scene as the example builds it (its windows, coins, ads and character customisation), loaded.</summary>
-	static CharacterCustomization Title () {
-		Host.RegisterScene ("Titlescreen", 0, Scenes.BuildTitle);
-		Load ("Titlescreen");
+	static CharacterCustomization TitleCharacter () {
+		Title ();
+		Host.Step ();
 		return Object.FindObjectOfType<CharacterCustomization> ();
 	}
 
@@ -43,7 +43,7 @@ public class StoreTests : GameTest {
 	static void AdScenes () {
 		Host.RegisterScene ("LoadingScreen", 2, Scenes.BuildLoading);
 		Host.RegisterScene ("LOBBY", 3, null);
-		Title ();
+		TitleCharacter ();
 	}
 
 	/// <summary>Points the game's time server setting at the stand-in on this machine.</summary>
@@ -65,7 +65,7 @@ public class StoreTests : GameTest {
 	[Fact]
 	public void TheShopShowsBothPricesAndAnUnpaidPurchaseGivesNoCoins () {
 		NoStoreYet ();
-		Title ();
+		TitleCharacter ();
 		Click (GameObject.Find ("BuyButton"));
 		Assert.Equal ("$0.01", GameObject.Find ("BuyFullText").GetComponent<GUIText> ().text);
 		Assert.Equal ("$0.01", GameObject.Find ("BuyUnlimitedText").GetComponent<GUIText> ().text);
@@ -81,9 +81,7 @@ public class StoreTests : GameTest {
 	[Fact]
 	public void APaidPurchaseWhoseReceiptCannotBeVerifiedIsRefusedAndNoneStartsBeforeTheStoreIsReady () {
 		NoStoreYet ();
-		Host.RegisterScene ("Titlescreen", 0, Scenes.BuildTitle);
-		Host.LoadScene ("Titlescreen");
-		Host.Step ();
+		Title ();
 		// A purchase asked for in the frame the store starts, before it is ready, is not started.
 		GameObject.Find ("_Manager").GetComponent<MainMenuManager> ().ToggleWindowPanel ("", "", "Shop", "");
 		GameObject.Find ("BuyFull").GetComponent<BuyFullCharge> ().Action ();
@@ -163,7 +161,7 @@ public class StoreTests : GameTest {
 	public void TheDoubleCoinsAdAddsTheLastGamesCoinsOnceThenAnAdGivesTheFlat200 () {
 		ObscuredPrefs.SetInt ("GameCoins", 1000);
 		ObscuredPrefs.SetInt ("LastGameCoins", 650);
-		Title ();
+		TitleCharacter ();
 		Click (GameObject.Find ("BuyButton"));
 		Click (GameObject.Find ("DoubleCoinsButton"));
 		Assert.Equal (1650, (int)ObscuredPrefs.GetInt ("GameCoins"));
@@ -179,7 +177,7 @@ public class StoreTests : GameTest {
 	[Fact]
 	public void RedeemingAKeyAsksTheTimeServerAndRefusesAnExpiredKey () {
 		using (TimeServer server = LocalTimeServer ()) {
-			Title ();
+			TitleCharacter ();
 			Click (GameObject.Find ("RedeemButton"));
 			RedeemPanel panel = GameObject.FindWithTag ("RedeemKeyPanel").GetComponent<RedeemPanel> ();
 			panel.RedeemCodeTextField.text = "free-plays-2017";
@@ -198,7 +196,7 @@ public class StoreTests : GameTest {
 	public void GetMorePlaysYesOpensTheShopAndNoJustClosesThePrompt () {
 		NoStoreYet ();
 		foreach (string answer in new[] { "no", "yes" }) {
-			Title ();
+			TitleCharacter ();
 			Click (GameObject.Find (answer));
 			Assert.Null (GameObject.FindWithTag ("PlaysPanel"));
 			Assert.Equal (answer == "yes" ? "Shop" : "", GameObject.Find ("_Manager").GetComponent<MainMenuManager> ().WindowString);
@@ -211,7 +209,7 @@ public class StoreTests : GameTest {
 	[Fact]
 	public void CustomisingTheCharacterBrowsesTheMasksAndBuysOneWithEnoughCoinsOnly () {
 		ObscuredPrefs.SetInt ("GameCoins", 100);
-		CharacterCustomization c = Title ();
+		CharacterCustomization c = TitleCharacter ();
 		GameObject toggle = GameObject.Find ("CustomizeButton"), gender = GameObject.Find ("Gender");
 		Assert.Equal ("male", PlayerPrefs.GetString ("CurrentGameGender"));
 		Assert.NotNull (GameObject.Find ("MaleCharacter"));
@@ -251,7 +249,7 @@ public class StoreTests : GameTest {
 
 	[Fact]
 	public void TheGenderButtonSwitchesTheCharacterAndTheChoiceIsRemembered () {
-		CharacterCustomization c = Title ();
+		CharacterCustomization c = TitleCharacter ();
 		ObscuredPrefs.SetString ("FemaleOutfit", "1,1,0");
 		ChangeGender gender = GameObject.Find ("Gender").GetComponent<ChangeGender> ();
 		Click (gender.gameObject);
@@ -266,7 +264,7 @@ public class StoreTests : GameTest {
 
 		// Next run of the game: the scene starts with the female character, whose clothes the galleries browse.
 		Host.Reset ();
-		c = Title ();
+		c = TitleCharacter ();
 		Assert.NotNull (GameObject.Find ("FemaleCharacter"));
 		Assert.Null (GameObject.Find ("MaleCharacter"));
 		Click (GameObject.Find ("CustomizeButton"));
@@ -279,7 +277,7 @@ public class StoreTests : GameTest {
 
 	[Fact]
 	public void TheSecondTapOfTheToggleClosesThePanelAndSavesTheOutfitForTheNextRun () {
-		Title ();
+		TitleCharacter ();
 		GameObject toggle = GameObject.Find ("CustomizeButton"), gender = GameObject.Find ("Gender");
 		Click (toggle);
 		Click (GameObject.Find ("ShirtRight"));
@@ -291,14 +289,14 @@ public class StoreTests : GameTest {
 
 		// Next run of the game: the character wears the saved shirt.
 		Host.Reset ();
-		CharacterCustomization c = Title ();
+		CharacterCustomization c = TitleCharacter ();
 		Assert.True (c.MaleShirts [1].activeSelf);
 		Assert.False (c.MaleTorsoObject.activeSelf);
 	}
 
 	[Fact]
 	public void TheGenderToggleOfTheNamePanelShowsAndSavesItsChoice () {
-		Title ();
+		TitleCharacter ();
 		Click (GameObject.Find ("StartButton"));
 		Click (GameObject.Find ("CreateButton"));
 		Host.Step (3);
