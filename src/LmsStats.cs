@@ -4,7 +4,8 @@ using System.Collections.Generic;
 /// <summary>
 /// On "LMS_STATS" in a match scene: the match's results table, one entry per player at the same
 /// index in each list, kept by player ID and taken from the player's properties every frame while
-/// that player is in the room, so a player who left stays in the table.
+/// that player is in the room, so a player who left stays in the table (placed when it left, if
+/// it was alive then).
 /// A rank is the player's "PositionKilled" (-1 while alive, so for the winner). The object is
 /// kept across scene loads (DontDestroyOnLoad) and keeps the last table after the room is left,
 /// so the title scene's stats window (LmsStatsController) can show it; that window then destroys
@@ -51,6 +52,13 @@ public class LmsStats : MonoBehaviour {
 			PlayerKills[_row] = IntProperty(_players[i], "PlayerKills", 0);
 			PlayerDamageDealt[_row] = IntProperty(_players[i], "DamageDealt", 0);
 			PlayerKilledRank[_row] = IntProperty(_players[i], "PositionKilled", -1);
+		}
+
+		// A player who left while alive is placed then, as a death would place it.
+		for (int i = 0; i < PlayerIds.Count; i++) {
+			if (PlayerKilledRank[i] == -1 && System.Array.FindIndex(_players, _p => _p.ID == PlayerIds[i]) == -1) {
+				PlayerKilledRank[i] = GameObject.Find("MULTIPLAYER").GetComponent<GameNetworking>().GetPlayersAliveCount() + 1;
+			}
 		}
 	}
 

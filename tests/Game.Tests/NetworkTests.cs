@@ -320,13 +320,13 @@ public class NetworkTests : GameTest {
 	}
 
 	[Fact]
-	public void APlayerWhoLeftBeforeTheEndStaysInTheResultsTable () {
+	public void APlayerWhoLeftAliveBeforeTheEndStaysInTheResultsTableAtTheirPlace () {
 		JoinRoom ("Ann");
 		Dealt (1, 30);
 		PhotonPlayer bob = Remote ("Bob");
 		PhotonPlayer al = Remote ("Al");
 		Match ();
-		al.SetCustomProperties (new Hashtable { { "IsAlive", false }, { "PositionKilled", 3 }, { "PlayerKills", 1 }, { "DamageDealt", 20 } });
+		al.SetCustomProperties (new Hashtable { { "PlayerKills", 1 }, { "DamageDealt", 20 } });
 		Host.Step ();
 		PhotonHost.RemoveRemotePlayer (al);
 		Host.Step ();
@@ -335,8 +335,9 @@ public class NetworkTests : GameTest {
 		Host.Step (2);
 
 		Click (GameObject.Find ("StatsButton"));
-		Transform third = GameObject.Find ("StatsWindow(Clone)").GetComponent<LmsStatsController> ().PlayerCells [2].transform;
-		Assert.True (third.gameObject.activeSelf);
+		LmsStatsController table = GameObject.Find ("StatsWindow(Clone)").GetComponent<LmsStatsController> ();
+		Assert.Equal ("Ann", table.PlayerCells [0].transform.Find ("PlayerNameText").GetComponent<GUIText> ().text);
+		Transform third = table.PlayerCells [2].transform;
 		Assert.Equal ("Al", third.Find ("PlayerNameText").GetComponent<GUIText> ().text);
 		Assert.Equal ("1", third.Find ("PlayerKillsText").GetComponent<GUIText> ().text);
 		Assert.Equal ("20", third.Find ("PlayerDamageText").GetComponent<GUIText> ().text);
