@@ -7,7 +7,7 @@ using UnityEngine;
 /// <summary>
 /// The start: does the engine's part. It registers the scenes the game loads (title, loading, match), loads the title,
 /// steps frames and reads commands from standard input: click NAME, wait SECONDS, axis NAME VALUE, join NAME,
-/// leave NAME, show, quit.
+/// leave NAME, say TEXT, show, quit.
 /// </summary>
 public static class Program {
 
@@ -54,7 +54,7 @@ public static class Program {
 		Host.LoadScene ("Titlescreen");
 		Host.Step (2);
 		Scenes.RemoteSettingsArrive ();
-		Console.WriteLine ("Titlescreen loaded. Commands: click NAME, wait SECONDS, axis NAME VALUE, join NAME, leave NAME, show, quit");
+		Console.WriteLine ("Titlescreen loaded. Commands: click NAME, wait SECONDS, axis NAME VALUE, join NAME, leave NAME, say TEXT, show, quit");
 		string scene = Application.loadedLevelName;
 		string line;
 		while (!Host.QuitRequested && (line = Console.ReadLine ()) != null) {
@@ -93,6 +93,15 @@ public static class Program {
 				PhotonHost.RemoveRemotePlayer (RemotePlayer (arg));
 				Host.Step ();
 				Console.WriteLine (arg + " left the room");
+				break;
+			case "say":
+				// uGUI's part: the chat field is selected, the line typed, and the send button's OnClick calls the chat.
+				ChatController chat = UnityEngine.Object.FindObjectOfType<ChatController> ();
+				if (chat == null) { Console.WriteLine ("no chat here"); break; }
+				chat.OnSelect (null);
+				chat.GetComponent<UnityEngine.UI.InputField> ().text = arg;
+				chat.SendChatMessage ();
+				Host.Step ();
 				break;
 			case "show":
 				Show ();
