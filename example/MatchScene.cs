@@ -591,7 +591,15 @@ public static partial class Scenes {
 		GameObject window = Prefab ("WinWindow", "Untagged", typeof (WinWindowPrefab));
 		ResultTexts (window, "PositionKilledText", "KilledPlayersText", "SurvivedTimeText", "EarnedCoinsText");
 		Button ("LeaveButton", window.transform, 0.6f, 0.2f, "Leave", typeof (LeaveLobbyButton));
+		ShareButtons (window.transform);
 		return window;
+	}
+
+	/// <summary>The buttons that share the place won: Share_Facebook, Share_Google, Share_Twitter.</summary>
+	public static void ShareButtons (Transform parent) {
+		Button ("Share_Facebook", parent, 0.3f, 0.1f, "Facebook", typeof (ShareScoreFacebook));
+		Button ("Share_Google", parent, 0.5f, 0.1f, "Google", typeof (ShareScoreGoogle));
+		Button ("Share_Twitter", parent, 0.7f, 0.1f, "Twitter", typeof (ShareScoreTwitter));
 	}
 
 	static void ResultTexts (GameObject window, params string[] names) {

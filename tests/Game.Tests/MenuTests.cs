@@ -349,11 +349,7 @@ public class MenuTests : GameTest, IDisposable {
 
 	[Fact]
 	public void AfterAMatchTheShareButtonsOpenTheirPagesAndNameThePlace () {
-		Host.Build (delegate {
-			Button ("Share_Facebook", 0.2f, 0.2f, typeof (ButtonEffect), typeof (ShareScoreFacebook));
-			Button ("Share_Google", 0.4f, 0.2f, typeof (ButtonEffect), typeof (ShareScoreGoogle));
-			Button ("Share_Twitter", 0.6f, 0.2f, typeof (ButtonEffect), typeof (ShareScoreTwitter));
-		});
+		Host.Build (delegate { Scenes.ShareButtons (null); });
 		JoinRoom ();
 		PhotonNetwork.room.SetCustomProperties (new ExitGames.Client.Photon.Hashtable { { "PlayersLeftCount", 1 } });
 		foreach (string b in new[] { "Share_Facebook", "Share_Google", "Share_Twitter" }) Click (Find (b));
