@@ -86,8 +86,8 @@ namespace UnityEngine.Purchasing
 
 	public class ProductDefinition
 	{
-		public string id { get; private set; }
-		public string storeSpecificId { get; private set; }
+		public readonly string id;
+		public readonly string storeSpecificId;
 
 		public ProductDefinition(string id, string storeSpecificId)
 		{
@@ -98,7 +98,7 @@ namespace UnityEngine.Purchasing
 
 	public class ProductMetadata
 	{
-		public string localizedPriceString { get; private set; }
+		public readonly string localizedPriceString;
 
 		public ProductMetadata(string priceString)
 		{
