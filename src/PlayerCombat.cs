@@ -26,17 +26,12 @@ public class PlayerCombat : Photon.MonoBehaviour {
 
 		Health = PlayerFunctions.AddPlayerHealth(-_amount, _source);
 		UIFunctions.UpdatePlayerProgressBars();
-
-		// The other clients' copy of this player follows.
-		if (PhotonNetwork.room != null && photonView != null) {
-			photonView.RPC("b", PhotonTargets.Others, Health);
-		}
 	}
 
 	/// <summary>
-	/// The local player's health also changes by healing, fire, radiation and hunger: its copy
+	/// Hits, healing, fire, radiation and hunger change the local player's health: its copy
 	/// follows, and the other clients' copy of this player, its avatar, is told through the
-	/// avatar's view.
+	/// avatar's view, once per change.
 	/// </summary>
 	void Update() {
 		if (tag == "Player" && sentHealth != PlayerFunctions.GetPlayerHealth()) {
