@@ -47,6 +47,11 @@ public static partial class Scenes {
 		return mp;
 	}
 
+	/// <summary>The player properties a player's name panel (GenderSelectPanelPrefab) gives before a match.</summary>
+	public static ExitGames.Client.Photon.Hashtable MatchStartProperties () {
+		return new ExitGames.Client.Photon.Hashtable { { "IsAlive", true }, { "PlayerKills", 0 }, { "DamageDealt", 0 }, { "KilledBy", "Nature" }, { "PositionKilled", -1 } };
+	}
+
 	/// <summary>The status bar every scene's warnings use (Resources "Prefabs/UI/StatusBarText"): a bar with its text,
 	/// which fades and goes after three seconds.</summary>
 	public static GameObject StatusBarPrefab () {

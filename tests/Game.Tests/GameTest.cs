@@ -64,13 +64,13 @@ public abstract class GameTest : IDisposable {
 		PhotonNetwork.CreateRoom ("room", new RoomOptions { MaxPlayers = 22 }, null);
 		Host.Step (3);
 		PhotonNetwork.player.NickName = nick;
-		PhotonNetwork.player.SetCustomProperties (new ExitGames.Client.Photon.Hashtable { { "IsAlive", true }, { "PlayerKills", 0 }, { "DamageDealt", 0 }, { "KilledBy", "Nature" }, { "PositionKilled", -1 } });
+		PhotonNetwork.player.SetCustomProperties (Scenes.MatchStartProperties ());
 	}
 
 	/// <summary>Another player joining the room, alive and with nothing dealt yet, as that player's name panel sets it.</summary>
 	protected static PhotonPlayer Remote (string nick) {
 		PhotonPlayer p = PhotonHost.AddRemotePlayer (nick);
-		p.SetCustomProperties (new ExitGames.Client.Photon.Hashtable { { "IsAlive", true }, { "PlayerKills", 0 }, { "DamageDealt", 0 }, { "PositionKilled", -1 } });
+		p.SetCustomProperties (Scenes.MatchStartProperties ());
 		return p;
 	}
 
