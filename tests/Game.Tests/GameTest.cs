@@ -81,6 +81,9 @@ public abstract class GameTest : IDisposable {
 		Host.Step ();
 	}
 
+	/// <summary>The text a GUIText shows.</summary>
+	protected static string Shown (string name) { return GameObject.Find (name).GetComponent<GUIText> ().text; }
+
 	protected static GUIText Text (string name) {
 		GameObject go = Make (name, typeof (GUIText));
 		return go.GetComponent<GUIText> ();

@@ -32,7 +32,6 @@ public class InventoryTests : GameTest {
 	}
 
 	static string Slot (int n) { return ((string)MultiplayerMemory.instance.PlayerInventory).Split (',') [n]; }
-	static string Shown (string name) { return GameObject.Find (name).GetComponent<GUIText> ().text; }
 	static string Chat () { return GameObject.Find ("ChatText").GetComponent<UnityEngine.UI.Text> ().text; }
 	static void ClickOn (string name) { Click (GameObject.Find (name)); }
 	static void ClickOn (string tag, string name) { Click (GameObject.FindWithTag (tag).transform.Find (name).gameObject); }

@@ -42,7 +42,6 @@ public class NetworkTests : GameTest {
 		return GameObject.FindWithTag ("SinglePlayerPanel").GetComponent<StartSinglePlayerWindowPrefab> ();
 	}
 
-	static string Shown (string name) { return GameObject.Find (name).GetComponent<GUIText> ().text; }
 	static object RoomProp (string key) { return PhotonNetwork.room.CustomProperties [key]; }
 
 	// --- N1 go online ---
