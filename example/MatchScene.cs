@@ -64,7 +64,7 @@ public static partial class Scenes {
 		Make ("MyFlash", s.WeaponHolder.transform.Find ("Pistol"), typeof (ParticleSystem));
 		ClothingHolder (s.PlayerVisuals);
 		Cosmetics (s.PlayerVisuals);
-		Hotbar (true);
+		Hotbar ();
 		return s;
 	}
 
@@ -170,18 +170,16 @@ public static partial class Scenes {
 
 	/// <summary>
 	/// The hotbar: eight cells along the bottom of the screen with their images, texts and health bars, the border
-	/// round the selected cell and the large view of it. Pressable cells are GUITexture buttons that choose the held
-	/// item; otherwise the cells only mark where they are and the selection is made in code.
+	/// round the selected cell and the large view of it. The cells are GUITexture buttons that choose the held item.
 	/// </summary>
-	public static void Hotbar (bool pressableCells) {
+	public static void Hotbar () {
 		ConstantInventoryPrefab bar = Make ("ConstantInventory", null, typeof (ConstantInventoryPrefab)).GetComponent<ConstantInventoryPrefab> ();
 		bar.SelectedItemBorder = new GameObject ("SelectedItemBorder");
 		bar.MainSelectedItem = new GameObject ("MainSelectedItem");
 		bar.MainItemHealthBar = HealthBar ("MainItemHealthBar");
 		bar.itemHealthBars = new GameObject [8];
 		for (int i = 0; i < 8; i++) {
-			if (pressableCells) CellButton (null, "ConstantCell " + i, 0.1f + i * 0.05f, 0.05f, "ConstantInventoryItem", typeof (InventoryCellEffect));
-			else new GameObject ("ConstantCell " + i);
+			CellButton (null, "ConstantCell " + i, 0.1f + i * 0.05f, 0.05f, "ConstantInventoryItem", typeof (InventoryCellEffect));
 			Make ("ConstantCellImage" + i, null, typeof (GUITexture));
 			Make ("ConstantCellText" + i, null, typeof (GUIText));
 			bar.itemHealthBars [i] = HealthBar ("CellHealth" + i);

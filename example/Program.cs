@@ -79,9 +79,8 @@ public static class Program {
 				break;
 			case "join":
 				if (!PhotonNetwork.inRoom) { Console.WriteLine ("not in a room"); break; }
-				// The other player's client sets the properties its name panel gives before a match.
-				PhotonPlayer other = PhotonHost.AddRemotePlayer (arg);
-				other.SetCustomProperties (Scenes.MatchStartProperties ());
+				// The other player joins with the properties its name panel gives before a match.
+				PhotonPlayer other = PhotonHost.AddRemotePlayer (arg, Scenes.MatchStartProperties ());
 				// In a match, the other player's game sends its avatar: it comes into view 10 m ahead of the player.
 				GameObject me = GameObject.FindWithTag ("Player");
 				if (Application.loadedLevel == 3 && me != null) Scenes.RemoteAvatar (other, me.transform.position + me.transform.forward * 10f + me.transform.right * 0.65f);

@@ -23,11 +23,13 @@ public static class PhotonHost {
 		SentRpcs.Add (new SentRpc { To = to, View = view, Method = method, Args = args ?? new object[0] });
 	}
 
-	/// <summary>A remote player joins the room the local player is in; OnPhotonPlayerConnected is sent.</summary>
-	public static PhotonPlayer AddRemotePlayer (string name) {
+	/// <summary>A remote player joins the room the local player is in, with the properties it set before joining (as
+	/// PUN hands them to the room with the join); OnPhotonPlayerConnected is sent.</summary>
+	public static PhotonPlayer AddRemotePlayer (string name, ExitGames.Client.Photon.Hashtable properties = null) {
 		Room r = PhotonNetwork.room;
 		if (r == null) throw new InvalidOperationException ("PhotonHost.AddRemotePlayer: the local player is in no room.");
 		PhotonPlayer p = new PhotonPlayer (false, r.nextActorNr++, name);
+		if (properties != null) PhotonNetwork.MergeProps (p.CustomProperties, PhotonNetwork.StringKeys (properties));
 		r.players.Add (p);
 		PhotonNetwork.SendToAll ("OnPhotonPlayerConnected", p);
 		return p;

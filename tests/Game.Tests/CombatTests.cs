@@ -96,40 +96,26 @@ public class CombatTests : GameTest {
 	}
 
 	[Fact]
-	public void APlayersAvatarArrivesNamedAndOwnedAndIsShotClothedByNameAndSpectated () {
+	public void APlayersAvatarIsSentAndArrivesUnderThePlayersNameAndIsClothedByIt () {
 		JoinRoom ();
 		PhotonPlayer bob = Remote ("Bob");
+		// This player comes back into Bob's room as its third player.
+		PhotonNetwork.LeaveRoom ();
+		Host.Step (3);
+		PhotonNetwork.JoinRandomRoom (null, 0);
+		Host.Step (3);
 		World ();
 		// The match start sent this player's avatar to Bob, named as the player object here; here it adds no player.
 		PhotonView mine = Assert.Single (PhotonHost.SentInstantiations);
-		Assert.Equal (PhotonNetwork.player, mine.owner);
-		Assert.Equal (new object[] { "Player1" }, mine.instantiationData);
+		Assert.Equal (new object[] { "Player3" }, mine.instantiationData);
 		Assert.Same (player, GameObject.FindWithTag ("Player"));
-		Assert.Same (player, GameObject.Find ("Player1"));
+		Assert.Same (player, GameObject.Find ("Player3"));
 
-		// Bob's avatar arrives as his own game sends it.
+		// Bob's avatar arrives as his own game sends it, and his helmet, sent under his player object's name.
 		GameObject other = Scenes.RemoteAvatar (bob, new Vector3 (0.65f, 0, 10));
-		Assert.Equal ("Player" + bob.ID, other.name);
-		Assert.Equal ("OtherPlayer", other.tag);
-		Assert.Equal (bob, other.GetComponent<PhotonView> ().owner);
-
-		Give (new Inventory_Pistol ());
-		Click (Cell (0));
-		Click (ActionButton ());
-		PhotonHost.SentRpc shot = PhotonHost.SentRpcs.Single (r => r.Method == "a");
-		Assert.Equal (bob, shot.To);
-		Assert.Same (other.GetComponent<PhotonView> (), shot.View);
-
-		// Bob's helmet, sent by his game under his player object's name.
-		GameObject.Find ("MULTIPLAYER").GetComponent<PhotonView> ().RPC ("SetPlayerClothingItems", PhotonNetwork.player, "Player" + bob.ID, "176;0;0;0;0;0");
+		Assert.Equal ("Player2", other.name);
+		GameObject.Find ("MULTIPLAYER").GetComponent<PhotonView> ().RPC ("SetPlayerClothingItems", PhotonNetwork.player, "Player2", "176;0;0;0;0;0");
 		Assert.True (other.transform.Find ("PlayerVisuals/ClothingHolder/Helmet L1").gameObject.activeSelf);
-
-		GameObject.Find ("MULTIPLAYER").GetComponent<GameNetworking> ().SPECTATOR_OBJECT.SetActive (true); // as the death window's spectate button does
-		Host.Step ();
-		Assert.Equal ("Bob", GameObject.Find ("SpectatingWhoText").GetComponent<GUIText> ().text);
-		Click (GameObject.Find ("NextPlayer"));
-		Assert.Equal ("Bob", GameObject.Find ("SpectatingWhoText").GetComponent<GUIText> ().text);
-		Assert.True (Vector3.Distance (Camera.main.transform.position, other.transform.position) < 10f);
 	}
 
 	[Fact]

@@ -69,9 +69,7 @@ public abstract class GameTest : IDisposable {
 
 	/// <summary>Another player joining the room, alive and with nothing dealt yet, as that player's name panel sets it.</summary>
 	protected static PhotonPlayer Remote (string nick) {
-		PhotonPlayer p = PhotonHost.AddRemotePlayer (nick);
-		p.SetCustomProperties (Scenes.MatchStartProperties ());
-		return p;
+		return PhotonHost.AddRemotePlayer (nick, Scenes.MatchStartProperties ());
 	}
 
 	/// <summary>The title scene (build index 0) as the example builds it, loaded.</summary>

@@ -93,13 +93,14 @@ public class MenuTests : GameTest, IDisposable {
 			Button ("Button_Back", 0.7f, 0.1f, typeof (ButtonEffect), typeof (CancelBackAction));
 		});
 		// Each step: the button clicked, then whether the contact window and the two panels are open.
-		var steps = new[] { ("Button_Contact", true, false), ("Button_Contact", false, false), ("Button_Inventory", false, true),
-			("Button_Contact", true, false), ("Button_Back", false, true), ("Button_Back", false, false) };
-		foreach (var (button, window, panels) in steps) {
-			Click (Find (button));
-			Assert.Equal (window, Find ("ContactWindow(Clone)") != null);
-			Assert.Equal (panels, Find ("InventoryPanel(Clone)") != null);
-			Assert.Equal (panels, Find ("EquipPanel(Clone)") != null);
+		string[] buttons = { "Button_Contact", "Button_Contact", "Button_Inventory", "Button_Contact", "Button_Back", "Button_Back" };
+		bool[] window = { true, false, false, true, false, false };
+		bool[] panels = { false, false, true, false, true, false };
+		for (int i = 0; i < buttons.Length; i++) {
+			Click (Find (buttons [i]));
+			Assert.Equal (window [i], Find ("ContactWindow(Clone)") != null);
+			Assert.Equal (panels [i], Find ("InventoryPanel(Clone)") != null);
+			Assert.Equal (panels [i], Find ("EquipPanel(Clone)") != null);
 		}
 		Assert.Null (Find ("ConfirmExit(Clone)"));
 		Click (Find ("Button_Back"));

@@ -321,25 +321,40 @@ public class NetworkTests : GameTest {
 	[Fact]
 	public void APlayerWhoLeftAliveBeforeTheEndStaysInTheResultsTableAtTheirPlace () {
 		JoinRoom ("Ann");
-		Dealt (1, 30);
-		PhotonPlayer bob = Remote ("Bob");
+		Remote ("Bob");
 		PhotonPlayer al = Remote ("Al");
 		Match ();
 		al.SetCustomProperties (new Hashtable { { "PlayerKills", 1 }, { "DamageDealt", 20 } });
 		Host.Step ();
 		PhotonHost.RemoveRemotePlayer (al);
 		Host.Step ();
-		bob.SetCustomProperties (new Hashtable { { "IsAlive", false }, { "PositionKilled", 2 } });
+		GameObject.FindWithTag ("Player").GetComponent<PlayerCombat> ().DoDamage (150, "Bear");
+		Assert.Equal ("You came 2nd out of 3.", Shown ("PositionKilledText"));
+		Host.Step ();
 		Click (GameObject.Find ("LeaveButton"));
 		Host.Step (2);
 
 		Click (GameObject.Find ("StatsButton"));
 		LmsStatsController table = GameObject.Find ("StatsWindow(Clone)").GetComponent<LmsStatsController> ();
-		Assert.Equal ("Ann", table.PlayerCells [0].transform.Find ("PlayerNameText").GetComponent<GUIText> ().text);
+		Assert.Equal ("Bob", table.PlayerCells [0].transform.Find ("PlayerNameText").GetComponent<GUIText> ().text);
+		Assert.Equal ("Ann", table.PlayerCells [1].transform.Find ("PlayerNameText").GetComponent<GUIText> ().text);
 		Transform third = table.PlayerCells [2].transform;
 		Assert.Equal ("Al", third.Find ("PlayerNameText").GetComponent<GUIText> ().text);
 		Assert.Equal ("1", third.Find ("PlayerKillsText").GetComponent<GUIText> ().text);
 		Assert.Equal ("20", third.Find ("PlayerDamageText").GetComponent<GUIText> ().text);
+		PlayerFunctions.ResetPlayerStats ();
+	}
+
+	[Fact]
+	public void AWinnerLeftAloneByPlayersWhoLeftSharesFirstPlace () {
+		JoinRoom ("Ann");
+		PhotonPlayer bob = Remote ("Bob"), cleo = Remote ("Cleo");
+		Match ();
+		PhotonHost.RemoveRemotePlayer (bob);
+		PhotonHost.RemoveRemotePlayer (cleo);
+		Assert.Equal ("You came 1st out of 3!", Shown ("PositionKilledText"));
+		Click (GameObject.Find ("Share_Twitter"));
+		Assert.StartsWith ("https://twitter.com/intent/tweet?text=I%20just%20came%201st%20", Assert.Single (Host.OpenedUrls));
 	}
 
 	[Fact]
@@ -386,10 +401,9 @@ public class NetworkTests : GameTest {
 		PhotonNetwork.player.SetCustomProperties (new Hashtable { { "DamageDealt", 5 } });
 		Assert.Equal ("", manager.WindowString);
 
-		PhotonPlayer bob = PhotonHost.AddRemotePlayer ("Bob");
+		PhotonPlayer bob = Remote ("Bob");
 		Assert.Equal (2, RoomProp ("PlayersStartCount"));
-		Assert.Equal (1, RoomProp ("PlayersLeftCount"));
-		bob.SetCustomProperties (new Hashtable { { "IsAlive", true } });
+		Assert.Equal (2, RoomProp ("PlayersLeftCount"));
 		Assert.Equal ("", manager.WindowString);
 		PhotonHost.RemoveRemotePlayer (bob);
 		Assert.Equal ("Win", manager.WindowString);
