@@ -82,8 +82,7 @@ public static partial class Scenes {
 		s.Manager = Make ("_Manager", null, typeof (MainMenuManager));
 		MainMenuManager m = s.Manager.GetComponent<MainMenuManager> ();
 		m.AndroidController = new GameObject ("AndroidController"); m.PcController = new GameObject ("PcController");
-		m.MinimapObject = new GameObject ("MinimapHud"); m.coordsObject = new GameObject ("Coords"); m.chatObject = new GameObject ("ChatHud");
-		m.playerLeftText = new GameObject ("PlayersLeft"); m.timeLeftText = new GameObject ("TimeLeft");
+		ManagerHud (m);
 		Make ("GameController", null, typeof (GameController));
 		Make ("TopBarPanel", null, typeof (TopPanelEffect));
 		s.EnemyUi = Make ("EnemyStatUI", null, typeof (EnemyStatBar), typeof (TopPanelEnemyEffect));
@@ -214,11 +213,9 @@ public static partial class Scenes {
 		ChatController chat = Make ("InputChat", m.chatObject.transform, typeof (UnityEngine.UI.InputField), typeof (UnityEngine.UI.Image), typeof (ChatController)).GetComponent<ChatController> ();
 		Make ("InputChatText", m.chatObject.transform, typeof (UnityEngine.UI.Text));
 		chat.sendButton = Make ("SendButton", m.chatObject.transform);
-		m.playerLeftText.name = "PlayersLeftText";
 		m.playerLeftText.transform.SetParent (inplay, false);
 		m.playerLeftText.transform.position = new Vector3 (0.5f, 0.95f, 1);
 		m.playerLeftText.AddComponent<GUIText> ();
-		m.timeLeftText.name = "TimeLeftText";
 		m.timeLeftText.transform.SetParent (inplay, false);
 		m.timeLeftText.transform.position = new Vector3 (0.5f, 0.9f, 1);
 		m.timeLeftText.AddComponent<GUIText> ();

@@ -47,6 +47,16 @@ public static partial class Scenes {
 		return mp;
 	}
 
+	/// <summary>The in-game HUD parts the menu manager hides and shows while a MULTIPLAYER object exists: the minimap,
+	/// the coordinates, the chat, the players-left and time-left texts (the match scene fills them in).</summary>
+	static void ManagerHud (MainMenuManager m) {
+		m.MinimapObject = Make ("MinimapHud", null);
+		m.coordsObject = Make ("Coords", null);
+		m.chatObject = Make ("ChatHud", null);
+		m.playerLeftText = Make ("PlayersLeftText", null);
+		m.timeLeftText = Make ("TimeLeftText", null);
+	}
+
 	/// <summary>The player properties a player's name panel (GenderSelectPanelPrefab) gives before a match.</summary>
 	public static ExitGames.Client.Photon.Hashtable MatchStartProperties () {
 		return new ExitGames.Client.Photon.Hashtable { { "IsAlive", true }, { "PlayerKills", 0 }, { "DamageDealt", 0 }, { "KilledBy", "Nature" }, { "PositionKilled", -1 } };

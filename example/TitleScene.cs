@@ -37,12 +37,7 @@ public static partial class Scenes {
 		manager.ContactPrefab = ContactWindow ();
 		manager.RedeemKeyPrefab = RedeemWindow ();
 		manager.UpdatesScreenPrefab = UpdatesWindow ();
-		// The in-game HUD parts the manager hides and shows while a MULTIPLAYER object exists.
-		manager.MinimapObject = Make ("Minimap", null);
-		manager.coordsObject = Make ("Coords", null);
-		manager.chatObject = Make ("Chat", null);
-		manager.playerLeftText = Make ("PlayersLeftText", null);
-		manager.timeLeftText = Make ("TimeLeftText", null);
+		ManagerHud (manager);
 
 		CoinsManager coins = Make ("Coins", null, typeof (CoinsManager)).GetComponent<CoinsManager> ();
 		coins.coinsLeftText = Label ("CoinsText", coins.transform, 0.85f, 0.93f, "0");

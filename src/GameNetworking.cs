@@ -5,8 +5,9 @@ using Hashtable = ExitGames.Client.Photon.Hashtable;
 /// On "MULTIPLAYER": the last man standing match. A match starts when a match scene (after the
 /// loading scene, build index 2) is reached in a room: TimeGameStarted is taken, and the master
 /// client sets the room's "PlayersStartCount" and "PlayersLeftCount", again whenever a player
-/// joins; when a player leaves, "PlayersLeftCount" becomes the players still alive. A player is alive while the "IsAlive" player property is true. When only the local
-/// player is left alive in a match begun by more than one, the Win window opens.
+/// joins; when a player leaves, "PlayersLeftCount" becomes the players still alive. A player is
+/// alive while the "IsAlive" player property is true. When only the local player is left alive
+/// in a match begun by more than one, the Win window opens.
 /// INPLAY_OBJECT holds the in-play HUD and SPECTATOR_OBJECT the spectator's; the player is
 /// spectating while SPECTATOR_OBJECT is active. Leaving the room returns to the title screen.
 /// </summary>
