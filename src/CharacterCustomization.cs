@@ -353,9 +353,9 @@ public class CharacterCustomization : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// The worn indices are one set shared by both genders and are written under whichever gender
-	/// is current. They start at 0 and change only when browsing onto a free or owned item, or on a
-	/// purchase.
+	/// The worn indices are written under whichever gender is current. LoadClothing reads them from
+	/// that gender's saved outfit, and they change only when browsing onto a free or owned item, or on
+	/// a purchase.
 	/// </summary>
 	public void SaveCharacter(){
 		if(PlayerPrefs.GetString("CurrentGameGender") == "male"){
@@ -403,6 +403,9 @@ public class CharacterCustomization : MonoBehaviour {
 			int modelNoMask = int.Parse(maleSavedItems[0]);
 			int modelNoShirt = int.Parse(maleSavedItems[1]);
 			int modelNoPants = int.Parse(maleSavedItems[2]);
+			CurrentMaskWorn = modelNoMask;
+			CurrentShirtWorn = modelNoShirt;
+			CurrentPantsWorn = modelNoPants;
 			if(MaleMasks[modelNoMask] != null){
 				MaleMasks[modelNoMask].SetActive(true);
 			}
@@ -441,6 +444,9 @@ public class CharacterCustomization : MonoBehaviour {
 			int modelNoMask = int.Parse(femaleSavedItems[0]);
 			int modelNoShirt = int.Parse(femaleSavedItems[1]);
 			int modelNoPants = int.Parse(femaleSavedItems[2]);
+			CurrentMaskWorn = modelNoMask;
+			CurrentShirtWorn = modelNoShirt;
+			CurrentPantsWorn = modelNoPants;
 			if(FemaleMasks[modelNoMask] != null){
 				FemaleMasks[modelNoMask].SetActive(true);
 			}

@@ -40,6 +40,9 @@ public class CustomizeCharacterToggle : MonoBehaviour {
 			_charCustomizationInfo.BuyShirtHolder.SetActive(false);
 			_charCustomizationInfo.BuyPantsHolder.SetActive(false);
 			
+			//Start from the current gender's saved outfit
+			_charCustomizationInfo.LoadClothing();
+			
 			//Hide the gender button, Male, Female etc
 			genderButton = GameObject.Find("Gender");
 			genderButton.SetActive(false);

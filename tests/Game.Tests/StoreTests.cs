@@ -287,11 +287,22 @@ public class StoreTests : GameTest {
 		Assert.Equal ("shirtIcon", toggle.GetComponent<GUITexture> ().texture.name);
 		Assert.Equal ("0,1,0", (string)ObscuredPrefs.GetString ("MaleOutfit"));
 
-		// Next run of the game: the character wears the saved shirt.
+		// Next run of the game: the character wears the saved shirt, which browsing the masks alone keeps, and the
+		// other gender keeps its own outfit.
+		ObscuredPrefs.SetString ("FemaleOutfit", "1,0,1");
 		Host.Reset ();
 		CharacterCustomization c = TitleCharacter ();
 		Assert.True (c.MaleShirts [1].activeSelf);
 		Assert.False (c.MaleTorsoObject.activeSelf);
+		toggle = GameObject.Find ("CustomizeButton");
+		Click (toggle);
+		Click (GameObject.Find ("MaskRight"));
+		Click (toggle);
+		Assert.Equal ("0,1,0", (string)ObscuredPrefs.GetString ("MaleOutfit"));
+		Click (GameObject.Find ("Gender"));
+		Click (toggle);
+		Click (toggle);
+		Assert.Equal ("1,0,1", (string)ObscuredPrefs.GetString ("FemaleOutfit"));
 	}
 
 	[Fact]
