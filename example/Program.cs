@@ -94,11 +94,13 @@ public static class Program {
 				Console.WriteLine (arg + " left the room");
 				break;
 			case "say":
-				// uGUI's part: the chat field is selected, the line typed, and the send button's OnClick calls the chat.
+				// uGUI's part: the chat field is selected, the line typed, the press on the send button takes the selection
+				// from the field, and the button's OnClick calls the chat.
 				ChatController chat = UnityEngine.Object.FindObjectOfType<ChatController> ();
 				if (chat == null) { Console.WriteLine ("no chat here"); break; }
 				chat.OnSelect (null);
 				chat.GetComponent<UnityEngine.UI.InputField> ().text = arg;
+				chat.OnDeselect (new UnityEngine.EventSystems.PointerEventData { pointerCurrentRaycast = new UnityEngine.EventSystems.RaycastResult { gameObject = chat.sendButton } });
 				chat.SendChatMessage ();
 				Host.Step ();
 				break;

@@ -31,6 +31,10 @@ public class ChatController : MonoBehaviour, ISelectHandler, IDeselectHandler
 
 	public void OnDeselect (BaseEventData data)  
 	{  
+		// A press on the send button takes the selection first; the text stays for the button to send.
+		PointerEventData pointer = data as PointerEventData;
+		if (pointer != null && pointer.pointerCurrentRaycast.gameObject != null && pointer.pointerCurrentRaycast.gameObject.transform.IsChildOf (sendButton.transform))
+			return;
 		inputBackground.overrideSprite = Resources.Load<Sprite> ("Images/GUI/Transparent 1");
 		sendButton.SetActive (false);
 		// Leaving the field discards any unsent text.

@@ -278,6 +278,7 @@ namespace UnityEngine {
 
 		public Transform parent { get { return parentT; } set { SetParent (value, true); } }
 		public Transform root { get { Transform t = this; while (t.parentT != null) t = t.parentT; return t; } }
+		public bool IsChildOf (Transform p) { for (Transform t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
 		public void SetParent (Transform p, bool worldPositionStays) {
 			if (p == parentT) return;
 			Vector3 pos = position; Quaternion rot = rotation;

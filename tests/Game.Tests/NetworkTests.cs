@@ -178,6 +178,11 @@ public class NetworkTests : GameTest {
 	static string ChatBox () { return GameObject.Find ("ChatText").GetComponent<UiText> ().text; }
 	static InputField ChatField () { return GameObject.Find ("InputChat").GetComponent<InputField> (); }
 
+	/// <summary>What the event system sends the selected field when the pointer presses another object.</summary>
+	static PointerEventData Press (GameObject pressed) {
+		return new PointerEventData { pointerCurrentRaycast = new RaycastResult { gameObject = pressed } };
+	}
+
 	[Fact]
 	public void AChatLineReachesEveryPlayerWithTheSendersNameAndCoordinates () {
 		JoinRoom ("Ann");
@@ -186,11 +191,18 @@ public class NetworkTests : GameTest {
 		chat.OnSelect (new BaseEventData ());
 		Assert.True (chat.sendButton.activeSelf);
 		ChatField ().text = "meet at the lake";
+		chat.OnDeselect (Press (chat.sendButton));
 		chat.SendChatMessage ();
 		Assert.Equal ("<color=white>Ann: 6,76: meet at the lake</color>", ChatBox ());
 		PhotonHost.SentRpc sent = Assert.Single (PhotonHost.SentRpcs, r => r.Method == "ReceiveChatMessage");
 		Assert.Equal (bob, sent.To);
 		Assert.Equal ("Ann: 6,76: meet at the lake", sent.Args [0]);
+		Assert.Equal ("", ChatField ().text);
+		Assert.False (chat.sendButton.activeSelf);
+		// A press elsewhere leaves the field and discards the line.
+		chat.OnSelect (new BaseEventData ());
+		ChatField ().text = "draft";
+		chat.OnDeselect (Press (GameObject.Find ("Coords")));
 		Assert.Equal ("", ChatField ().text);
 		Assert.False (chat.sendButton.activeSelf);
 
