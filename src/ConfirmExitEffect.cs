@@ -10,8 +10,8 @@ public class ConfirmExitEffect : Photon.MonoBehaviour {
 	
 	void ButtonAction()
 	{
-		// Scenes above index 2 leave the match; earlier scenes quit the app.
-		if(Application.loadedLevel > 2)
+		// Scenes after the title (index 0) go back to the main menu, leaving the match if in one; the title quits the app.
+		if(Application.loadedLevel > 0)
 		{
 			if(PhotonNetwork.connected)
 			{

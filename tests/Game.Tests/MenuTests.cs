@@ -164,6 +164,16 @@ public class MenuTests : GameTest, IDisposable {
 		Assert.False (PhotonNetwork.inRoom);
 		Assert.False (PhotonNetwork.connected);
 		Assert.False (Host.QuitRequested);
+
+		// Offline in an earlier scene after the title, yes goes back to the title as the dialog says.
+		Host.RegisterScene ("Island", 1, delegate { UnityEngine.Object.Instantiate (Scenes.ConfirmExitWindow ()); });
+		Host.LoadScene ("Island");
+		Host.Step ();
+		Assert.Equal ("Back", Find ("ConfirmExit(Clone)").GetComponent<ConfirmExitPrefab> ().windowMainText.text);
+		Click (Find ("OverlapConfirmButton"));
+		Host.Step ();
+		Assert.Equal ("Titlescreen", Application.loadedLevelName);
+		Assert.False (Host.QuitRequested);
 	}
 
 	// ---- M3 choose a language ----
