@@ -10,6 +10,10 @@ public class DevMessage : MonoBehaviour {
 		RemoteSettings.Updated += RemoteSettingsUpdated;
 	}
 
+	void OnDestroy () {
+		RemoteSettings.Updated -= RemoteSettingsUpdated;
+	}
+
 	void RemoteSettingsUpdated()
 	{
 		// Integer Range excludes the upper bound, so 0 to 3 pick one of four keys.

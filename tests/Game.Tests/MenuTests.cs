@@ -379,6 +379,12 @@ public class MenuTests : GameTest, IDisposable {
 		Scenes.RemoteSettingsArrive ();
 		Assert.True (dev.PanelHolder.activeSelf);
 		Assert.Contains (dev.panelText.text, Enumerable.Range (0, 4).Select (i => RemoteSettings.GetString ("DevMsg" + i)));
+
+		// The title loaded again: the next update reaches the new message, not the one destroyed with the old scene.
+		Title ();
+		RemoteSettings.Arrive (Enumerable.Range (0, 4).ToDictionary (i => "DevMsg" + i, i => (object)"Server restart"));
+		Assert.Equal ("Server restart", Find ("DevMessage").GetComponent<DevMessage> ().panelText.text);
+		Assert.NotEqual ("Server restart", dev.panelText.text);
 	}
 
 	[Fact]
