@@ -10,8 +10,8 @@ public class TimeFunctions : UnityEngine.MonoBehaviour
 	
 	public static int GetUnixTimestamp()
 	{
-		// Counting from 08:00 makes the result 28,800 less than true Unix seconds.
-		DateTime epochStart = new DateTime(1970, 1, 1, 8, 0, 0);
+		// Unix seconds: counted from 1970-01-01 00:00 UTC.
+		DateTime epochStart = new DateTime(1970, 1, 1, 0, 0, 0);
 		
 		TimeSpan _timestamp = (DateTime.UtcNow - epochStart);
 		return (int)_timestamp.TotalSeconds;

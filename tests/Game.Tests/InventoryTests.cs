@@ -284,7 +284,7 @@ public class InventoryTests : GameTest {
 		ClickOn ("CraftItemDetailsButton Craft");
 		Assert.Equal ("0;1;0", Slot (1));
 		Assert.StartsWith ("27;2;", ClientMemory.GetString ("CurrentCraftingItem"));
-		Assert.InRange (ClientMemory.GetInt ("CraftingFinishTime") - TimeFunctions.GetUnixTimestamp (), 5, 6);
+		Assert.InRange (ClientMemory.GetInt ("CraftingFinishTime") - DateTimeOffset.UtcNow.ToUnixTimeSeconds (), 5, 6);
 		Assert.Equal ("Inventory", Manager.LeftPanelString);
 		CraftingProgressPrefab progress = GameObject.FindWithTag ("CraftingProgressPanel").GetComponent<CraftingProgressPrefab> ();
 		Assert.Equal ("Wooden wall", progress.ItemNameCrafting.GetComponent<GUIText> ().text);
