@@ -13,7 +13,10 @@ public class CameraRender : MonoBehaviour
 		// snapshot.
 		Camera camToRender = GameObject.Find ("RenderCam").GetComponent<Camera> ();
 		camToRender.enabled = true;
+		// CopyFrom copies the main camera's target texture too, so the render camera's own is put back.
+		RenderTexture renderTarget = camToRender.targetTexture;
 		camToRender.CopyFrom (Camera.main);
+		camToRender.targetTexture = renderTarget;
 		// ReadPixels reads from the active render texture, so the previous one is saved and
 		// restored.
 		RenderTexture currentTex = RenderTexture.active;
