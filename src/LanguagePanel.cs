@@ -129,7 +129,8 @@ public class LanguagePanel : MonoBehaviour
 			PlayerPrefs.SetString("CurrentLanguage", languages[_flagNum].ToString());
 		}
 		
-		UpdateDisplay();
+		// Start rebuilds the list without the language now current, then redraws the flags.
+		Start();
 		
 		Languages.instance.UpdateLanguage();
 		
