@@ -38,15 +38,15 @@ public class DeathWindowPrefab : MonoBehaviour
 
 		string placeSuffix = playersLeftCount.ToString();
 
-		if (playersLeftCount == 1)
+		if (playersLeftCount % 10 == 1 && playersLeftCount % 100 != 11)
 		{
 			placeSuffix = placeSuffix + "st";
 		}
-		else if (playersLeftCount == 2)
+		else if (playersLeftCount % 10 == 2 && playersLeftCount % 100 != 12)
 		{
 			placeSuffix = placeSuffix + "nd";
 		}
-		else if (playersLeftCount == 3)
+		else if (playersLeftCount % 10 == 3 && playersLeftCount % 100 != 13)
 		{
 			placeSuffix = placeSuffix + "rd";
 		}

@@ -10,14 +10,14 @@ public class ShareScoreTwitter : MonoBehaviour {
 
 	private void Action(){
 		
-		// The ordinal comes from the room's PlayersLeftCount: 1 gives "1st", 4 gives "4th".
+		// The ordinal comes from the room's PlayersLeftCount: 1 gives "1st", 4 gives "4th", 11 "11th", 21 "21st".
 		int placeDigit = (int)PhotonNetwork.room.customProperties["PlayersLeftCount"];
 		
 		string placeDigitText = placeDigit.ToString();
 		
-		if(placeDigit == 1) placeDigitText += "st";
-		else if(placeDigit == 2) placeDigitText += "nd";
-		else if(placeDigit == 3) placeDigitText += "rd";
+		if(placeDigit % 10 == 1 && placeDigit % 100 != 11) placeDigitText += "st";
+		else if(placeDigit % 10 == 2 && placeDigit % 100 != 12) placeDigitText += "nd";
+		else if(placeDigit % 10 == 3 && placeDigit % 100 != 13) placeDigitText += "rd";
 		else placeDigitText += "th";
 
 		// The text is already percent-encoded; placeDigitText adds only digits and letters.
