@@ -41,10 +41,10 @@ public class WindowSlider : MonoBehaviour
             else
             {
                 transform.localScale += Vector3.one * Time.deltaTime * shrinkSpeed;
-                // Once past targetScale, opening snaps to scale one, not to targetScale.
+                // Once past targetScale, opening snaps to targetScale.
                 if (transform.localScale.x > targetScale)
                 {
-                    transform.localScale = Vector3.one;
+                    transform.localScale = Vector3.one * targetScale;
                     isSliding = false;
                 }
             }
