@@ -81,8 +81,8 @@ public class SliderKnobDraw : MonoBehaviour
 			{
 				isDragging = false;
 				float _posX = transform.position.x;
-				// x to value is (x - 0.34) * 2.75. For example, x 0.525 gives about 0.51.
-				float _currValue = (_posX - 0.34f)*2.75f;
+				// x to value is (x - 0.34) / 0.37, the inverse of the mapping above. For example, x 0.525 gives 0.5.
+				float _currValue = (_posX - 0.34f)/0.37f;
 				currValue = _currValue;
                // Only camera sensitivity is applied on release, and only when a SettingsManager
                // was found in Start.
@@ -118,11 +118,11 @@ public class SliderKnobDraw : MonoBehaviour
 			float _newDiff = 0f;
 			if(lastPosModifier == -1) // if left
 			{
-                _newDiff = _trans.position.x - diffAmount;
+                _newDiff = -diffAmount;
 			}
 			else if(lastPosModifier == 1)// if right
 			{
-                _newDiff = _trans.position.x + diffAmount;
+                _newDiff = diffAmount;
 			}
 			_newDiff /= Screen.width;
             _trans.Translate (new Vector3(_newDiff, 0f,0f));

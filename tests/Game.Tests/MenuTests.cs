@@ -287,10 +287,10 @@ public class MenuTests : GameTest, IDisposable {
 		GameObject knob = Find ("Knob_CameraSensitivity");
 		Drag (knob, 1000f);
 		Assert.Equal (0.70, knob.transform.position.x, 0.001);
-		Assert.Equal (0.99, PlayerPrefs.GetFloat ("AimSensitivity"), 0.001);
+		Assert.Equal (0.973, PlayerPrefs.GetFloat ("AimSensitivity"), 0.001);
 		Host.LoadScene ("Island");
 		Host.Step ();
-		Assert.Equal (1f + 0.99f * 9f, Camera.main.GetComponent<OrbitCamera> ().MOUSE_SENSITIVITY, 0.01);
+		Assert.Equal (1f + 0.973f * 9f, Camera.main.GetComponent<OrbitCamera> ().MOUSE_SENSITIVITY, 0.01);
 	}
 
 	/// <summary>SliderKnob keeps its value in ClientMemory only; the memory's write-back to PlayerPrefs is what joins it
