@@ -899,7 +899,7 @@ public class WeaponController : MonoBehaviour
 
         int newDamageDealtScore = (int)PhotonNetwork.player.CustomProperties["DamageDealt"] + hitDmg;//keep track of damage dealt by this player
         PhotonNetwork.player.SetCustomProperties(new ExitGames.Client.Photon.Hashtable() { { "DamageDealt", newDamageDealtScore } });
-        if(hitCollider.GetComponent<PlayerCombat>().Health < 0) {
+        if(hitCollider.GetComponent<PlayerCombat>().Health < 1) {
             return;
         }
 

@@ -74,7 +74,7 @@ public class CombatTests : GameTest {
 	}
 
 	[Fact]
-	public void AKillingHeadshotDoublesTheDamageAndCountsTheKillForBothPlayersAndTheRoom () {
+	public void AKillingHeadshotDoublesTheDamageAndCountsTheKillOnceForBothPlayersAndTheRoom () {
 		JoinRoom ();
 		PhotonPlayer bob = Remote ("Bob");
 		World ();
@@ -93,6 +93,14 @@ public class CombatTests : GameTest {
 		Assert.Equal (2, bob.CustomProperties ["PositionKilled"]);
 		Assert.Contains ("You killed Bob with a headshot!", chat.text);
 		Assert.Contains (PhotonHost.SentRpcs, r => r.Method == "ReceiveChatMessage" && (string)r.Args [0] == "Bob has been killed by Me with a headshot!");
+
+		// Bob's game shows him dead at 0: another shot at him is no second kill.
+		other.GetComponent<PlayerCombat> ().Health = 0;
+		Host.Wait (1f);
+		Click (ActionButton ());
+		Assert.Equal (40, PhotonNetwork.player.CustomProperties ["DamageDealt"]);
+		Assert.Equal (1, PhotonNetwork.player.CustomProperties ["PlayerKills"]);
+		Assert.Equal (1, PhotonNetwork.room.CustomProperties ["PlayersLeftCount"]);
 	}
 
 	[Fact]
