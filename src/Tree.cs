@@ -26,11 +26,16 @@ public class Tree : MonoBehaviour {
     public void UseObject()
     {
         soundClip.Play();
+        // An emptied tree grows back once RespawnTime has passed since it was last used.
+        if (amountItems < 1 && Time.time > inactiveUntilTime)
+        {
+            amountItems = Random.Range(minItems,maxItems);
+        }
         //50/50 chance
         int getCHance = Random.Range(0,100);
         int logChance = 50;
-        // 0 to 50 passes, a 51% chance of logs per swing.
-        if(getCHance <= logChance)
+        // 0 to 50 passes, a 51% chance of logs per swing; an emptied tree gives none.
+        if(getCHance <= logChance && amountItems > 0)
         {
             Inventory_Item treeItem = new Inventory_WoodLogs();
             treeItem.ItemAmount = 1;

@@ -189,6 +189,21 @@ public class WorldTests : GameTest {
 	}
 
 	[Fact]
+	public void AnEmptiedTreeGivesNoMoreLogsUntilItGrowsBack () {
+		GameObject tree = null;
+		World (delegate { tree = Scenes.TreeObject (InFront); }, new Inventory_StoneHatchet ());
+		tree.GetComponent<Tree> ().amountItems = 1;
+		UnityEngine.Random.seed = 1;
+		for (int i = 0; i < 10; i++) Swing ();
+		Assert.InRange ((int)Slot (1).ItemAmount, 1, 2);
+		Assert.Contains ("There is nothing left to take here!", Chat);
+		int logs = (int)Slot (1).ItemAmount;
+		Host.Wait (121f);
+		for (int i = 0; i < 10; i++) Swing ();
+		Assert.True (Slot (1).ItemAmount > logs);
+	}
+
+	[Fact]
 	public void APickaxeMinesARockOfItsKindWhileAHatchetAndObsidianWithoutSteelGiveNothing () {
 		GameObject rock = null;
 		World (delegate { rock = Scenes.RockObject (InFront, "coal"); }, new Inventory_StonePickaxe (), new Inventory_StoneHatchet ());
