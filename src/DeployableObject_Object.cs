@@ -31,6 +31,7 @@ public class DeployableObject_Object : MonoBehaviour
 	private Color color = Color.green;
 
 	public bool isPlacable = true;
+	private int blockingCount;
 
 	public bool MustBeInWater = false;
 
@@ -52,6 +53,7 @@ public class DeployableObject_Object : MonoBehaviour
 		if (_collider.name != "PlayerHitCollider" && _collider.name != "WorldFloor" &&
 			_collider.name != "PlayerTagController" && _collider.name != "Landscape" && _collider.name != "FoundationWallBox" &&  !_collider.tag.Equals("BuildingFoundation") && !_collider.name.Equals("Landscape") && _collider.name != "FoundationWallBox" && !_collider.tag.Equals("BuildingWood")) {
 			isPlacable = false;
+			blockingCount++;
 
 			// A renderer on the root takes priority. Children are tinted only when the root has
 			// none, and disabled child renderers are skipped.
@@ -76,9 +78,8 @@ public class DeployableObject_Object : MonoBehaviour
 	void OnTriggerExit(Collider _collider)
 	{
 		if (MustBeInWater == false) {
-		// Leaving any one collider that is not on the ignore list turns placement back on,
-		// whatever else still overlaps.
-		if (_collider.name != "PlayerHitCollider" && _collider.name != "WorldFloor" && _collider.name !=  "PlayerTagController" && _collider.name != "Landscape" && _collider.name != "FoundationWallBox" && !_collider.tag.Equals("BuildingFoundation") && !_collider.name.Equals("Landscape") && _collider.name != "FoundationWallBox" && !_collider.tag.Equals("BuildingWood")) {
+		// Leaving the last collider that is not on the ignore list turns placement back on.
+		if (_collider.name != "PlayerHitCollider" && _collider.name != "WorldFloor" && _collider.name !=  "PlayerTagController" && _collider.name != "Landscape" && _collider.name != "FoundationWallBox" && !_collider.tag.Equals("BuildingFoundation") && !_collider.name.Equals("Landscape") && _collider.name != "FoundationWallBox" && !_collider.tag.Equals("BuildingWood") && --blockingCount < 1) {
 			isPlacable = true;
 			if (GetComponent<Renderer>() != null)
 			{

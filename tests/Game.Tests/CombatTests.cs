@@ -383,7 +383,7 @@ public class CombatTests : GameTest {
 	}
 
 	[Fact]
-	public void AnObjectPreviewOverAnotherObjectTurnsRedAndIsNotPlacedUntilClear () {
+	public void AnObjectPreviewOverOtherObjectsTurnsRedAndIsNotPlacedUntilClearOfAll () {
 		GameObject preview = new GameObject ("Deployable_Wooden chest");
 		preview.AddComponent<MeshFilter> ().mesh.bounds = new Bounds (Vector3.zero, new Vector3 (1, 1, 1));
 		preview.AddComponent<MeshRenderer> ();
@@ -393,11 +393,13 @@ public class CombatTests : GameTest {
 		preview.AddComponent<DeployableObjectController> ();
 		Host.RegisterPrefab ("Prefabs/Deployables/Deployable_Wooden chest", preview);
 		Host.RegisterPrefab ("Prefabs/Deployed/Wooden chest", new GameObject ("Deployed_Wooden chest"));
-		GameObject rock = null;
+		GameObject rock = null, stump = null;
 		World (delegate {
 			Scenes.GroundObject ();
 			rock = Make ("Boulder", typeof (BoxCollider));
 			rock.transform.position = new Vector3 (10, 0, 3);
+			stump = Make ("Stump", typeof (BoxCollider));
+			stump.transform.position = new Vector3 (-10, 0, 3);
 		});
 		Give (new Inventory_WoodenChest ());
 		Click (Cell (0));
@@ -405,6 +407,7 @@ public class CombatTests : GameTest {
 		Assert.Equal (new Vector3 (0, 0.5f, 3), shown.transform.position);
 		Assert.Equal (Color.green, shown.GetComponent<Renderer> ().material.color);
 		rock.transform.position = new Vector3 (0, 0, 3);
+		stump.transform.position = new Vector3 (0.5f, 0, 3);
 		Host.Step (2);
 		Assert.Equal (Color.red, shown.GetComponent<Renderer> ().material.color);
 
@@ -414,6 +417,9 @@ public class CombatTests : GameTest {
 		Assert.DoesNotContain (GameObject.FindObjectsOfType<PhotonView> (), v => v.name.StartsWith ("Wooden chest_"));
 
 		rock.transform.position = new Vector3 (10, 0, 3);
+		Host.Wait (1f);
+		Assert.Equal (Color.red, shown.GetComponent<Renderer> ().material.color);
+		stump.transform.position = new Vector3 (-10, 0, 3);
 		Host.Wait (1f);
 		Assert.Equal (Color.green, shown.GetComponent<Renderer> ().material.color);
 		Click (ActionButton ());
