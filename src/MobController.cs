@@ -613,7 +613,7 @@ public class MobController : MonoBehaviour {
 		}else if (!controller.isGrounded && !IsClimbingLadder)//if we are not grounded and not climbing a ladder:
 		{
 			//is falling from high up, do raycast down 10 m to see when to go back to walking when falling:
-			if (IsPlayerInput && !isFalling)//dont do this on remote players or already falling or grounded
+			if (!isFalling)//dont do this when already falling or grounded
 			{
 
 				//do raycast, shoot down 10 meters from myhead:

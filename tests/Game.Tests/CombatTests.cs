@@ -325,6 +325,17 @@ public class CombatTests : GameTest {
 	}
 
 	[Fact]
+	public void AMobFallingMoreThanSevenMetresIsHurtByTheFall () {
+		World (delegate { Scenes.GroundObject (); });
+		GameObject mob = null;
+		// On the Ignore Raycast layer its look down passes its own body, as the engine's does from inside it.
+		Host.Build (delegate { mob = Scenes.MobObject ("Bear", new Vector3 (20, 12, 20), 50, false); mob.layer = 2; });
+		Host.Wait (2f);
+		Assert.Equal (0f, mob.transform.position.y);
+		Assert.Equal (50 - 12 * 3, mob.GetComponent<MobHealth> ().mobHealth);
+	}
+
+	[Fact]
 	public void ARoamingMobWalksAndTurnsBackWithinItsDistance () {
 		World ();
 		GameObject wolf = null;
