@@ -196,7 +196,8 @@ public class AnimalBrain : MonoBehaviour {
 
             myAnimations.Play(RunAnimation);
 
-            float rotation = transform.position.y - 180.0f;
+            // Turn to face straight away from the player.
+            float rotation = Quaternion.LookRotation(transform.position - playerTransform.position).eulerAngles.y - transform.eulerAngles.y;
             transform.Rotate(0, rotation, 0 * Time.deltaTime);
 
             nextTimeChangeDirection = Time.time + Random.Range(3.0f, 7.0f);

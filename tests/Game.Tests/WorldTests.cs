@@ -457,6 +457,18 @@ public class WorldTests : GameTest {
 	}
 
 	[Fact]
+	public void ADeerOnAHillFleesStraightAwayFromThePlayer () {
+		GameObject deer = null;
+		World (delegate {
+			Make ("Hill", typeof (Terrain)).transform.position = new Vector3 (0, 45, 0);
+			deer = Scenes.AnimalObject ("Deer", AnimalBrain.ChaseFleeTypes.Flee, new Vector3 (8, 45, 8), null);
+		});
+		Host.Wait (1.5f);
+		Assert.Equal (AnimalBrain.CurrentStates.Flee, deer.GetComponent<AnimalBrain> ().CurrentState);
+		Assert.Equal (45f, deer.transform.eulerAngles.y, 1);
+	}
+
+	[Fact]
 	public void ARoamingAnimalTurnsAroundAtARockInItsWay () {
 		GameObject boar = null, rock = null;
 		UnityEngine.Random.seed = 1;
