@@ -880,6 +880,7 @@ public class WeaponController : MonoBehaviour
             HolographScope.SetActive(false);
             FourXScope.SetActive(false);
             PlayerVisuals.SetActive(true);
+            crosshairObject.SetActive(isShowingCrosshair);
             OrbitCam.DEFAULT_DISTANCE = 3f;
             OrbitCam.SetTargetOffset(new Vector3((0.65f), (2.45f), (-0.4f)));
             OrbitCam.MOUSE_SENSITIVITY *= lastSensitivityChange;

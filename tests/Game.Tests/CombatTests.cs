@@ -253,6 +253,7 @@ public class CombatTests : GameTest {
 		Assert.Equal (60f, Camera.main.fieldOfView);
 		Assert.False (wc.HolographScope.activeSelf);
 		Assert.True (player.transform.Find ("PlayerVisuals").gameObject.activeSelf);
+		Assert.True (wc.crosshairObject.activeSelf);
 	}
 
 	// ---- C3 mobs ----
