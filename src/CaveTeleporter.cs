@@ -17,6 +17,8 @@ public class CaveTeleporter : MonoBehaviour {
     public GameObject CaveParent;
 
     bool isInCave;
+    // The world's ambient light, kept from the way in for the way out.
+    static Color worldAmbientLight;
 
     // Use this for initialization
     void Start () {
@@ -74,6 +76,7 @@ public class CaveTeleporter : MonoBehaviour {
                     RenderSettings.fogColor = GameObject.Find("CAVE RADIATION").GetComponent<CaveRadiation>().RadFogColor;
                     RenderSettings.fogStartDistance = 0;
                     RenderSettings.fogEndDistance = 2000f;
+                    worldAmbientLight = RenderSettings.ambientLight;
                     RenderSettings.ambientLight = Color.black;
                 }
                 else
@@ -96,6 +99,7 @@ public class CaveTeleporter : MonoBehaviour {
                     RenderSettings.fogColor = NormalFogColor;
                     RenderSettings.fogStartDistance = 100f;
                     RenderSettings.fogEndDistance = 500f;
+                    RenderSettings.ambientLight = worldAmbientLight;
                 }
 
                 // Saved so that Start restores the cave flag later.

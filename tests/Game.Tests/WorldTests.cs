@@ -314,6 +314,7 @@ public class WorldTests : GameTest {
 			cave = Scenes.CaveObjects (world, new Vector3 (0, 0, 5), new Vector3 (100, 0, 100), new Vector3 (106.5f, 0, 100), new Vector3 (0, 0, -5));
 			GameObject.Find ("CaveEntrance").GetComponent<CaveTeleporter> ().YawDifference = 90f;
 			camLight = cave.transform.Find ("CAVE RADIATION").GetComponent<CaveRadiation> ().CamLight;
+			RenderSettings.ambientLight = Color.gray;
 		});
 		Assert.Same (worldSound, ambience.GetComponent<AudioSource> ().clip);
 		Walk (1.1f);
@@ -322,6 +323,7 @@ public class WorldTests : GameTest {
 		Assert.False (world.activeSelf);
 		Assert.True (camLight.activeSelf);
 		Assert.Equal (Color.green, RenderSettings.fogColor);
+		Assert.Equal (Color.black, RenderSettings.ambientLight);
 		Assert.Same (caveSound, ambience.GetComponent<AudioSource> ().clip);
 		Assert.True (MultiplayerMemory.instance.IsInCave);
 		Assert.True (PlayerPrefsX.GetBool ("IsInCave"));
@@ -338,6 +340,7 @@ public class WorldTests : GameTest {
 		Assert.False (cave.activeSelf);
 		Assert.False (camLight.activeSelf);
 		Assert.Equal (Color.gray, RenderSettings.fogColor);
+		Assert.Equal (Color.gray, RenderSettings.ambientLight);
 		Assert.Same (worldSound, ambience.GetComponent<AudioSource> ().clip);
 		Assert.False (GameObject.Find ("_PlayerManager").GetComponent<Player> ().IsInRadiation);
 		Assert.False (PlayerPrefsX.GetBool ("IsInCave"));
