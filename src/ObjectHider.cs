@@ -17,9 +17,11 @@ public class ObjectHider : MonoBehaviour {
 	{
 		GetComponent<Renderer>().material.color = new Color(1.0f, 1.0f, 1.0f, 0.3f);
 		isHidden = true;
-		// Drops the object 1000 units; SetVisible adds the same 1000 back, so both values must
-		// match.
-		_transform.position = new Vector3(_transform.position.x, _transform.position.y - 1000f, _transform.position.z);
+		// Drops the object 1000 units unless a restore is still pending; SetVisible adds the same
+		// 1000 back, so both values must match.
+		if (timeToGoVisible == 0f) {
+			_transform.position = new Vector3(_transform.position.x, _transform.position.y - 1000f, _transform.position.z);
+		}
 		timeToGoVisible = Time.time + 0.2f;
 	}
 

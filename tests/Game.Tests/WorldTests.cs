@@ -394,6 +394,19 @@ public class WorldTests : GameTest {
 		Assert.Equal (health, PlayerFunctions.GetPlayerHealth ());
 	}
 
+	[Fact]
+	public void AnObjectHiddenAgainBeforeItShowsComesBackToItsPlace () {
+		GameObject box = null;
+		Host.Build (delegate { box = Make ("Box", typeof (MeshRenderer), typeof (ObjectHider)); });
+		box.transform.position = new Vector3 (0, 2, 5);
+		Host.Step ();
+		box.GetComponent<ObjectHider> ().SetHidden ();
+		Host.Wait (0.1f);
+		box.GetComponent<ObjectHider> ().SetHidden ();
+		Host.Wait (0.5f);
+		Assert.Equal (new Vector3 (0, 2, 5), box.transform.position);
+	}
+
 	// ---- P6 animals ----
 
 	[Fact]
