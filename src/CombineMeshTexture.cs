@@ -114,10 +114,12 @@ public class CombineMeshTexture : MonoBehaviour
             if (objectsToCombine[i].isStatic)
             {
                 staticCount ++;
-                combineInstance[i].mesh = objectsToCombine[i].GetComponent<MeshFilter>().mesh;
-                combineInstance[i].transform = objectsToCombine [i].transform.localToWorldMatrix;
+                combineInstance[staticCount - 1].mesh = objectsToCombine[i].GetComponent<MeshFilter>().mesh;
+                combineInstance[staticCount - 1].transform = objectsToCombine [i].transform.localToWorldMatrix;
             }
         }
+        // Only the static objects' entries go to the merge.
+        System.Array.Resize(ref combineInstance, staticCount);
         // Merging happens only when at least two objects are static.
         if (staticCount > 1)
         {

@@ -66,8 +66,8 @@ public class Deployable_BuildingComponent : MonoBehaviour
 
 		if (StayOnFloor)
 		{
-			// The corners are taken from last frame's position, because the new position is only
-			// assigned below.
+			// The corners are taken at the new position, so the terrain is sampled where the part goes.
+			_transform.position = pos;
 			CalcPositons();
 
 			float a = Terrain.activeTerrain.SampleHeight(v3FrontTopLeft);

@@ -11,7 +11,7 @@ public class GunAmmoManager : MonoBehaviour {
 
     public void RemoveGun(string gunTypeName)
     {
-        for (int i = 0; i < currentGuns.Count; i++)
+        for (int i = currentGuns.Count - 1; i >= 0; i--)
         {
             if(currentGuns[i].ItemName == gunTypeName)
             {

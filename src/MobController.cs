@@ -371,7 +371,7 @@ public class MobController : MonoBehaviour {
 		//if climbing down an ladder, but are on the ground, stop climbing the ladder:
 		if (axisVert < -0.01f && IsClimbingLadder && controller.isGrounded)
 		{
-			IsClimbingLadder = false;
+			StopClimbingLadder();
 		}
 
 		//if on ground
