@@ -74,7 +74,7 @@ public class CombatTests : GameTest {
 	}
 
 	[Fact]
-	public void AKillingHeadshotDoublesTheDamageAndCountsTheKillForBothPlayersAndTheRoom () {
+	public void AKillingHeadshotDoublesTheDamageAndCountsTheKillOnceForBothPlayersAndTheRoom () {
 		JoinRoom ();
 		PhotonPlayer bob = Remote ("Bob");
 		World ();
@@ -93,6 +93,14 @@ public class CombatTests : GameTest {
 		Assert.Equal (2, bob.CustomProperties ["PositionKilled"]);
 		Assert.Contains ("You killed Bob with a headshot!", chat.text);
 		Assert.Contains (PhotonHost.SentRpcs, r => r.Method == "ReceiveChatMessage" && (string)r.Args [0] == "Bob has been killed by Me with a headshot!");
+
+		// Bob's game shows him dead at 0: another shot at him is no second kill.
+		other.GetComponent<PlayerCombat> ().Health = 0;
+		Host.Wait (1f);
+		Click (ActionButton ());
+		Assert.Equal (40, PhotonNetwork.player.CustomProperties ["DamageDealt"]);
+		Assert.Equal (1, PhotonNetwork.player.CustomProperties ["PlayerKills"]);
+		Assert.Equal (1, PhotonNetwork.room.CustomProperties ["PlayersLeftCount"]);
 	}
 
 	[Fact]
@@ -245,6 +253,7 @@ public class CombatTests : GameTest {
 		Assert.Equal (60f, Camera.main.fieldOfView);
 		Assert.False (wc.HolographScope.activeSelf);
 		Assert.True (player.transform.Find ("PlayerVisuals").gameObject.activeSelf);
+		Assert.True (wc.crosshairObject.activeSelf);
 	}
 
 	// ---- C3 mobs ----
@@ -317,6 +326,17 @@ public class CombatTests : GameTest {
 	}
 
 	[Fact]
+	public void AMobFallingMoreThanSevenMetresIsHurtByTheFall () {
+		World (delegate { Scenes.GroundObject (); });
+		GameObject mob = null;
+		// On the Ignore Raycast layer its look down passes its own body, as the engine's does from inside it.
+		Host.Build (delegate { mob = Scenes.MobObject ("Bear", new Vector3 (20, 12, 20), 50, false); mob.layer = 2; });
+		Host.Wait (2f);
+		Assert.Equal (0f, mob.transform.position.y);
+		Assert.Equal (50 - 12 * 3, mob.GetComponent<MobHealth> ().mobHealth);
+	}
+
+	[Fact]
 	public void ARoamingMobWalksAndTurnsBackWithinItsDistance () {
 		World ();
 		GameObject wolf = null;
@@ -375,7 +395,7 @@ public class CombatTests : GameTest {
 	}
 
 	[Fact]
-	public void AnObjectPreviewOverAnotherObjectTurnsRedAndIsNotPlacedUntilClear () {
+	public void AnObjectPreviewOverOtherObjectsTurnsRedAndIsNotPlacedUntilClearOfAll () {
 		GameObject preview = new GameObject ("Deployable_Wooden chest");
 		preview.AddComponent<MeshFilter> ().mesh.bounds = new Bounds (Vector3.zero, new Vector3 (1, 1, 1));
 		preview.AddComponent<MeshRenderer> ();
@@ -385,11 +405,13 @@ public class CombatTests : GameTest {
 		preview.AddComponent<DeployableObjectController> ();
 		Host.RegisterPrefab ("Prefabs/Deployables/Deployable_Wooden chest", preview);
 		Host.RegisterPrefab ("Prefabs/Deployed/Wooden chest", new GameObject ("Deployed_Wooden chest"));
-		GameObject rock = null;
+		GameObject rock = null, stump = null;
 		World (delegate {
 			Scenes.GroundObject ();
 			rock = Make ("Boulder", typeof (BoxCollider));
 			rock.transform.position = new Vector3 (10, 0, 3);
+			stump = Make ("Stump", typeof (BoxCollider));
+			stump.transform.position = new Vector3 (-10, 0, 3);
 		});
 		Give (new Inventory_WoodenChest ());
 		Click (Cell (0));
@@ -397,6 +419,7 @@ public class CombatTests : GameTest {
 		Assert.Equal (new Vector3 (0, 0.5f, 3), shown.transform.position);
 		Assert.Equal (Color.green, shown.GetComponent<Renderer> ().material.color);
 		rock.transform.position = new Vector3 (0, 0, 3);
+		stump.transform.position = new Vector3 (0.5f, 0, 3);
 		Host.Step (2);
 		Assert.Equal (Color.red, shown.GetComponent<Renderer> ().material.color);
 
@@ -406,6 +429,9 @@ public class CombatTests : GameTest {
 		Assert.DoesNotContain (GameObject.FindObjectsOfType<PhotonView> (), v => v.name.StartsWith ("Wooden chest_"));
 
 		rock.transform.position = new Vector3 (10, 0, 3);
+		Host.Wait (1f);
+		Assert.Equal (Color.red, shown.GetComponent<Renderer> ().material.color);
+		stump.transform.position = new Vector3 (-10, 0, 3);
 		Host.Wait (1f);
 		Assert.Equal (Color.green, shown.GetComponent<Renderer> ().material.color);
 		Click (ActionButton ());

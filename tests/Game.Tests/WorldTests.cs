@@ -189,6 +189,21 @@ public class WorldTests : GameTest {
 	}
 
 	[Fact]
+	public void AnEmptiedTreeGivesNoMoreLogsUntilItGrowsBack () {
+		GameObject tree = null;
+		World (delegate { tree = Scenes.TreeObject (InFront); }, new Inventory_StoneHatchet ());
+		tree.GetComponent<Tree> ().amountItems = 1;
+		UnityEngine.Random.seed = 1;
+		for (int i = 0; i < 10; i++) Swing ();
+		Assert.InRange ((int)Slot (1).ItemAmount, 1, 2);
+		Assert.Contains ("There is nothing left to take here!", Chat);
+		int logs = (int)Slot (1).ItemAmount;
+		Host.Wait (121f);
+		for (int i = 0; i < 10; i++) Swing ();
+		Assert.True (Slot (1).ItemAmount > logs);
+	}
+
+	[Fact]
 	public void APickaxeMinesARockOfItsKindWhileAHatchetAndObsidianWithoutSteelGiveNothing () {
 		GameObject rock = null;
 		World (delegate { rock = Scenes.RockObject (InFront, "coal"); }, new Inventory_StonePickaxe (), new Inventory_StoneHatchet ());
@@ -299,6 +314,7 @@ public class WorldTests : GameTest {
 			cave = Scenes.CaveObjects (world, new Vector3 (0, 0, 5), new Vector3 (100, 0, 100), new Vector3 (106.5f, 0, 100), new Vector3 (0, 0, -5));
 			GameObject.Find ("CaveEntrance").GetComponent<CaveTeleporter> ().YawDifference = 90f;
 			camLight = cave.transform.Find ("CAVE RADIATION").GetComponent<CaveRadiation> ().CamLight;
+			RenderSettings.ambientLight = Color.gray;
 		});
 		Assert.Same (worldSound, ambience.GetComponent<AudioSource> ().clip);
 		Walk (1.1f);
@@ -307,6 +323,7 @@ public class WorldTests : GameTest {
 		Assert.False (world.activeSelf);
 		Assert.True (camLight.activeSelf);
 		Assert.Equal (Color.green, RenderSettings.fogColor);
+		Assert.Equal (Color.black, RenderSettings.ambientLight);
 		Assert.Same (caveSound, ambience.GetComponent<AudioSource> ().clip);
 		Assert.True (MultiplayerMemory.instance.IsInCave);
 		Assert.True (PlayerPrefsX.GetBool ("IsInCave"));
@@ -323,6 +340,7 @@ public class WorldTests : GameTest {
 		Assert.False (cave.activeSelf);
 		Assert.False (camLight.activeSelf);
 		Assert.Equal (Color.gray, RenderSettings.fogColor);
+		Assert.Equal (Color.gray, RenderSettings.ambientLight);
 		Assert.Same (worldSound, ambience.GetComponent<AudioSource> ().clip);
 		Assert.False (GameObject.Find ("_PlayerManager").GetComponent<Player> ().IsInRadiation);
 		Assert.False (PlayerPrefsX.GetBool ("IsInCave"));
@@ -374,6 +392,19 @@ public class WorldTests : GameTest {
 		int health = PlayerFunctions.GetPlayerHealth ();
 		Host.Wait (3f);
 		Assert.Equal (health, PlayerFunctions.GetPlayerHealth ());
+	}
+
+	[Fact]
+	public void AnObjectHiddenAgainBeforeItShowsComesBackToItsPlace () {
+		GameObject box = null;
+		Host.Build (delegate { box = Make ("Box", typeof (MeshRenderer), typeof (ObjectHider)); });
+		box.transform.position = new Vector3 (0, 2, 5);
+		Host.Step ();
+		box.GetComponent<ObjectHider> ().SetHidden ();
+		Host.Wait (0.1f);
+		box.GetComponent<ObjectHider> ().SetHidden ();
+		Host.Wait (0.5f);
+		Assert.Equal (new Vector3 (0, 2, 5), box.transform.position);
 	}
 
 	// ---- P6 animals ----
@@ -439,6 +470,18 @@ public class WorldTests : GameTest {
 		Host.Wait (4f);
 		Assert.Equal (AnimalBrain.CurrentStates.Attack, boar.GetComponent<AnimalBrain> ().CurrentState);
 		Assert.True (PlayerFunctions.GetPlayerHealth () < 100);
+	}
+
+	[Fact]
+	public void ADeerOnAHillFleesStraightAwayFromThePlayer () {
+		GameObject deer = null;
+		World (delegate {
+			Make ("Hill", typeof (Terrain)).transform.position = new Vector3 (0, 45, 0);
+			deer = Scenes.AnimalObject ("Deer", AnimalBrain.ChaseFleeTypes.Flee, new Vector3 (8, 45, 8), null);
+		});
+		Host.Wait (1.5f);
+		Assert.Equal (AnimalBrain.CurrentStates.Flee, deer.GetComponent<AnimalBrain> ().CurrentState);
+		Assert.Equal (45f, deer.transform.eulerAngles.y, 1);
 	}
 
 	[Fact]
