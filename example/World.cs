@@ -16,7 +16,7 @@ using UnityEngine;
 ///                      forge        (0, 13.2)
 ///                      rock         (0,  9.2)   iron ore, for a pickaxe
 ///                      tree         (0,  5.2)   for a hatchet
-///                      loot stack   (0,  1.2)   the tools, in front of the spawn
+///                      loot stack   (0,  1.2)   the tools and stones, in front of the spawn
 ///   W (-x)  death floor (-34, 0) .. build place (-4..-24, 0) .. SPAWN (0, 0) .. bear (5.2, 0)  E (+x)
 ///           and further east: fire (9.2, 0), water (13.2, 0), the wolf's pen (x 35..45, z -5..5)
 ///                      crate        (0, -5.2)   random loot, once
@@ -44,7 +44,7 @@ public static partial class Scenes {
 		GameObject guns = LootStackObject (new Vector3 (0, 0, 21.2f), "Pistol;1", "Ammo;30", "Red dot scope;1");
 		guns.name = "LootStack_2";
 		foreach (GameObject thing in new[] {
-			LootStackObject (new Vector3 (0, 0, 1.2f), "Stone Hatchet;1", "Stone Pickaxe;1", "Stone hammer;1", "Wooden bucket;1"),
+			LootStackObject (new Vector3 (0, 0, 1.2f), "Stone Hatchet;1", "Stone Pickaxe;1", "Stone hammer;1", "Wooden bucket;1", "Stone;20"),
 			guns,
 			TreeObject (new Vector3 (0, 0, 5.2f)),
 			RockObject (new Vector3 (0, 0, 9.2f), "iron ore"),

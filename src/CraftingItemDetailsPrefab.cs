@@ -66,6 +66,11 @@ public class CraftingItemDetailsPrefab : MonoBehaviour {
 			currentAmountToCraft = 1;
 			
 		}
+		else{
+			
+			selectedItem = GetCraftableItemFromPlayerPrefsString ();
+			
+		}
 		
 		SetupDisplay();
 	}

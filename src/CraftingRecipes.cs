@@ -301,6 +301,11 @@ public class CraftingRecipes : MonoBehaviour {
 		
 		
 		
+		// nothing is taken unless every ingredient can be taken in full
+		for(int i = 0; i < _item.ItemsNeededToCraft.Count; i++) {
+			if (_item.ItemsNeededToCraft[i].DoesDeductWhenCrafted && InventoryItemFunctions.GetTotalItemAmountInInventory(_item.ItemsNeededToCraft[i]) < (int)_item.ItemsNeededToCraft[i].ItemAmount * (int)_item.ItemAmount) return false;
+		}
+		
 		// start true
 		bool _canAfford = true;
 		
@@ -329,7 +334,6 @@ public class CraftingRecipes : MonoBehaviour {
 				// item is taken from player inventory if they have it there
 				if (!InventoryItemFunctions.RemovePlayerInventoryItem(_item.ItemsNeededToCraft[i], -1)) {
 					
-					// Ingredients removed before this point are not put back.
 					_canAfford = false;
 					break;
 				}
@@ -340,7 +344,7 @@ public class CraftingRecipes : MonoBehaviour {
 		
 		
 		
-		// Runs whether or not deduction succeeded.
+		// Runs after the deduction loop, whatever it returned.
 		UIFunctions.RefreshConstantInventory();
 		
 		

@@ -4,7 +4,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
 /// Stackable foundation piece that grants 60 experience. Crafting takes 3 seconds, and the recipe
-/// list holds the wood log entry added below.
+/// list holds the stone and wood log entries added below.
 /// </summary>
 public class Inventory_WoodenFoundation : Inventory_Item
 {
@@ -36,6 +36,7 @@ public class Inventory_WoodenFoundation : Inventory_Item
 		Inventory_Stone s = new Inventory_Stone();
 
 		s.ItemAmount = 20;
+		this.ItemsNeededToCraft.Add (s);
 
 		Inventory_WoodLogs wl = new Inventory_WoodLogs();
 

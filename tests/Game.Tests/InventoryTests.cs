@@ -300,6 +300,35 @@ public class InventoryTests : GameTest {
 	}
 
 	[Fact]
+	public void AFoundationTakesStonesAndLogsAndACraftNoLongerAffordedTakesNothing () {
+		World ("11;60;0,7;15;0");
+		ClickOn ("InventoryButton");
+		ClickOn ("CraftTab 2");
+		ClickOn ("CraftItem 0");
+		Assert.Equal ("20 Stone", Shown ("RecipeText 0"));
+		Assert.Equal ("5 Log", Shown ("RecipeText 1"));
+		ClickOn ("AddQuantity");
+		ClickOn ("CraftItemDetailsButton Craft");
+		Assert.Equal ("11;20;0", Slot (0));
+		Assert.Equal ("7;5;0", Slot (1));
+		FinishAndTake ("CraftingFinishTime", "CraftingProgressPanel", "CraftTakeButton");
+
+		// The tab still lists three foundations; two are chosen, but the ingredients for one are left.
+		ClickOn ("CraftItem 0");
+		ClickOn ("AddQuantity");
+		ClickOn ("CraftItemDetailsButton Craft");
+		Assert.Equal ("11;20;0", Slot (0));
+		Assert.Equal ("7;5;0", Slot (1));
+		Assert.Equal ("ItemDetails Craft", Manager.LeftPanelString);
+
+		// The tab chosen again counts one, and the open details take that as the most.
+		ClickOn ("CraftTab 2");
+		ClickOn ("CraftItem 0");
+		ClickOn ("AddQuantity");
+		Assert.Equal ("1", GameObject.FindWithTag ("CraftingItemDetailsPanel").GetComponent<CraftingItemDetailsPrefab> ().CraftQuantityButton.GetComponent<GUIText> ().text);
+	}
+
+	[Fact]
 	public void TheHudWidgetCountsDownARunningCraftAndTakesItOnlyOnceItIsDone () {
 		ClientMemory.Set ("CurrentCraftingItem", "140;2;0");
 		ClientMemory.Set ("CraftingFinishTime", TimeFunctions.GetUnixTimestamp () + 30);
