@@ -23,14 +23,18 @@ public class Forge_Smelt : MonoBehaviour
             ChatFunctions.AddChatMessage("game", Languages.instance.Translate("You are already using this") + ".");
             return;
         }
-        // Collection needs the inventory add to succeed. If it fails, control falls through to
-        // starting a new smelt with the selected item.
+        // Collection needs the inventory add to succeed. If it fails, the smelted item stays in
+        // the forge until its window ends.
         if (timeToFinishBurning > Time.time && timeToFinishBurning != 0f && InventoryItemFunctions.AddItemToInventory(currentCookingItem.ItemAfterCooked, true) != null)
         {
             ChatFunctions.AddChatMessage("game", Languages.instance.Translate("You take") + " " + currentCookingItem.ItemAfterCooked.ItemName + ".");
             timeToFinishCooking = 0f;
             timeToFinishBurning = 0f;
             currentCookingItem = null;
+            return;
+        }
+        if (timeToFinishBurning > Time.time && timeToFinishBurning != 0f)
+        {
             return;
         }
         Inventory_Item IIF = InventoryItemFunctions.GetSelectedConstantInventoryItem();

@@ -407,6 +407,20 @@ public class InventoryTests : GameTest {
 	}
 
 	[Fact]
+	public void WithTheInventoryFullTheIngotWaitsInTheForgeAndTheHeldOreIsNotSmelted () {
+		UseStation ("21;2;0," + string.Join (",", Enumerable.Repeat ("3;1;1500", 15)), Scenes.ForgeObject);
+		Host.Wait (1.2f);
+		WeaponController.instance.TryInteract (true);
+		Assert.Contains ("You have no empty slots in inventory to take this item.", Chat ());
+		Assert.Equal ("21;1;0", Slot (0));
+		MultiplayerMemory.instance.PlayerInventory = Inv ("21;1;0");
+		Host.Wait (1.1f);
+		WeaponController.instance.TryInteract (true);
+		Assert.Contains ("You take Iron ingot.", Chat ());
+		Assert.Equal ("22;1;0", Slot (1));
+	}
+
+	[Fact]
 	public void TheFireCooksRawMeat () {
 		UseStation ("12;1;0", Scenes.FireObject);
 		Assert.Contains ("You started to heat Raw bear meat..", Chat ());
