@@ -94,10 +94,19 @@ public class ScopePanelController : MonoBehaviour
 				} else {
 					Debug.Log ("already scope attached");
 					// With a scope already on, the removed scope takes the chosen scope's place in
-					// that same cell, so a swap needs no free slot.
+					// that same cell, so a swap needs no free slot, unless the cell holds more of the
+					// chosen scope: then one is taken and the removed scope needs an empty cell.
 					List<Inventory_Item> tempItems = InventoryItemFunctions.GetInventoryItems (Inventory.Mode.Constant);
 					int firstCell = InventoryItemFunctions.CheckForFirstItemByItemReturnCellNum (currentScope.ItemName);
 					Inventory_Item detatchItem = InventoryItemList.getItemClass (thisItem.CurrentScopeAttached);
+					if (tempItems [firstCell].ItemAmount > 1) {
+						tempItems = InventoryItemFunctions.RemoveInventoryItemAtSlotNumber (tempItems, firstCell, 1);
+						firstCell = InventoryItemFunctions.GetFirstEmptyOrStackableInventorySlotNumber (tempItems, detatchItem);
+						if (firstCell == -1) {
+							UIFunctions.DoStatusBarWarning (Languages.instance.Translate ("You have no empty slots in inventory to take this item") + ".");
+							return;
+						}
+					}
 					tempItems [firstCell] = detatchItem;
 					gunManager.ChangeScopeOnGun (heldItem.ItemName, currentScope.ItemName);
 					InventoryItemFunctions.SetInventoryItems (tempItems);

@@ -247,6 +247,20 @@ public class CombatTests : GameTest {
 		Assert.True (player.transform.Find ("PlayerVisuals").gameObject.activeSelf);
 	}
 
+	[Fact]
+	public void SwappingForOneOfSeveralScopesInACellKeepsTheOthers () {
+		PistolWithScopes (new Inventory_RedDotScope ());
+		Give (new Inventory_HolographicScope (), 2);
+		Click (GameObject.Find ("AttachScopeButton"));
+		Host.Step ();
+		window = manager.GetComponent<MainMenuManager> ().WindowObject;
+		Click (ScopeButton (0));
+		Click (ScopeButton (1));
+		Assert.Equal ("Holographic scope", HeldGun ().CurrentScopeAttached);
+		Assert.Equal (1, Count ("Holographic scope"));
+		Assert.Equal (1, Count ("Red dot scope"));
+	}
+
 	// ---- C3 mobs ----
 
 	/// <summary>The match with a mob in front of the player, who holds a club.</summary>
