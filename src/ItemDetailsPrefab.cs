@@ -175,8 +175,8 @@ public class ItemDetailsPrefab : MonoBehaviour
 			{
 				if(UsageButtons[2].activeInHierarchy)
 				{
-					UsageButtons[2].SetActive(false);
 					UsageButtons[2].GetComponentInChildren<GUIText>().text = string.Empty;
+					UsageButtons[2].SetActive(false);
 				}
 			}
 		}
