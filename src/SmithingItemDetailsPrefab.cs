@@ -47,6 +47,8 @@ public class SmithingItemDetailsPrefab : MonoBehaviour {
 		} else if (selectedItem.ItemName != GetSmithableItemFromPlayerPrefsString().ItemName) {
 			selectedItem = GetSmithableItemFromPlayerPrefsString();
 			currentAmountToSmith = 1;
+		} else {
+			selectedItem = GetSmithableItemFromPlayerPrefsString();
 		}
 		SetupDisplay();
 	}

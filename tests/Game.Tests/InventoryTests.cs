@@ -383,6 +383,25 @@ public class InventoryTests : GameTest {
 		Assert.True (GameObject.FindWithTag ("SmithPanel").GetComponent<SmithingPanelPrefab> ().SmithSelectionObject.activeSelf);
 	}
 
+	[Fact]
+	public void ASmithThatFailsOnAStaleCountThenReopenedFromTheRecountedTabHidesSmith () {
+		UseStation ("82;1;0,32;1;3000,22;1;0", Scenes.AnvilObject);
+		ClickOn ("ConstantCell 1");
+		Host.Wait (1f);
+		WeaponController.instance.TryInteract (true);
+		Host.Step (2);
+		ClickOn ("SmithItem 1");
+		ClickOn ("SmithItemDetailsButton Smith");
+		FinishAndTake ("SmithingFinishTime", "SmithingProgressPanel", "SmithTakeButton");
+
+		ClickOn ("SmithItem 1");
+		ClickOn ("SmithItemDetailsButton Smith");
+		Assert.Equal ("ItemDetails Smith", Manager.LeftPanelString);
+		ClickOn ("SmithTab 0");
+		ClickOn ("SmithItem 1");
+		Assert.False (GameObject.FindWithTag ("SmithingItemDetailsPanel").GetComponent<SmithingItemDetailsPrefab> ().SmithStartButton.activeSelf);
+	}
+
 	// ---------- I5 stations ----------
 
 	[Fact]
