@@ -142,7 +142,7 @@ public class SmithingItemDetailsPrefab : MonoBehaviour {
 			RecipeParent.SetActive (false);
 		}
 
-		NegativePositiveEffectsParent.SetActive (false);
+		NegativePositiveEffectsParent.SetActive (currentlyViewing == "NegativePositiveEffects");
 
 		//Worn Item texture
 		ItemWornTexture.GetComponent<GUITexture> ().texture = transparentTexture;
