@@ -59,6 +59,8 @@ public class SmithingProgressPrefab : MonoBehaviour {
 	}
 
 	public void TakeSmithedItemsToInventory() {
+		// Read again from the stored job, so a take refused earlier is not counted twice.
+		currentSmithingItem = InventoryItemFunctions.ParseInventoryItemsFromString (ClientMemory.GetString ("CurrentSmithingItem")) [0];
 		//First account for amount of resources used up
 		if (currentSmithingItem.AmountCrafted > 1) {
 			currentSmithingItem.ItemAmount = currentSmithingItem.AmountCrafted * currentSmithingItem.ItemAmount;
