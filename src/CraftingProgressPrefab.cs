@@ -308,10 +308,13 @@ public class CraftingProgressPrefab : MonoBehaviour {
 
 
 	/// <summary>
-	/// Refreshes the timer and bar every frame. Finishing fires when fewer than 1 second remains,
-	/// and only once because of the flag.
+	/// Refreshes the timer and bar every frame until the craft is finished. Finishing fires when
+	/// fewer than 1 second remains, and only once because of the flag.
 	/// </summary>
 	private void Update () {
+
+		// a finished craft keeps its finished display
+		if (finishedCrafting) return;
 
 		// currently crafting, update
 		int _timeCraftingLeftSecs = ClientMemory.GetInt ("CraftingFinishTime") - TimeFunctions.GetUnixTimestamp();

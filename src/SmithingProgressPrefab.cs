@@ -129,6 +129,10 @@ public class SmithingProgressPrefab : MonoBehaviour {
 	}
 
 	private void Update() {
+		// A finished job keeps its finished display.
+		if (finishedSmithing) {
+			return;
+		}
 		int tmpTimeLeft = ClientMemory.GetInt ("SmithingFinishTime") - TimeFunctions.GetUnixTimestamp ();
 		ItemTimeLeftTextObject.GetComponent<GUIText> ().text = TimeFunctions.GetMinsAndSecsFromSecs (tmpTimeLeft);
 		float tmpPercentToFity = ((float)tmpTimeLeft / ((float)ClientMemory.GetInt ("SmithingTotalTime")));
