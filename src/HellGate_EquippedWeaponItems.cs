@@ -34,8 +34,8 @@ public class Inventory_Club : Inventory_Item
         WeaponSecondaryAnimationState = String.Empty;
         fireTime = 1f;
         secondaryFireTime = 1f;
-        // Stamina costs in this file are mostly written as negative amounts: -25 for the club, -10
-        // for iron tools and -5 for the steel hammer.
+        // Stamina costs in this file are written as negative amounts: -25 for the club, -10 for
+        // iron tools and -5 for the steel hammer.
         fireStaminaCost = -25;
         animParam = 1f;
         // These strings must match the target's tag exactly, including case: "OtherPlayer" and
@@ -307,7 +307,7 @@ public class Inventory_IronPickaxe : Inventory_Item
         ItemsNeededToCraft.Add(itemIronPickaxeHead);
         ItemsNeededToCraft.Add(itemWoodLogs);
 
-        fireStaminaCost = 10;
+        fireStaminaCost = -10;
     }
 
     public override void setAnimParam()
