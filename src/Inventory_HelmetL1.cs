@@ -18,7 +18,7 @@ public class Inventory_HelmetL1 : Inventory_Item
 
         ItemMainUsageButton = string.Empty;
 
-        ItemTexture = (Texture2D)Resources.Load("Images/Clothing/heavyHelmetM", typeof(Texture2D));
+        ItemTexture = (Texture2D)Resources.Load("Images/Clothing/lightHelmetM", typeof(Texture2D));
 
         ItemAmount = 1;
 
