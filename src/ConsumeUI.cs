@@ -49,6 +49,10 @@ public class ConsumeUI : MonoBehaviour
         if (playerTrans == null)
         {
             // Looked up by the Player tag each frame until one is found.
+            if (GameObject.FindWithTag("Player") == null)
+            {
+                return;
+            }
             playerTrans = GameObject.FindWithTag("Player").transform;
         }
         if (inProgress)
