@@ -28,6 +28,9 @@ public class GameCraftingWidget : MonoBehaviour
 	
 	void Start ()
 	{
+		if (SystemInfo.deviceType != DeviceType.Handheld) {
+			takeText += " (F)";
+		}
 		int finishTime = ClientMemory.GetInt("CraftingFinishTime");
 		if (finishTime == 0) { //not in progress
 			isCrafting = false;
@@ -48,9 +51,6 @@ public class GameCraftingWidget : MonoBehaviour
 			//show widget, completed crafting
 		}
 		
-		if (SystemInfo.deviceType != DeviceType.Handheld) {
-			takeText += " (F)";
-		}
 	}
 	
 	public void StartCrafting ()
