@@ -344,7 +344,7 @@ public class CraftingRecipes : MonoBehaviour {
 		
 		
 		
-		// Runs after the deduction loop, whatever it returned.
+		// Runs after the deduction loop, whether or not it took everything.
 		UIFunctions.RefreshConstantInventory();
 		
 		
