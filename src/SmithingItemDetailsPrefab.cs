@@ -47,6 +47,8 @@ public class SmithingItemDetailsPrefab : MonoBehaviour {
 		} else if (selectedItem.ItemName != GetSmithableItemFromPlayerPrefsString().ItemName) {
 			selectedItem = GetSmithableItemFromPlayerPrefsString();
 			currentAmountToSmith = 1;
+		} else {
+			selectedItem = GetSmithableItemFromPlayerPrefsString();
 		}
 		SetupDisplay();
 	}
@@ -140,7 +142,7 @@ public class SmithingItemDetailsPrefab : MonoBehaviour {
 			RecipeParent.SetActive (false);
 		}
 
-		NegativePositiveEffectsParent.SetActive (false);
+		NegativePositiveEffectsParent.SetActive (currentlyViewing == "NegativePositiveEffects");
 
 		//Worn Item texture
 		ItemWornTexture.GetComponent<GUITexture> ().texture = transparentTexture;

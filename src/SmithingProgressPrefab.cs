@@ -59,6 +59,8 @@ public class SmithingProgressPrefab : MonoBehaviour {
 	}
 
 	public void TakeSmithedItemsToInventory() {
+		// Read again from the stored job, so a take refused earlier is not counted twice.
+		currentSmithingItem = InventoryItemFunctions.ParseInventoryItemsFromString (ClientMemory.GetString ("CurrentSmithingItem")) [0];
 		//First account for amount of resources used up
 		if (currentSmithingItem.AmountCrafted > 1) {
 			currentSmithingItem.ItemAmount = currentSmithingItem.AmountCrafted * currentSmithingItem.ItemAmount;
@@ -127,6 +129,10 @@ public class SmithingProgressPrefab : MonoBehaviour {
 	}
 
 	private void Update() {
+		// A finished job keeps its finished display.
+		if (finishedSmithing) {
+			return;
+		}
 		int tmpTimeLeft = ClientMemory.GetInt ("SmithingFinishTime") - TimeFunctions.GetUnixTimestamp ();
 		ItemTimeLeftTextObject.GetComponent<GUIText> ().text = TimeFunctions.GetMinsAndSecsFromSecs (tmpTimeLeft);
 		float tmpPercentToFity = ((float)tmpTimeLeft / ((float)ClientMemory.GetInt ("SmithingTotalTime")));

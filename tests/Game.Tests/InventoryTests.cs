@@ -300,6 +300,35 @@ public class InventoryTests : GameTest {
 	}
 
 	[Fact]
+	public void AFoundationTakesStonesAndLogsAndACraftNoLongerAffordedTakesNothing () {
+		World ("11;60;0,7;15;0");
+		ClickOn ("InventoryButton");
+		ClickOn ("CraftTab 2");
+		ClickOn ("CraftItem 0");
+		Assert.Equal ("20 Stone", Shown ("RecipeText 0"));
+		Assert.Equal ("5 Log", Shown ("RecipeText 1"));
+		ClickOn ("AddQuantity");
+		ClickOn ("CraftItemDetailsButton Craft");
+		Assert.Equal ("11;20;0", Slot (0));
+		Assert.Equal ("7;5;0", Slot (1));
+		FinishAndTake ("CraftingFinishTime", "CraftingProgressPanel", "CraftTakeButton");
+
+		// The tab still lists three foundations; two are chosen, but the ingredients for one are left.
+		ClickOn ("CraftItem 0");
+		ClickOn ("AddQuantity");
+		ClickOn ("CraftItemDetailsButton Craft");
+		Assert.Equal ("11;20;0", Slot (0));
+		Assert.Equal ("7;5;0", Slot (1));
+		Assert.Equal ("ItemDetails Craft", Manager.LeftPanelString);
+
+		// The tab chosen again counts one, and the open details take that as the most.
+		ClickOn ("CraftTab 2");
+		ClickOn ("CraftItem 0");
+		ClickOn ("AddQuantity");
+		Assert.Equal ("1", GameObject.FindWithTag ("CraftingItemDetailsPanel").GetComponent<CraftingItemDetailsPrefab> ().CraftQuantityButton.GetComponent<GUIText> ().text);
+	}
+
+	[Fact]
 	public void TheHudWidgetCountsDownARunningCraftAndTakesItOnlyOnceItIsDone () {
 		ClientMemory.Set ("CurrentCraftingItem", "140;2;0");
 		ClientMemory.Set ("CraftingFinishTime", TimeFunctions.GetUnixTimestamp () + 30);
@@ -354,6 +383,25 @@ public class InventoryTests : GameTest {
 		Assert.True (GameObject.FindWithTag ("SmithPanel").GetComponent<SmithingPanelPrefab> ().SmithSelectionObject.activeSelf);
 	}
 
+	[Fact]
+	public void ASmithThatFailsOnAStaleCountThenReopenedFromTheRecountedTabHidesSmith () {
+		UseStation ("82;1;0,32;1;3000,22;1;0", Scenes.AnvilObject);
+		ClickOn ("ConstantCell 1");
+		Host.Wait (1f);
+		WeaponController.instance.TryInteract (true);
+		Host.Step (2);
+		ClickOn ("SmithItem 1");
+		ClickOn ("SmithItemDetailsButton Smith");
+		FinishAndTake ("SmithingFinishTime", "SmithingProgressPanel", "SmithTakeButton");
+
+		ClickOn ("SmithItem 1");
+		ClickOn ("SmithItemDetailsButton Smith");
+		Assert.Equal ("ItemDetails Smith", Manager.LeftPanelString);
+		ClickOn ("SmithTab 0");
+		ClickOn ("SmithItem 1");
+		Assert.False (GameObject.FindWithTag ("SmithingItemDetailsPanel").GetComponent<SmithingItemDetailsPrefab> ().SmithStartButton.activeSelf);
+	}
+
 	// ---------- I5 stations ----------
 
 	[Fact]
@@ -374,6 +422,20 @@ public class InventoryTests : GameTest {
 		Host.Wait (64f, 1f);
 		Assert.Contains ("Your Iron ore has melted.", Chat ());
 		Assert.False (forge.GetComponent<Forge_Smelt> ().checkIfBusy ());
+		Assert.Equal ("22;1;0", Slot (1));
+	}
+
+	[Fact]
+	public void WithTheInventoryFullTheIngotWaitsInTheForgeAndTheHeldOreIsNotSmelted () {
+		UseStation ("21;2;0," + string.Join (",", Enumerable.Repeat ("3;1;1500", 15)), Scenes.ForgeObject);
+		Host.Wait (1.2f);
+		WeaponController.instance.TryInteract (true);
+		Assert.Contains ("You have no empty slots in inventory to take this item.", Chat ());
+		Assert.Equal ("21;1;0", Slot (0));
+		MultiplayerMemory.instance.PlayerInventory = Inv ("21;1;0");
+		Host.Wait (1.1f);
+		WeaponController.instance.TryInteract (true);
+		Assert.Contains ("You take Iron ingot.", Chat ());
 		Assert.Equal ("22;1;0", Slot (1));
 	}
 
