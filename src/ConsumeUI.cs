@@ -49,11 +49,12 @@ public class ConsumeUI : MonoBehaviour
         if (playerTrans == null)
         {
             // Looked up by the Player tag each frame until one is found.
-            if (GameObject.FindWithTag("Player") == null)
+            GameObject playerObject = GameObject.FindWithTag("Player");
+            if (playerObject == null)
             {
                 return;
             }
-            playerTrans = GameObject.FindWithTag("Player").transform;
+            playerTrans = playerObject.transform;
         }
         if (inProgress)
         {

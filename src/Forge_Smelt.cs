@@ -25,16 +25,15 @@ public class Forge_Smelt : MonoBehaviour
         }
         // Collection needs the inventory add to succeed. If it fails, the smelted item stays in
         // the forge until its window ends.
-        if (timeToFinishBurning > Time.time && timeToFinishBurning != 0f && InventoryItemFunctions.AddItemToInventory(currentCookingItem.ItemAfterCooked, true) != null)
-        {
-            ChatFunctions.AddChatMessage("game", Languages.instance.Translate("You take") + " " + currentCookingItem.ItemAfterCooked.ItemName + ".");
-            timeToFinishCooking = 0f;
-            timeToFinishBurning = 0f;
-            currentCookingItem = null;
-            return;
-        }
         if (timeToFinishBurning > Time.time && timeToFinishBurning != 0f)
         {
+            if (InventoryItemFunctions.AddItemToInventory(currentCookingItem.ItemAfterCooked, true) != null)
+            {
+                ChatFunctions.AddChatMessage("game", Languages.instance.Translate("You take") + " " + currentCookingItem.ItemAfterCooked.ItemName + ".");
+                timeToFinishCooking = 0f;
+                timeToFinishBurning = 0f;
+                currentCookingItem = null;
+            }
             return;
         }
         Inventory_Item IIF = InventoryItemFunctions.GetSelectedConstantInventoryItem();
