@@ -56,7 +56,7 @@ public class Deployable_BuildingComponent : MonoBehaviour
 		Vector3 endOfRay = screenRay.origin + screenRay.direction * 15f;
 
 		// Half-unit rounding: 3.3 × 2 = 6.6, which rounds to 7, and 7 × 0.5 = 3.5.
-		Vector3 pos = new Vector3(Mathf.Round(endOfRay.x * 2.0f) * 0.5f, Mathf.Round(endOfRay.y * 2.0f) * 0.5f, Mathf.Round(endOfRay.z * 2.0f) * 0.5f); ;
+		Vector3 pos = new Vector3(Mathf.Round(endOfRay.x * 2.0f) * 0.5f, Mathf.Round(endOfRay.y * 2.0f) * 0.5f, Mathf.Round(endOfRay.z * 2.0f) * 0.5f);
 
 		Vector3 playerRot = playerTransform.eulerAngles;
 		playerRot.x = Mathf.Round(playerRot.x / 90) * 90;
@@ -70,12 +70,12 @@ public class Deployable_BuildingComponent : MonoBehaviour
 			_transform.position = pos;
 			CalcPositons();
 
-			float a = Terrain.activeTerrain.SampleHeight(v3FrontTopLeft);
-			float b = Terrain.activeTerrain.SampleHeight(v3FrontTopRight);
-			float c = Terrain.activeTerrain.SampleHeight(v3BackTopLeft);
-			float d = Terrain.activeTerrain.SampleHeight(v3BackTopRight);
+			float frontLeftHeight = Terrain.activeTerrain.SampleHeight(v3FrontTopLeft);
+			float frontRightHeight = Terrain.activeTerrain.SampleHeight(v3FrontTopRight);
+			float backLeftHeight = Terrain.activeTerrain.SampleHeight(v3BackTopLeft);
+			float backRightHeight = Terrain.activeTerrain.SampleHeight(v3BackTopRight);
 
-			float highest = Mathf.Max(new[] { a, b, c, d });
+			float highest = Mathf.Max(new[] { frontLeftHeight, frontRightHeight, backLeftHeight, backRightHeight });
 
 			// The height is snapped up to the next quarter and then lowered 1.25. For example,
 			// 10.1 gives ceil(40.4) = 41, so 10.25 − 1.25 = 9.
