@@ -308,7 +308,7 @@ public class WeaponController : MonoBehaviour
                 }
                 if (GameObject.Find("WeaponHolder").GetComponent<WeaponHolder>() != null)
                 {
-                    GameObject.Find("WeaponHolder").GetComponent<WeaponHolder>().WeapWeapon(_item, true);
+                    GameObject.Find("WeaponHolder").GetComponent<WeaponHolder>().WearWeapon(_item, true);
                 }
             }
             CurrentItem = _item;
