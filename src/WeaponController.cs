@@ -377,14 +377,14 @@ public class WeaponController : MonoBehaviour
         {
             if (Time.time > nextFire && primary)
             {
-                float param = (float)(CurrentItem.animParam);
+                float param = CurrentItem.animParam;
                 CurrentItem.setAnimParam();
                 StartCoroutine(DoAnimation(CurrentItem.WeaponAnimationState, param));
                 nextFire = Time.time + 0.4f;
             }
             else if (Time.time > nextFire && !primary)
             {
-                float param = (float)(CurrentItem.animParam);
+                float param = CurrentItem.animParam;
                 CurrentItem.setAnimParam();
                 StartCoroutine(DoAnimation(CurrentItem.WeaponSecondaryAnimationState, param));
                 nextFire = Time.time + 0.4f;
@@ -395,7 +395,7 @@ public class WeaponController : MonoBehaviour
             if (Time.time > nextFire && primary)
             {
                 nextFire = Time.time + CurrentItem.fireTime;
-                float param = (float)(CurrentItem.animParam);
+                float param = CurrentItem.animParam;
 
                 string name = "water";
                 if (CurrentItem.InventoryItemTypeObject == Inventory_Item.InventoryItemType.ConsumableFood)
@@ -477,7 +477,7 @@ public class WeaponController : MonoBehaviour
         {
             if (Time.time > nextFire && primary && !isFiring)
             {
-                float param = (float)(CurrentItem.animParam);
+                float param = CurrentItem.animParam;
                 CurrentItem.setAnimParam();
                 StartCoroutine(DoAnimation(CurrentItem.WeaponAnimationState, param));
                 nextFire = Time.time + 0.4f;
