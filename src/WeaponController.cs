@@ -848,7 +848,7 @@ public class WeaponController : MonoBehaviour
                 crosshairObject.SetActive(true);
                 cam.fieldOfView = gunItem.GunRangeZoom;
                 OrbitCam.DEFAULT_DISTANCE = 2f;
-                OrbitCam.SetTargetOffset(new Vector3((0.65f), (2.1f), (-0.4f)));
+                OrbitCam.SetTargetOffset(new Vector3(0.65f, 2.1f, -0.4f));
                 OrbitCam.MOUSE_SENSITIVITY /= lastSensitivityChange;
             }
             else
@@ -882,7 +882,7 @@ public class WeaponController : MonoBehaviour
             PlayerVisuals.SetActive(true);
             crosshairObject.SetActive(isShowingCrosshair);
             OrbitCam.DEFAULT_DISTANCE = 3f;
-            OrbitCam.SetTargetOffset(new Vector3((0.65f), (2.45f), (-0.4f)));
+            OrbitCam.SetTargetOffset(new Vector3(0.65f, 2.45f, -0.4f));
             OrbitCam.MOUSE_SENSITIVITY *= lastSensitivityChange;
 
         }
