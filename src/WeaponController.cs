@@ -905,7 +905,7 @@ public class WeaponController : MonoBehaviour
         }
 
         int remainingHealth = hitCollider.GetComponent<PlayerCombat>().Health - hitDmg;
-        enemyStatBar.GetComponent<EnemyStatBar>().HitEnemy(100, remainingHealth);
+        enemyStatBar.GetComponent<EnemyStatBar>().HitEnemy(PlayerFunctions.MaxValue, remainingHealth);
 
         //detect killshot
         if(remainingHealth < 1)
