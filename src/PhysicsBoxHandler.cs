@@ -9,9 +9,7 @@ public class PhysicsBoxHandler : MonoBehaviour {
     {
         if (collision.collider.tag == "BuildingFoundation" || collision.collider.tag == "BuildingWood" || collision.collider.tag == "terrain" || collision.collider.tag == "building")
         {
-            Rigidbody temp;
-            temp = GetComponent<Rigidbody>();
-            Destroy(temp);
+            Destroy(GetComponent<Rigidbody>());
         }
     }
 }
