@@ -127,11 +127,9 @@ public class DeployableObject_Object : MonoBehaviour
 
 		Vector3 pos = new Vector3();
 
-		Vector3 pPos = _transform.position;
-		float x = pPos.x;
+		float x = _transform.position.x;
 		float y = SampleAnyHeight(_transform.position);
-		Vector3 pPos2 = _transform.position;
-		float z = pPos2.z;
+		float z = _transform.position.z;
 
 		_transform.position = new Vector3(x, y, z);
 
