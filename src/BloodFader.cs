@@ -44,8 +44,7 @@ public class BloodFader : MonoBehaviour
             {
                 // Alpha is the remaining fraction clamped to 0..1. For example, 0.4 s left of 1 s
                 // gives 0.4.
-                float _setAlpha = Mathf.InverseLerp(0f, 1f, FadeTime / FadeMax);
-                col.a = _setAlpha;
+                col.a = Mathf.InverseLerp(0f, 1f, FadeTime / FadeMax);
             }
             myTexture.color = col;
             FadeTime -= Time.deltaTime;
