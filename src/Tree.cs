@@ -32,10 +32,10 @@ public class Tree : MonoBehaviour {
             amountItems = Random.Range(minItems,maxItems);
         }
         //50/50 chance
-        int getCHance = Random.Range(0,100);
+        int getChance = Random.Range(0,100);
         int logChance = 50;
         // 0 to 50 passes, a 51% chance of logs per swing; an emptied tree gives none.
-        if(getCHance <= logChance && amountItems > 0)
+        if(getChance <= logChance && amountItems > 0)
         {
             Inventory_Item treeItem = new Inventory_WoodLogs();
             treeItem.ItemAmount = 1;
