@@ -54,10 +54,10 @@ public class Rock : MonoBehaviour {
             int getChance = Random.Range(0, 100);
             if (getChance <= stoneChance)
             {
-                int getChance2 = Random.Range(0, 100);
+                int resourceTypeChance = Random.Range(0, 100);
                 // Among hits: 0 to 79 give stone (80%), 80 to 89 iron ore (10%), 90 to 99 coal
                 // (10%).
-                if (getChance2 < 80)
+                if (resourceTypeChance < 80)
                 {
                     resourceItem = new Inventory_Stone();
                     resourceItem.ItemAmount = itemAmountToAdd;
@@ -67,7 +67,7 @@ public class Rock : MonoBehaviour {
                         amountItems -= 1;
                     }
                 }
-                else if (getChance2 < 90)
+                else if (resourceTypeChance < 90)
                 {
                     resourceItem = new Inventory_IronOre();
                     resourceItem.ItemAmount = itemAmountToAdd;
