@@ -84,7 +84,7 @@ public class CombineMeshTexture : MonoBehaviour
         for (int i = 0; i < objectsToCombine.Count; i++)
         {
             Mesh meshTo = objectsToCombine[i].GetComponent<MeshFilter>().mesh;
-            Vector2[] texturecUv = new Vector2[meshTo.uv.Length];
+            Vector2[] textureUv = new Vector2[meshTo.uv.Length];
             if (newObjectMatchTable.ContainsKey(objectsToCombine[i].GetComponent<Renderer>().material.mainTexture))
             {
                 Vector2 v = (Vector2)newObjectMatchTable[objectsToCombine[i].GetComponent<Renderer>().material.mainTexture];
@@ -92,9 +92,9 @@ public class CombineMeshTexture : MonoBehaviour
                 {
                     // UVs are scaled into their cell. With side 2 and cell (1, 0), UV (0.5, 0.5)
                     // becomes (0.75, 0.25).
-                    texturecUv[j] = (meshTo.uv[j] / ((float)textureArraySize));
-                    texturecUv[j].x += v.x / textureArraySize;
-                    texturecUv[j].y += v.y / textureArraySize;
+                    textureUv[j] = (meshTo.uv[j] / ((float)textureArraySize));
+                    textureUv[j].x += v.x / textureArraySize;
+                    textureUv[j].y += v.y / textureArraySize;
                 }
             }
             else
@@ -102,7 +102,7 @@ public class CombineMeshTexture : MonoBehaviour
 			}
 
 
-            meshTo.uv = texturecUv;
+            meshTo.uv = textureUv;
             objectsToCombine[i].GetComponent<Renderer>().material = newMaterial;
         }
 
