@@ -16,7 +16,7 @@ public class DeathFloor : MonoBehaviour {
             {
                 PlayerPrefs.SetInt("DontLoseInventory", 1);
             }
-            // Ticks stop after health is returned below 0, so this instance kills at most once.
+            // Contacts stop counting once health is returned below 0, so this instance kills at most once.
             if (PlayerFunctions.AddPlayerHealth(-110, "falling") < 0)
             {
                 playerDied = true;
