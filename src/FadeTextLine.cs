@@ -38,20 +38,20 @@ public class FadeTextLine : MonoBehaviour
             alpha = Mathf.Lerp(alpha, 0f, .5f * Time.deltaTime);
 
 
-            ((GUIText)GetComponentInChildren<GUIText>().GetComponent<GUIText>()).color = new Color(
-            ((GUIText)GetComponentInChildren<GUIText>().GetComponent<GUIText>()).color.r,
-            ((GUIText)GetComponentInChildren<GUIText>().GetComponent<GUIText>()).color.g,
-            ((GUIText)GetComponentInChildren<GUIText>().GetComponent<GUIText>()).color.b,
+            GetComponentInChildren<GUIText>().GetComponent<GUIText>().color = new Color(
+            GetComponentInChildren<GUIText>().GetComponent<GUIText>().color.r,
+            GetComponentInChildren<GUIText>().GetComponent<GUIText>().color.g,
+            GetComponentInChildren<GUIText>().GetComponent<GUIText>().color.b,
             alpha);
 
             // Under 0.25 the visible alpha is forced to zero each frame, even while alpha itself
             // keeps shrinking.
             if (alpha < 0.25f)
             {
-                ((GUIText)GetComponentInChildren<GUIText>().GetComponent<GUIText>()).color = new Color(
-                ((GUIText)GetComponentInChildren<GUIText>().GetComponent<GUIText>()).color.r,
-                ((GUIText)GetComponentInChildren<GUIText>().GetComponent<GUIText>()).color.g,
-                ((GUIText)GetComponentInChildren<GUIText>().GetComponent<GUIText>()).color.b,
+                GetComponentInChildren<GUIText>().GetComponent<GUIText>().color = new Color(
+                GetComponentInChildren<GUIText>().GetComponent<GUIText>().color.r,
+                GetComponentInChildren<GUIText>().GetComponent<GUIText>().color.g,
+                GetComponentInChildren<GUIText>().GetComponent<GUIText>().color.b,
                 0f);
                 isDead = true;
             }

@@ -26,16 +26,16 @@ public class StatusBarTextPrefab : MonoBehaviour
             alpha = Mathf.Lerp(alpha, 0f, 1f * Time.deltaTime);
 
 
-            ((GUIText)GetComponentInChildren<GUIText>().GetComponent<GUIText>()).color = new Color(
-                ((GUIText)GetComponentInChildren<GUIText>().GetComponent<GUIText>()).color.r,
-                ((GUIText)GetComponentInChildren<GUIText>().GetComponent<GUIText>()).color.g,
-                ((GUIText)GetComponentInChildren<GUIText>().GetComponent<GUIText>()).color.b,
+            GetComponentInChildren<GUIText>().GetComponent<GUIText>().color = new Color(
+                GetComponentInChildren<GUIText>().GetComponent<GUIText>().color.r,
+                GetComponentInChildren<GUIText>().GetComponent<GUIText>().color.g,
+                GetComponentInChildren<GUIText>().GetComponent<GUIText>().color.b,
                 alpha);
 
-            ((GUITexture)GetComponent<GUITexture>().GetComponent<GUITexture>()).color = new Color(
-                ((GUITexture)GetComponent<GUITexture>().GetComponent<GUITexture>()).color.r,
-                ((GUITexture)GetComponent<GUITexture>().GetComponent<GUITexture>()).color.g,
-                ((GUITexture)GetComponent<GUITexture>().GetComponent<GUITexture>()).color.b,
+            GetComponent<GUITexture>().GetComponent<GUITexture>().color = new Color(
+                GetComponent<GUITexture>().GetComponent<GUITexture>().color.r,
+                GetComponent<GUITexture>().GetComponent<GUITexture>().color.g,
+                GetComponent<GUITexture>().GetComponent<GUITexture>().color.b,
                 alpha);
 
             if (alpha < 0.1)

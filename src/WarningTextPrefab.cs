@@ -26,10 +26,10 @@ public class WarningTextPrefab : MonoBehaviour
             // 5.3 s in total.
             alpha = Mathf.Lerp(alpha, 0f, 1f * Time.deltaTime);
 
-            ((GUIText)GetComponentInChildren<GUIText>().GetComponent<GUIText>()).color = new Color(
-                ((GUIText)GetComponentInChildren<GUIText>().GetComponent<GUIText>()).color.r,
-                ((GUIText)GetComponentInChildren<GUIText>().GetComponent<GUIText>()).color.g,
-                ((GUIText)GetComponentInChildren<GUIText>().GetComponent<GUIText>()).color.b,
+            GetComponentInChildren<GUIText>().GetComponent<GUIText>().color = new Color(
+                GetComponentInChildren<GUIText>().GetComponent<GUIText>().color.r,
+                GetComponentInChildren<GUIText>().GetComponent<GUIText>().color.g,
+                GetComponentInChildren<GUIText>().GetComponent<GUIText>().color.b,
                 alpha);
 
             if (alpha < 0.1)
