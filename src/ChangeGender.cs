@@ -92,11 +92,11 @@ public class ChangeGender : MonoBehaviour {
 				customization.MalePants[modelNoPants].SetActive(true);
 			}
 		}else if(CurrentGenderSelected == "female"){
-			string maleOutfit = ObscuredPrefs.GetString("FemaleOutfit");
-			string[] maleSavedItems = maleOutfit.Split(',');
-			int modelNoMask = int.Parse(maleSavedItems[0]);
-			int modelNoShirt = int.Parse(maleSavedItems[1]);
-			int modelNoPants = int.Parse(maleSavedItems[2]);
+			string femaleOutfit = ObscuredPrefs.GetString("FemaleOutfit");
+			string[] femaleSavedItems = femaleOutfit.Split(',');
+			int modelNoMask = int.Parse(femaleSavedItems[0]);
+			int modelNoShirt = int.Parse(femaleSavedItems[1]);
+			int modelNoPants = int.Parse(femaleSavedItems[2]);
 			if(customization.FemaleMasks[modelNoMask] != null){
 				customization.FemaleMasks[modelNoMask].SetActive(true);
 			}
