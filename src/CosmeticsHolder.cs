@@ -33,23 +33,22 @@ public class CosmeticsHolder : MonoBehaviour {
 			//[1] = SHIRT
 			//[2] = PANTS
 			
-			string _outfitString = outfitString;
-			string[] _charArray = _outfitString.Split(',');
+			string[] _outfitIds = outfitString.Split(',');
 			
 			//get ids:
 			
-			int _id0 = int.Parse(_charArray[0]);
-			int _id1 = int.Parse(_charArray[1]);
-			int _id2 = int.Parse(_charArray[2]);
+			int _maskId = int.Parse(_outfitIds[0]);
+			int _shirtId = int.Parse(_outfitIds[1]);
+			int _pantsId = int.Parse(_outfitIds[2]);
 			
 			//do masks:
-			if (MasksObjects[_id0] != null)
+			if (MasksObjects[_maskId] != null)
 			{
-				MasksObjects[_id0].SetActive(true);
+				MasksObjects[_maskId].SetActive(true);
 			}
 			
 			//if this mask hides the hair:
-			if (MaleMasksHideHair[_id0])
+			if (MaleMasksHideHair[_maskId])
 			{
 				//hide hair:
 				HairObject.SetActive(false);
@@ -60,21 +59,21 @@ public class CosmeticsHolder : MonoBehaviour {
 			
 			
 			//do shirt:
-			if (ShirtsObjects[_id1] != null)
+			if (ShirtsObjects[_shirtId] != null)
 			{
 				//hide default body:
 				BodyObject.SetActive(false);
 				//turn on shirt:
-				ShirtsObjects[_id1].SetActive(true);
+				ShirtsObjects[_shirtId].SetActive(true);
 			}else{
 				//show default body:
 				BodyObject.SetActive(true);
 			}
 			
 			//do pants:
-			if (PantsObjects[_id2] != null)
+			if (PantsObjects[_pantsId] != null)
 			{
-				PantsObjects[_id2].SetActive(true);
+				PantsObjects[_pantsId].SetActive(true);
 			}
 			
 		}else if (gender == "female")
@@ -85,23 +84,22 @@ public class CosmeticsHolder : MonoBehaviour {
 			//[1] = SHIRT
 			//[2] = PANTS
 			
-			string _outfitString = outfitString;
-			string[] _charArray = _outfitString.Split(',');
+			string[] _outfitIds = outfitString.Split(',');
 			
 			//get ids:
 			
-			int _id0 = int.Parse(_charArray[0]);
-			int _id1 = int.Parse(_charArray[1]);
-			int _id2 = int.Parse(_charArray[2]);
+			int _maskId = int.Parse(_outfitIds[0]);
+			int _shirtId = int.Parse(_outfitIds[1]);
+			int _pantsId = int.Parse(_outfitIds[2]);
 			
 			//do masks:
-			if (MasksObjects[_id0] != null)
+			if (MasksObjects[_maskId] != null)
 			{
-				MasksObjects[_id0].SetActive(true);
+				MasksObjects[_maskId].SetActive(true);
 			}
 			
 			//if this mask hides the hair:
-			if (FemaleMasksHideHair[_id0])
+			if (FemaleMasksHideHair[_maskId])
 			{
 				//hide hair:
 				HairObject.SetActive(false);
@@ -112,12 +110,12 @@ public class CosmeticsHolder : MonoBehaviour {
 			
 			
 			//do shirt:
-			if (ShirtsObjects[_id1] != null)
+			if (ShirtsObjects[_shirtId] != null)
 			{
 				//hide default body:
 				ArmsObject.SetActive(false);
 				//turn on shirt:
-				ShirtsObjects[_id1].SetActive(true);
+				ShirtsObjects[_shirtId].SetActive(true);
 			}else{
 				//show default body:
 				ArmsObject.SetActive(true);
@@ -125,10 +123,10 @@ public class CosmeticsHolder : MonoBehaviour {
 			}
 			
 			//do pants:
-			if (PantsObjects[_id2] != null)
+			if (PantsObjects[_pantsId] != null)
 			{
 				LegsObject.SetActive(false);
-				PantsObjects[_id2].SetActive(true);
+				PantsObjects[_pantsId].SetActive(true);
 			}else{
 				LegsObject.SetActive(true);
 			}
