@@ -82,8 +82,7 @@ public class SliderKnobDraw : MonoBehaviour
 				isDragging = false;
 				float _posX = transform.position.x;
 				// x to value is (x - 0.34) / 0.37, the inverse of the mapping above. For example, x 0.525 gives 0.5.
-				float _currValue = (_posX - 0.34f)/0.37f;
-				currValue = _currValue;
+				currValue = (_posX - 0.34f)/0.37f;
                // Only camera sensitivity is applied on release, and only when a SettingsManager
                // was found in Start.
                if (splitName == "CameraSensitivity")
