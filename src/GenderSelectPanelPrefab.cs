@@ -68,7 +68,7 @@ public class GenderSelectPanelPrefab : Photon.PunBehaviour
 	{
 		GameObject.Find("_Manager").GetComponent<MainMenuManager>().ToggleWindowPanel(string.Empty, string.Empty, "Back", string.Empty);
 		
-		GameObject disconnectPanel = (GameObject)Instantiate(Resources.Load("Prefabs/UI/DisconnectedPanel", typeof(GameObject)));;
+		Instantiate(Resources.Load("Prefabs/UI/DisconnectedPanel", typeof(GameObject)));
 	}
 
     public override void OnJoinedLobby()
@@ -133,12 +133,9 @@ public class GenderSelectPanelPrefab : Photon.PunBehaviour
 
         SetPlayerProperties();
 
-		Hashtable roomOptions;
 		Hashtable customOpts = new Hashtable() { { "password", 0 } };
 
-		roomOptions = customOpts;
-
-		PhotonNetwork.JoinRandomRoom(roomOptions, 0);
+		PhotonNetwork.JoinRandomRoom(customOpts, 0);
     }
 
     void SetPlayerProperties()
@@ -175,13 +172,11 @@ public class GenderSelectPanelPrefab : Photon.PunBehaviour
     {
 		string roomName = UnityEngine.Random.Range(10000, 10000000).ToString();
 		
-		Hashtable roomOptions;
 		Hashtable customOpts = new Hashtable() { { "password", 0 } };
 
 
 		RoomOptions options = new RoomOptions() { MaxPlayers = (byte)22, CustomRoomPropertiesForLobby  = new string[] {"password"} };
-		roomOptions = customOpts;
-		options.CustomRoomProperties = roomOptions;
+		options.CustomRoomProperties = customOpts;
 		
         PhotonNetwork.CreateRoom(roomName, options, null);
     }
