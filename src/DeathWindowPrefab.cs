@@ -32,32 +32,32 @@ public class DeathWindowPrefab : MonoBehaviour
         float timeDiff = Time.time - gameTimeStart;
         int timeDiffInteger = (int)timeDiff;
 
-		int playersLeftCount = (int)PhotonNetwork.room.customProperties["PlayersLeftCount"] + 1;
+		int place = (int)PhotonNetwork.room.customProperties["PlayersLeftCount"] + 1;
 
 		int playersStart = (int)PhotonNetwork.room.customProperties["PlayersStartCount"];
 
-		string placeSuffix = playersLeftCount.ToString();
+		string placeText = place.ToString();
 
-		if (playersLeftCount % 10 == 1 && playersLeftCount % 100 != 11)
+		if (place % 10 == 1 && place % 100 != 11)
 		{
-			placeSuffix = placeSuffix + "st";
+			placeText = placeText + "st";
 		}
-		else if (playersLeftCount % 10 == 2 && playersLeftCount % 100 != 12)
+		else if (place % 10 == 2 && place % 100 != 12)
 		{
-			placeSuffix = placeSuffix + "nd";
+			placeText = placeText + "nd";
 		}
-		else if (playersLeftCount % 10 == 3 && playersLeftCount % 100 != 13)
+		else if (place % 10 == 3 && place % 100 != 13)
 		{
-			placeSuffix = placeSuffix + "rd";
+			placeText = placeText + "rd";
 		}
 		else
 		{
-			placeSuffix = placeSuffix + "th";
+			placeText = placeText + "th";
 		}
 
-		if (playersLeftCount == 0)
+		if (place == 0)
 		{
-			playersLeftCount = 1;
+			place = 1;
 		}
 
 		// set custom properties to dead
@@ -66,7 +66,7 @@ public class DeathWindowPrefab : MonoBehaviour
         PhotonNetwork.player.SetCustomProperties(propertiesToSet, null, false);
 
 		// update UI and stuff
-		GameObject.Find("PositionKilledText").GetComponent<GUIText>().text = "You came " + placeSuffix + " out of " + playersStart.ToString() + ".";
+		GameObject.Find("PositionKilledText").GetComponent<GUIText>().text = "You came " + placeText + " out of " + playersStart.ToString() + ".";
         GameObject.Find("KilledPlayersText").GetComponent<GUIText>().text = "You killed " + kills.ToString() + " players, dealing " + doneDamage.ToString() + " damage.";
         GameObject.Find("SurvivedTimeText").GetComponent<GUIText>().text = "You survived " + TimeFunctions.GetMinsAndSecsFromSecs(timeDiffInteger) + ".";
         GameObject.Find("KilledByText").GetComponent<GUIText>().text = "You were killed by " + PhotonNetwork.player.customProperties["KilledBy"].ToString() + "!";
@@ -83,7 +83,6 @@ public class DeathWindowPrefab : MonoBehaviour
 
 	void Start()
 	{
-		int playersLeftCount = GameObject.Find("MULTIPLAYER").GetComponent<GameNetworking>().GetPlayersAliveCount();
 		if (GameObject.Find("MULTIPLAYER").GetComponent<GameNetworking>().GetPlayersAliveCount() == 1)
 		{
 			this.SpectateButton.SetActive(false);

@@ -42,7 +42,6 @@ public class WinWindowPrefab : MonoBehaviour
 
 	void Start()
 	{
-		int playersLeftCount = GameObject.Find("MULTIPLAYER").GetComponent<GameNetworking>().GetPlayersAliveCount();
 		if (GameObject.Find("PlayersLeftText") != null)
 		{
 			GameObject.Find("PlayersLeftText").SetActive(false);
