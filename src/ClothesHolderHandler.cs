@@ -178,12 +178,12 @@ public class ClothesHolderHandler : MonoBehaviour {
 
 
 	//sets up clothing for remote players by receiving their item ids:
-	public void SetRemoteVisualClothing(string param)
+	public void SetRemoteVisualClothing(string _itemIds)
 	{
 
 		List<Inventory_Item> ItemList = new List<Inventory_Item>();
 
-		string[] _curStringItems = param.Split(';');
+		string[] _curStringItems = _itemIds.Split(';');
 		for (int i=0; i<_curStringItems.Length; i++)//loop each and get data:
 		{
 			//get the id:
