@@ -10,7 +10,7 @@ public class RewardAds : MonoBehaviour
 
 	public void ShowRewardAd ()
 	{
-		ShowVideoAd (FuelRewardCallBack, "rewardedVideo");
+		ShowVideoAd (CoinRewardCallBack, "rewardedVideo");
 	}
 
 	public void ShowVideoAd (Action<ShowResult> adCallBackAction = null, string zone = "")
@@ -76,7 +76,7 @@ public class RewardAds : MonoBehaviour
 	}
 
 	// When the video finishes, this is called to determine what to do next.
-	void FuelRewardCallBack (ShowResult showResult)
+	void CoinRewardCallBack (ShowResult showResult)
 	{
 		switch (showResult) {
 		case ShowResult.Finished:
