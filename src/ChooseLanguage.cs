@@ -12,8 +12,6 @@ public class ChooseLanguage : MonoBehaviour
 	{
 		// The object name must look like "word N". N indexes the panel's reduced language list,
 		// not allLanguages.
-		string[] temp = transform.name.Split(' ');
-
-		GameObject.FindWithTag("LanguagePanel").GetComponent<LanguagePanel>().ChoseLanguage(int.Parse(temp[1]));
+		GameObject.FindWithTag("LanguagePanel").GetComponent<LanguagePanel>().ChoseLanguage(int.Parse(transform.name.Split(' ')[1]));
 	}
 }

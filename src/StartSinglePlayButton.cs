@@ -12,15 +12,15 @@ public class StartSinglePlayButton : MonoBehaviour
 		// Storage is synced before any scene change.
 		ClientMemory.SyncStorage ();
 
-		string[] theArray = name.Split (' ');
+		string[] nameParts = name.Split (' ');
 		// The respawn button replays the stored game number. The play buttons take it from their
 		// name and store it.
-		if (theArray [0] == "RespawnBtn") {
+		if (nameParts [0] == "RespawnBtn") {
 			int gameNumber = PlayerPrefs.GetInt ("CurrentGameNumber");
 			PlayerPrefs.SetString ("CurrentLoadingLevel " + 1, "MainWorld");
 			PlaySelectedCell (gameNumber);
 		} else {
-			int gameNumber = int.Parse (theArray [1]);
+			int gameNumber = int.Parse (nameParts [1]);
 			PlayerPrefs.SetInt ("CurrentGameNumber", gameNumber);
 			PlaySelectedCell (gameNumber);
 		}
