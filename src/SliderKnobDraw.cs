@@ -64,8 +64,8 @@ public class SliderKnobDraw : MonoBehaviour
 
 			// Value to x is 0.34 + value * 0.37, so 1 gives 0.71. A name not listed keeps
 			// currValue at 0, which puts the knob at 0.34.
-			float _posX2 = 0.34f + (currValue * 0.37f);
-            _trans.position = new Vector3 (_posX2, _trans.position.y, _trans.position.z);
+			float _posX = 0.34f + (currValue * 0.37f);
+            _trans.position = new Vector3 (_posX, _trans.position.y, _trans.position.z);
 		}
 		if (Input.GetMouseButtonDown(0)) {
 			// See if hit us, and set dragging to true
