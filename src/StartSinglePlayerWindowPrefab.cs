@@ -56,7 +56,7 @@ public class StartSinglePlayerWindowPrefab : MonoBehaviour
 				DeleteButton.SetActive (false);
 			} else {
 				// But only when the cell was chosen with an active player.
-				if (PlayerPrefs.GetString ("SavedGame" + _cellNum).ToString () != string.Empty) {
+				if (PlayerPrefs.GetString ("SavedGame" + _cellNum) != string.Empty) {
 					selectedCellNum = _cellNum;
 					GameObject.Find ("CellBg " + selectedCellNum).GetComponent<GUITexture> ().texture = GreyTransTexture;
 					DeleteButton.SetActive (true);
@@ -110,7 +110,7 @@ public class StartSinglePlayerWindowPrefab : MonoBehaviour
 	{
 		int savedGameNumber = 0;
 		for (int i = 0; i < 3; i++) {
-			if (PlayerPrefs.GetString ("SavedGame" + i).ToString () == string.Empty) {
+			if (PlayerPrefs.GetString ("SavedGame" + i) == string.Empty) {
 				GameObject.Find ("GameName " + i).GetComponent<GUIText> ().text = string.Empty;
 				GameObject.Find ("GameDate " + i).GetComponent<GUIText> ().text = string.Empty;
 				GameObject.Find ("EmptyText " + i).GetComponent<GUIText> ().text = "Empty";
