@@ -64,8 +64,8 @@ public class SliderKnobDraw : MonoBehaviour
 
 			// Value to x is 0.34 + value * 0.37, so 1 gives 0.71. A name not listed keeps
 			// currValue at 0, which puts the knob at 0.34.
-			float _posX2 = 0.34f + (currValue * 0.37f);
-            _trans.position = new Vector3 (_posX2, _trans.position.y, _trans.position.z);
+			float _posX = 0.34f + (currValue * 0.37f);
+            _trans.position = new Vector3 (_posX, _trans.position.y, _trans.position.z);
 		}
 		if (Input.GetMouseButtonDown(0)) {
 			// See if hit us, and set dragging to true
@@ -82,8 +82,7 @@ public class SliderKnobDraw : MonoBehaviour
 				isDragging = false;
 				float _posX = transform.position.x;
 				// x to value is (x - 0.34) / 0.37, the inverse of the mapping above. For example, x 0.525 gives 0.5.
-				float _currValue = (_posX - 0.34f)/0.37f;
-				currValue = _currValue;
+				currValue = (_posX - 0.34f)/0.37f;
                // Only camera sensitivity is applied on release, and only when a SettingsManager
                // was found in Start.
                if (splitName == "CameraSensitivity")
