@@ -17,13 +17,13 @@ public class GenerateRandomLoot : UnityEngine.MonoBehaviour
         int helmet = 10;
         int vest = 10;
         int tools = 25;
-        int bandgage = 10;
+        int bandage = 10;
         int firstaid = 5;
         int painkillers = 10;
         int deployables = 20;
         int materials = 20;
 
-        int rollTotal = (int)Random.Range(0, 15);
+        int rollTotal = Random.Range(0, 15);
         int rolls = 0;
 
         if (rollTotal > 7)
@@ -41,21 +41,21 @@ public class GenerateRandomLoot : UnityEngine.MonoBehaviour
 
         while (itemsInSupplyDrop.Count < rolls)
         {
-            int rQ = Random.Range(0, 100);
+            int roll = Random.Range(0, 100);
 
-            if (rQ < gun)
+            if (roll < gun)
             {
                 itemsInSupplyDrop.Add(FindRandomGun());
             }
 
-            rQ = Random.Range(0, 100);
-            if (rQ < scope)
+            roll = Random.Range(0, 100);
+            if (roll < scope)
             {
                 itemsInSupplyDrop.Add(FindRandomScope());
             }
 
-            rQ = Random.Range(0, 100);
-            if (rQ < ammo)
+            roll = Random.Range(0, 100);
+            if (roll < ammo)
             {
                 Inventory_Item AmmoItem = new Inventory_Ammo();
 
@@ -64,26 +64,26 @@ public class GenerateRandomLoot : UnityEngine.MonoBehaviour
                 itemsInSupplyDrop.Add(AmmoItem);
             }
 
-            rQ = Random.Range(0, 100);
-            if (rQ < helmet)
+            roll = Random.Range(0, 100);
+            if (roll < helmet)
             {
                 itemsInSupplyDrop.Add(FindRandomHelmet());
             }
 
-            rQ = Random.Range(0, 100);
-            if (rQ < vest)
+            roll = Random.Range(0, 100);
+            if (roll < vest)
             {
                 itemsInSupplyDrop.Add(FindRandomVest());
             }
 
-            rQ = Random.Range(0, 100);
-            if (rQ < tools)
+            roll = Random.Range(0, 100);
+            if (roll < tools)
             {
                 itemsInSupplyDrop.Add(FindRandomTool());
             }
 
-            rQ = Random.Range(0, 100);
-            if (rQ < bandgage)
+            roll = Random.Range(0, 100);
+            if (roll < bandage)
             {
                 Inventory_Item BandageItem = new Inventory_Bandage();
 
@@ -92,8 +92,8 @@ public class GenerateRandomLoot : UnityEngine.MonoBehaviour
                 itemsInSupplyDrop.Add(BandageItem);
             }
 
-            rQ = Random.Range(0, 100);
-            if (rQ < firstaid)
+            roll = Random.Range(0, 100);
+            if (roll < firstaid)
             {
                 Inventory_Item FirstAidItem = new Inventory_FirstAidKit();
 
@@ -102,8 +102,8 @@ public class GenerateRandomLoot : UnityEngine.MonoBehaviour
                 itemsInSupplyDrop.Add(FirstAidItem);
             }
 
-            rQ = Random.Range(0, 100);
-            if (rQ < painkillers)
+            roll = Random.Range(0, 100);
+            if (roll < painkillers)
             {
                 Inventory_Item PainKillers = new Inventory_Painkillers();
 
@@ -112,14 +112,14 @@ public class GenerateRandomLoot : UnityEngine.MonoBehaviour
                 itemsInSupplyDrop.Add(PainKillers);
             }
 
-            rQ = Random.Range(0, 100);
-            if (rQ < deployables)
+            roll = Random.Range(0, 100);
+            if (roll < deployables)
             {
                 itemsInSupplyDrop.Add(FindRandomDeployable());
             }
 
-            rQ = Random.Range(0, 100);
-            if (rQ < materials)
+            roll = Random.Range(0, 100);
+            if (roll < materials)
             {
                 itemsInSupplyDrop.Add(FindRandomMaterial());
             }
@@ -151,25 +151,25 @@ public class GenerateRandomLoot : UnityEngine.MonoBehaviour
 
     private static Inventory_Item FindRandomGun()
     {
-        int rQ = Random.Range(0, 5);
+        int roll = Random.Range(0, 5);
 
-        if (rQ == 0)
+        if (roll == 0)
         {
             return new Inventory_FieldRifle();
         }
-        else if (rQ == 1)
+        else if (roll == 1)
         {
             return new Inventory_Pistol();
         }
-        else if (rQ == 2)
+        else if (roll == 2)
         {
             return new Inventory_UMPSub();
         }
-        else if (rQ == 3)
+        else if (roll == 3)
         {
             return new Inventory_AKG();
         }
-        else if (rQ == 4)
+        else if (roll == 4)
         {
             return new Inventory_Uzi();
         }
@@ -181,33 +181,33 @@ public class GenerateRandomLoot : UnityEngine.MonoBehaviour
 
     private static Inventory_Item FindRandomScope()
     {
-        int rQ = Random.Range(0, 6);
+        int roll = Random.Range(0, 6);
 
-        if (rQ == 0)
+        if (roll == 0)
         {
             return new Inventory_RedDotScope();
 
         }
-        else if (rQ == 1)
+        else if (roll == 1)
         {
             return new Inventory_RedDotScope();
 
         }
-        else if (rQ == 2)
+        else if (roll == 2)
         {
             return new Inventory_HolographicScope();
 
         }
-        else if (rQ == 3)
+        else if (roll == 3)
         {
             return new Inventory_HolographicScope();
 
         }
-        else if (rQ == 4)
+        else if (roll == 4)
         {
             return new Inventory_HolographicScope();
         }
-        else if (rQ == 5)
+        else if (roll == 5)
         {
             return new Inventory_4xScope();
 
@@ -220,13 +220,13 @@ public class GenerateRandomLoot : UnityEngine.MonoBehaviour
 
     private static Inventory_Item FindRandomVest()
     {
-        int rQ = Random.Range(0, 2);
+        int roll = Random.Range(0, 2);
 
-        if (rQ == 0)
+        if (roll == 0)
         {
             return new Inventory_ArmorVestL1();
         }
-        else if (rQ == 1)
+        else if (roll == 1)
         {
             return new Inventory_ArmorVestL2();
         }
@@ -238,13 +238,13 @@ public class GenerateRandomLoot : UnityEngine.MonoBehaviour
 
     private static Inventory_Item FindRandomHelmet()
     {
-        int rQ = Random.Range(0, 2);
+        int roll = Random.Range(0, 2);
 
-        if (rQ == 0)
+        if (roll == 0)
         {
             return new Inventory_HelmetL1();
         }
-        else if (rQ == 1)
+        else if (roll == 1)
         {
             return new Inventory_HelmetL2();
         }
@@ -256,49 +256,49 @@ public class GenerateRandomLoot : UnityEngine.MonoBehaviour
 
     private static Inventory_Item FindRandomTool()
     {
-        int rQ = Random.Range(0, 11);
+        int roll = Random.Range(0, 11);
 
-        if (rQ == 0)
+        if (roll == 0)
         {
             return new Inventory_StoneHatchet();
         }
-        else if (rQ == 1)
+        else if (roll == 1)
         {
             return new Inventory_IronHatchet();
         }
-        else if (rQ == 2)
+        else if (roll == 2)
         {
             return new Inventory_SteelHatchet();
         }
-        else if (rQ == 3)
+        else if (roll == 3)
         {
             return new Inventory_StoneHammer();
         }
-        else if (rQ == 4)
+        else if (roll == 4)
         {
             return new Inventory_IronHammer();
         }
-        else if (rQ == 5)
+        else if (roll == 5)
         {
             return new Inventory_SteelHammer();
         }
-        else if (rQ == 6)
+        else if (roll == 6)
         {
             return new Inventory_StonePickaxe();
         }
-        else if (rQ == 7)
+        else if (roll == 7)
         {
             return new Inventory_IronPickaxe();
         }
-        else if (rQ == 8)
+        else if (roll == 8)
         {
             return new Inventory_SteelPickaxe();
         }
-        else if (rQ == 9)
+        else if (roll == 9)
         {
             return new Inventory_IronMachete();
         }
-        else if (rQ == 10)
+        else if (roll == 10)
         {
             return new Inventory_SteelMachete();
         }
@@ -310,25 +310,25 @@ public class GenerateRandomLoot : UnityEngine.MonoBehaviour
 
     private static Inventory_Item FindRandomDeployable()
     {
-        int rQ = Random.Range(0, 5);
+        int roll = Random.Range(0, 5);
 
-        if (rQ == 0)
+        if (roll == 0)
         {
             return new Inventory_Anvil();
         }
-        else if (rQ == 1)
+        else if (roll == 1)
         {
             return new Inventory_Forge();
         }
-        else if (rQ == 2)
+        else if (roll == 2)
         {
             return new Inventory_WoodenFoundation();
         }
-        else if (rQ == 3)
+        else if (roll == 3)
         {
             return new Inventory_Firepit();
         }
-        else if (rQ == 4)
+        else if (roll == 4)
         {
             return new Inventory_TikiTorch();
         }
@@ -340,80 +340,80 @@ public class GenerateRandomLoot : UnityEngine.MonoBehaviour
 
     private static Inventory_Item FindRandomMaterial()
     {
-        int rQ = Random.Range(0, 13);
+        int roll = Random.Range(0, 13);
 
-        if (rQ == 0)
+        if (roll == 0)
         {
             return new Inventory_Torch();
         }
-        else if (rQ == 1)
+        else if (roll == 1)
         {
 
             Inventory_Item item = new Inventory_IronOre();
             item.ItemAmount = 5;
             return item;
         }
-        else if (rQ == 2)
+        else if (roll == 2)
         {
             Inventory_Item item = new Inventory_IronIngot();
             item.ItemAmount = 3;
             return item;
 
         }
-        else if (rQ == 3)
+        else if (roll == 3)
         {
             Inventory_Item item = new Inventory_SteelOre();
             item.ItemAmount = 5;
             return item;
         }
-        else if (rQ == 4)
+        else if (roll == 4)
         {
             Inventory_Item item = new Inventory_SteelIngot();
             item.ItemAmount = 3;
             return item;
 
         }
-        else if (rQ == 5)
+        else if (roll == 5)
         {
             Inventory_Item item = new Inventory_AnimalHide();
             item.ItemAmount = 5;
             return item;
 
         }
-        else if (rQ == 6)
+        else if (roll == 6)
         {
             return new Inventory_SteelMacheteBlade();
         }
-        else if (rQ == 7)
+        else if (roll == 7)
         {
             Inventory_Item item = new Inventory_Coal();
             item.ItemAmount = 5;
             return item;
 
         }
-        else if (rQ == 8)
+        else if (roll == 8)
         {
             return new Inventory_SteelPickaxe();
 
         }
-        else if (rQ == 9)
+        else if (roll == 9)
         {
             return new Inventory_IronMachete();
 
         }
-        else if (rQ == 10)
+        else if (roll == 10)
         {
             return new Inventory_SteelMachete();
 
         }
-        else if (rQ == 11)
+        else if (roll == 11)
         {
             Inventory_Item item = new Inventory_WoodLogs();
 
             item.ItemAmount = 10;
             return item;
         }
-        else if (rQ == 12)
+        else if (roll == 12)
         {
             Inventory_Item item = new Inventory_Stone();
 
