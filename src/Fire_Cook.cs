@@ -41,10 +41,10 @@ public class Fire_Cook : MonoBehaviour
             }
             return;
         }
-        Inventory_Item IIF = InventoryItemFunctions.GetSelectedConstantInventoryItem();
-        if (IIF.isCookable)
+        Inventory_Item selectedItem = InventoryItemFunctions.GetSelectedConstantInventoryItem();
+        if (selectedItem.isCookable)
         {
-            currentCookingItem = IIF;
+            currentCookingItem = selectedItem;
             // Heat time in whole seconds: TimeToCook - 100/TimeToCook + 1, with each part
             // truncated to int. For example, TimeToCook 20 gives 20 - 5 + 1 = 16 s.
             int timeCalc = (int)currentCookingItem.TimeToCook - (int)(100f / currentCookingItem.TimeToCook) + 1;

@@ -36,10 +36,10 @@ public class Forge_Smelt : MonoBehaviour
             }
             return;
         }
-        Inventory_Item IIF = InventoryItemFunctions.GetSelectedConstantInventoryItem();
-        if (IIF.InventoryItemTypeObject == Inventory_Item.InventoryItemType.Smeltable)
+        Inventory_Item selectedItem = InventoryItemFunctions.GetSelectedConstantInventoryItem();
+        if (selectedItem.InventoryItemTypeObject == Inventory_Item.InventoryItemType.Smeltable)
         {
-            currentCookingItem = IIF;
+            currentCookingItem = selectedItem;
             // Items with an isReusable item are not consumed; they take 1 point of use damage and
             // stay in their slot. Only the others are removed below.
             if (currentCookingItem.isReusable != null)

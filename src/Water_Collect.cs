@@ -17,18 +17,18 @@ public class Water_Collect : MonoBehaviour {
         nextTryTime = Time.time + 1;
 
         bool canWater = false;
-        Inventory_Item interactI = InventoryItemFunctions.GetSelectedConstantInventoryItem();
-        if (interactI.ItemName == "Wooden bucket" || interactI.ItemName == "Steel bowl" || interactI.ItemName == "Glass vial" || interactI.ItemName == "Empty waterskin")
+        Inventory_Item selectedItem = InventoryItemFunctions.GetSelectedConstantInventoryItem();
+        if (selectedItem.ItemName == "Wooden bucket" || selectedItem.ItemName == "Steel bowl" || selectedItem.ItemName == "Glass vial" || selectedItem.ItemName == "Empty waterskin")
         {
             canWater = true;
         }
         Inventory_Item newItem = null;
         // "Wooden bucket of water" and "Waterskin" also map to a new filled one, for the refill branch below.
-        if (interactI.ItemName == "Wooden bucket" || interactI.ItemName == "Wooden bucket of water")
+        if (selectedItem.ItemName == "Wooden bucket" || selectedItem.ItemName == "Wooden bucket of water")
         {
             newItem = new Inventory_WoodenBucketWater();
         }
-        else if (interactI.ItemName == "Empty waterskin" || interactI.ItemName == "Waterskin")
+        else if (selectedItem.ItemName == "Empty waterskin" || selectedItem.ItemName == "Waterskin")
         {
             newItem = new Inventory_Waterskin();
         }
@@ -40,12 +40,12 @@ public class Water_Collect : MonoBehaviour {
             // Re-equips the newly swapped item so the held item matches the inventory cell.
             GameObject.Find("_Controllers").GetComponent<WeaponController>().WearWeapon(InventoryItemFunctions.GetSelectedConstantInventoryItem());
         }
-        else if(interactI.ItemName != "Wooden boat" && interactI.ItemName != "Vial of water" && interactI.InventoryItemLootToolType != Inventory_Item.InventoryLootToolType.FishingRod)
+        else if(selectedItem.ItemName != "Wooden boat" && selectedItem.ItemName != "Vial of water" && selectedItem.InventoryItemLootToolType != Inventory_Item.InventoryLootToolType.FishingRod)
         {
             // A drink below its max health is replaced with newItem; a full one is left as is.
-            if(interactI.InventoryItemTypeObject == Inventory_Item.InventoryItemType.ConsumableDrink)
+            if(selectedItem.InventoryItemTypeObject == Inventory_Item.InventoryItemType.ConsumableDrink)
             {
-                if (interactI.CurrentHealth < interactI.ItemMaxHealth)
+                if (selectedItem.CurrentHealth < selectedItem.ItemMaxHealth)
                 {
                     InventoryItemFunctions.ChangeItemToNewFromCellNum(InventoryItemFunctions.GetSelectedConstantInventoryCellNum(), newItem);
                     ChatFunctions.AddChatMessage("game", Languages.instance.Translate("You collected water") + ".");
@@ -60,7 +60,7 @@ public class Water_Collect : MonoBehaviour {
                 ChatFunctions.AddChatMessage("game", Languages.instance.Translate("You must be wearing a bucket to use this") + ".");
             }
         }
-        else if (interactI.ItemName == "Wooden boat" || interactI.InventoryItemLootToolType == Inventory_Item.InventoryLootToolType.FishingRod)
+        else if (selectedItem.ItemName == "Wooden boat" || selectedItem.InventoryItemLootToolType == Inventory_Item.InventoryLootToolType.FishingRod)
         {
             WeaponController.instance.TriggerObject(true);
         }
