@@ -190,7 +190,7 @@ public class ClothesHolderHandler : MonoBehaviour {
 			int _itemID = int.Parse(_curStringItems[i]);
 
 			//get the item by its id:
-			Inventory_Item _curItem = InventoryItemList.getItemNameFromId(_itemID);
+			Inventory_Item _curItem = InventoryItemList.getItemFromId(_itemID);
 			
 			//set list:
 			ItemList.Add(_curItem);

@@ -40,9 +40,9 @@ public class Forge_Smelt : MonoBehaviour
         if (selectedItem.InventoryItemTypeObject == Inventory_Item.InventoryItemType.Smeltable)
         {
             currentCookingItem = selectedItem;
-            // Items with an isReusable item are not consumed; they take 1 point of use damage and
+            // Items with an ItemAfterUsedUp item are not consumed; they take 1 point of use damage and
             // stay in their slot. Only the others are removed below.
-            if (currentCookingItem.isReusable != null)
+            if (currentCookingItem.ItemAfterUsedUp != null)
             {
                 InventoryItemFunctions.DamageUseInventoryItem(1);
             }
@@ -58,7 +58,7 @@ public class Forge_Smelt : MonoBehaviour
                 tempName = currentCookingItem.ShortName;
             }
             ChatFunctions.AddChatMessage("game", Languages.instance.Translate("You started to smelt") + " " + tempName + "..");
-            if (currentCookingItem.isReusable == null)
+            if (currentCookingItem.ItemAfterUsedUp == null)
             {
                 List<Inventory_Item> UpdatedInventory = InventoryItemFunctions.RemoveInventoryItemAtSlotNumber(InventoryItemFunctions.GetInventoryItems(0), InventoryItemFunctions.GetSelectedConstantInventoryCellNum(), 1);
                 MultiplayerMemory.instance.PlayerInventory = InventoryItemFunctions.ParseInventoryItemsToString(UpdatedInventory);

@@ -69,7 +69,7 @@ public class Inventory_EmptyWaterskin : Inventory_Item
         ItemIsStackable = false;
         ItemAmount = 1;
         CurrentHealth = 0;
-        isReusable = null;
+        ItemAfterUsedUp = null;
         ItemConsumable = false;
         HungerHealAmount = 0;
         ItemDegradable = false;

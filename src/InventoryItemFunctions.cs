@@ -374,7 +374,7 @@ backpackString = backpackString.Remove((backpackString.Length - 1));
 	
 	private static Inventory_Item GetItemTypeFromID(int itemID)
    	{
-		return InventoryItemList.getItemNameFromId(itemID);
+		return InventoryItemList.getItemFromId(itemID);
 	}
 	
 	public static string GetThisInventoryItemString(Inventory_Item _item)
@@ -432,17 +432,17 @@ backpackString = backpackString.Remove((backpackString.Length - 1));
 		else
 		{
 			item.CurrentHealth = item.CurrentHealth - _damage;
-			// Health below 1 breaks the item. It becomes its isReusable item when one is set, or
+			// Health below 1 breaks the item. It becomes its ItemAfterUsedUp item when one is set, or
 			// an empty slot otherwise. For example, health 5 with damage 7 gives -2, so it breaks.
 			if (item.CurrentHealth < 1)
 			{
-				if(item.isReusable == null)
+				if(item.ItemAfterUsedUp == null)
 				{
 					item = new Inventory_Empty();
 				}
 				else
 				{
-					item = item.isReusable;
+					item = item.ItemAfterUsedUp;
 				}
 			}
 		}
@@ -601,7 +601,7 @@ backpackString = backpackString.Remove((backpackString.Length - 1));
 		List <Inventory_Item> lootItems = ParseInventoryItemsFromString(loot);
 		
 		// The crate gets an item built from the ID, with amount and health copied across.
-		Inventory_Item itemToPutInLoot = InventoryItemList.getItemNameFromId(inventory[_fromCellNum].ItemID);
+		Inventory_Item itemToPutInLoot = InventoryItemList.getItemFromId(inventory[_fromCellNum].ItemID);
 		itemToPutInLoot.ItemAmount = inventory[_fromCellNum].ItemAmount;
 		itemToPutInLoot.CurrentHealth = inventory[_fromCellNum].CurrentHealth;
 		

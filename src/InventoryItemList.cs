@@ -205,10 +205,10 @@ public class InventoryItemList : MonoBehaviour
     /// <summary>
     /// This section grabs the item from the ID the item has, and adds the appropriate class.
     /// </summary>
-    public static Inventory_Item getItemNameFromId(int itemID)
+    public static Inventory_Item getItemFromId(int itemID)
     {
         // Each case must equal the ItemID its class sets, as 44 does for Inventory_AnimalHide, so
-        // that getItemNameFromId(item.ItemID) rebuilds the same type. Gaps such as 2, 4, 34 and
+        // that getItemFromId(item.ItemID) rebuilds the same type. Gaps such as 2, 4, 34 and
         // 70–81, 185, negatives and anything above 187 return an empty item.
         switch (itemID)
         {

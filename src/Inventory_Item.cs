@@ -153,7 +153,7 @@ public enum InventoryRangeType
 
     public bool isCookable;
     public bool isTakeable;
-    public Inventory_Item isReusable;
+    public Inventory_Item ItemAfterUsedUp;
     public bool IsDestroyableInsteadOfTaking;
     public bool IsFeedableToAnimals;
 

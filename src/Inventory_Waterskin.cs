@@ -8,8 +8,8 @@ public class Inventory_Waterskin : Inventory_Item
 {
 
     /// <summary>
-    /// Full waterskin. isReusable pairs it with the empty waterskin; the forge treats a non-null
-    /// isReusable as a reason to keep the item in its slot.
+    /// Full waterskin. ItemAfterUsedUp pairs it with the empty waterskin; the forge treats a non-null
+    /// ItemAfterUsedUp as a reason to keep the item in its slot.
     /// </summary>
     public Inventory_Waterskin()
     {
@@ -21,7 +21,7 @@ public class Inventory_Waterskin : Inventory_Item
         ItemTexture = Resources.Load("Images/Tools/waterskin", typeof(Texture2D)) as Texture2D;
         ItemIsStackable = false; ItemAmount = 1;
         CurrentHealth = 15;
-        isReusable = new Inventory_EmptyWaterskin();
+        ItemAfterUsedUp = new Inventory_EmptyWaterskin();
         ItemConsumable = true;
         // The drink value is held in HungerHealAmount (20), the same as the bucket of water.
         HungerHealAmount = 20;

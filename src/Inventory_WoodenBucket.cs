@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Empty bucket. Inventory_WoodenBucketWater names this type as its isReusable item.
+/// Empty bucket. Inventory_WoodenBucketWater names this type as its ItemAfterUsedUp item.
 /// </summary>
 public class Inventory_WoodenBucket : Inventory_Item
 {

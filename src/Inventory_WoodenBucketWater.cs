@@ -18,7 +18,7 @@ public class Inventory_WoodenBucketWater : Inventory_Item
         ItemIsStackable = false; ItemAmount = 1;
         CurrentHealth = 5;
         // Pairs the filled bucket with the empty one, as the waterskin does with its empty form.
-        isReusable = new Inventory_WoodenBucket();
+        ItemAfterUsedUp = new Inventory_WoodenBucket();
         ItemConsumable = true;
         HungerHealAmount = 20;
         ItemDegradable = false;
