@@ -24,7 +24,7 @@ public class BottomBarConstantRelay : MonoBehaviour {
 			invPrefab.Refresh();
 			
 			int _cellNum = invPrefab.SelectedCellNum;
-			Inventory_Item _item = InventoryItemFunctions.GetInventoryItems(0)[_cellNum];
+			Inventory_Item _item = InventoryItemFunctions.GetInventoryItems(Inventory.Mode.Constant)[_cellNum];
 			
 			wepController.WearWeapon(_item);
 			

@@ -66,7 +66,7 @@ public class ConstantInventoryPrefab : MonoBehaviour {
 		SelectedItemBorder.transform.position = new Vector3(_selected.x, _selected.y, 246.7974f);
 
 		
-		List<Inventory_Item> _inventoryItems = InventoryItemFunctions.GetInventoryItems(0);
+		List<Inventory_Item> _inventoryItems = InventoryItemFunctions.GetInventoryItems(Inventory.Mode.Constant);
 		
 		Inventory_Item _item = _inventoryItems[SelectedCellNum];
 		
@@ -139,7 +139,7 @@ public class ConstantInventoryPrefab : MonoBehaviour {
 		SelectedCellNum = _cellNum;
 		ClientMemory.Set("SelectedConstantInventoryCellNum", SelectedCellNum);
 		
-		Inventory_Item _item = InventoryItemFunctions.GetInventoryItems(0)[_cellNum];
+		Inventory_Item _item = InventoryItemFunctions.GetInventoryItems(Inventory.Mode.Constant)[_cellNum];
 		WeaponController.instance.WearWeapon(_item);
 		
 		

@@ -53,7 +53,7 @@ public class Fire_Cook : MonoBehaviour
             ChatFunctions.AddChatMessage("game", Languages.instance.Translate("You started to heat") + " " + currentCookingItem.ItemName + "..");
             // One unit is removed from the selected slot, and the serialised inventory is stored
             // before the UI refresh.
-            List<Inventory_Item> UpdatedInventory = InventoryItemFunctions.RemoveInventoryItemAtSlotNumber(InventoryItemFunctions.GetInventoryItems(0), InventoryItemFunctions.GetSelectedConstantInventoryCellNum(), 1);
+            List<Inventory_Item> UpdatedInventory = InventoryItemFunctions.RemoveInventoryItemAtSlotNumber(InventoryItemFunctions.GetInventoryItems(Inventory.Mode.Constant), InventoryItemFunctions.GetSelectedConstantInventoryCellNum(), 1);
             MultiplayerMemory.instance.PlayerInventory = InventoryItemFunctions.ParseInventoryItemsToString(UpdatedInventory);
             UIFunctions.RefreshConstantInventory();
         }

@@ -60,7 +60,7 @@ public class Forge_Smelt : MonoBehaviour
             ChatFunctions.AddChatMessage("game", Languages.instance.Translate("You started to smelt") + " " + tempName + "..");
             if (currentCookingItem.ItemAfterUsedUp == null)
             {
-                List<Inventory_Item> UpdatedInventory = InventoryItemFunctions.RemoveInventoryItemAtSlotNumber(InventoryItemFunctions.GetInventoryItems(0), InventoryItemFunctions.GetSelectedConstantInventoryCellNum(), 1);
+                List<Inventory_Item> UpdatedInventory = InventoryItemFunctions.RemoveInventoryItemAtSlotNumber(InventoryItemFunctions.GetInventoryItems(Inventory.Mode.Constant), InventoryItemFunctions.GetSelectedConstantInventoryCellNum(), 1);
                 MultiplayerMemory.instance.PlayerInventory = InventoryItemFunctions.ParseInventoryItemsToString(UpdatedInventory);
             }
             UIFunctions.RefreshConstantInventory();

@@ -99,7 +99,7 @@ public class InventoryCellEffect : MonoBehaviour
                     int itemInt = int.Parse(nameSplit[1]);
                     GameObject.Find("ConstantInventory").GetComponent<ConstantInventoryPrefab>().SetNewCellActive(itemInt);
 
-                    Inventory_Item item = InventoryItemFunctions.GetInventoryItems(0)[itemInt];
+                    Inventory_Item item = InventoryItemFunctions.GetInventoryItems(Inventory.Mode.Constant)[itemInt];
                     WeaponController.instance.WearWeapon(item);
                 }
 
