@@ -5,9 +5,6 @@ using CodeStage.AntiCheat.ObscuredTypes;
 /// Switches the details panel between the recipe and effects views.
 /// </summary>
 public class CraftingItemDetailsDetailsRecipeBtn : MonoBehaviour {
-    public CraftingItemDetailsDetailsRecipeBtn() {
-    }
-
 	public Rect thisButtonRect;
 	GUITexture thisGUITexture;
 	public float xSize, ySize, xHoverSize, yHoverSize;

@@ -7,9 +7,6 @@ using CodeStage.AntiCheat.ObscuredTypes;
 /// effects and the quantity to craft, and it starts timed crafting.
 /// </summary>
 public class CraftingItemDetailsPrefab : MonoBehaviour {
-    public CraftingItemDetailsPrefab() {
-    }
-
 	public GameObject CraftQuantityButton;
 	public GameObject CraftDetailsRecipeButton;
 	public GameObject CraftStartButton;

@@ -2,7 +2,4 @@ using UnityEngine;
 
 public class EquipItemCell : MonoBehaviour
 {
-	public EquipItemCell()
-	{
-	}
 }

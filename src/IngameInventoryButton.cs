@@ -3,10 +3,6 @@ using UnityEngine;
 public class IngameInventoryButton : MonoBehaviour
 {
 
-    public IngameInventoryButton()
-    {
-    }
-
     private void Start()
     {
         // The button is kept only on phones and tablets.
