@@ -596,8 +596,8 @@ backpackString = backpackString.Remove((backpackString.Length - 1));
 	{
 		List <Inventory_Item> inventory = GetInventoryItems ();
 		
-		object[] lootCreateInstantiationData = GameObject.Find ((ClientMemory.GetString("CurrentSelectedObjectName"))).GetComponent<PhotonView>().instantiationData;
-		string loot = (string)lootCreateInstantiationData[0];
+		object[] lootCrateInstantiationData = GameObject.Find ((ClientMemory.GetString("CurrentSelectedObjectName"))).GetComponent<PhotonView>().instantiationData;
+		string loot = (string)lootCrateInstantiationData[0];
 		List <Inventory_Item> lootItems = ParseInventoryItemsFromString(loot);
 		
 		// The crate gets an item built from the ID, with amount and health copied across.

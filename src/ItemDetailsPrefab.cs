@@ -56,16 +56,16 @@ public class ItemDetailsPrefab : MonoBehaviour
 	{	
 		GameObject.Find("ItemDetailsImageIcon").GetComponent<GUITexture>().texture = selectedItem.ItemTexture;
 
-		string amountStr = string.Empty;
+		string healthStr = string.Empty;
 
 		// A non-degradable item with a positive CurrentHealth shows that value after its name. For
 		// example, 5 gives "Name(5)".
 		if(!selectedItem.ItemDegradable && selectedItem.CurrentHealth > 0)
 		{
-			amountStr = "(" + selectedItem.CurrentHealth + ")";
+			healthStr = "(" + selectedItem.CurrentHealth + ")";
 		}
 		
-		GameObject.Find("ItemDetailsNameText").GetComponent<GUIText>().text = selectedItem.ItemName + amountStr;
+		GameObject.Find("ItemDetailsNameText").GetComponent<GUIText>().text = selectedItem.ItemName + healthStr;
 		
 		GameObject.Find("ItemDetailsDescriptionText").GetComponent<GUIText>().text = Languages.instance.Translate(selectedItem.ItemDescription);
 
@@ -187,10 +187,10 @@ public class ItemDetailsPrefab : MonoBehaviour
 	/// </summary>
 	private Inventory_Item GetInventoryItemFromPlayerPrefsString()
 	{
-		string itemName = ClientMemory.GetString("CurrentSelectedItemDetails");
-		if (itemName == string.Empty) itemName = "0";
+		string itemString = ClientMemory.GetString("CurrentSelectedItemDetails");
+		if (itemString == string.Empty) itemString = "0";
 
-		List<Inventory_Item> itemDetailsItem = InventoryItemFunctions.ParseInventoryItemsFromString(itemName);
+		List<Inventory_Item> itemDetailsItem = InventoryItemFunctions.ParseInventoryItemsFromString(itemString);
 
 		return itemDetailsItem[0];
 	}

@@ -39,9 +39,9 @@ public class ItemInventoryPrefab : MonoBehaviour
 
 	public void UpdateInventoryView()
 	{
-		string itemName = GameObject.Find(ClientMemory.GetString("CurrentSelectedObjectName")).GetComponent<PhotonView>().instantiationData[0] as string;
+		string lootContents = GameObject.Find(ClientMemory.GetString("CurrentSelectedObjectName")).GetComponent<PhotonView>().instantiationData[0] as string;
 
-		InventoryItems = InventoryItemFunctions.ParseInventoryItemsFromString(itemName);
+		InventoryItems = InventoryItemFunctions.ParseInventoryItemsFromString(lootContents);
 
 		int itemCounter = 0;
 
@@ -139,9 +139,9 @@ public class ItemInventoryPrefab : MonoBehaviour
 	/// </summary>
 	public void MoveInventoryItem(int _toCellNum)
 	{
-		string itemName = GameObject.Find(ClientMemory.GetString("CurrentSelectedObjectName")).GetComponent<PhotonView>().instantiationData[0] as string;
+		string lootContents = GameObject.Find(ClientMemory.GetString("CurrentSelectedObjectName")).GetComponent<PhotonView>().instantiationData[0] as string;
 		
-		InventoryItems = InventoryItemFunctions.ParseInventoryItemsFromString(itemName);
+		InventoryItems = InventoryItemFunctions.ParseInventoryItemsFromString(lootContents);
 
 		List<Inventory_Item> newItemInventory = InventoryItemFunctions.AddOrSwapInventoryItemSlots(InventoryItems,
 		                                                                                 movingCellNum,
@@ -160,9 +160,9 @@ public class ItemInventoryPrefab : MonoBehaviour
 
 	public void TakeItemFromItemToPlayerInventory(int _fromCellNum)
 	{
-		string itemName = GameObject.Find(ClientMemory.GetString("CurrentSelectedObjectName")).GetComponent<PhotonView>().instantiationData[0] as string;
+		string lootContents = GameObject.Find(ClientMemory.GetString("CurrentSelectedObjectName")).GetComponent<PhotonView>().instantiationData[0] as string;
 		
-		InventoryItems = InventoryItemFunctions.ParseInventoryItemsFromString(itemName);
+		InventoryItems = InventoryItemFunctions.ParseInventoryItemsFromString(lootContents);
 
 		// The container changes only when AddItemToInventory returns non-null. On null the item
 		// stays put and nothing is sent.
@@ -192,9 +192,9 @@ public class ItemInventoryPrefab : MonoBehaviour
 
 	public void TakeAllItems()
 	{
-		string itemName = GameObject.Find(ClientMemory.GetString("CurrentSelectedObjectName")).GetComponent<PhotonView>().instantiationData[0] as string;
+		string lootContents = GameObject.Find(ClientMemory.GetString("CurrentSelectedObjectName")).GetComponent<PhotonView>().instantiationData[0] as string;
 		
-		InventoryItems = InventoryItemFunctions.ParseInventoryItemsFromString(itemName);
+		InventoryItems = InventoryItemFunctions.ParseInventoryItemsFromString(lootContents);
 
 		if(InventoryItems.Count > 0)
 		{
