@@ -4,9 +4,9 @@ using System.Collections.Generic;
 public class GunAmmoManager : MonoBehaviour {
 
     public List<Inventory_Item> currentGuns = new List<Inventory_Item>();
-    public void AddNewGun(Inventory_Item gunType)
+    public void AddNewGun(Inventory_Item gun)
     {
-        currentGuns.Add(gunType);
+        currentGuns.Add(gun);
     }
 
     public void RemoveGun(string gunTypeName)

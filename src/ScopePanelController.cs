@@ -98,16 +98,16 @@ public class ScopePanelController : MonoBehaviour
 					// chosen scope: then one is taken and the removed scope needs an empty cell.
 					List<Inventory_Item> tempItems = InventoryItemFunctions.GetInventoryItems (Inventory.Mode.Constant);
 					int firstCell = InventoryItemFunctions.CheckForFirstItemByItemReturnCellNum (currentScope.ItemName);
-					Inventory_Item detatchItem = InventoryItemList.getItemClass (thisItem.CurrentScopeAttached);
+					Inventory_Item detachItem = InventoryItemList.getItemClass (thisItem.CurrentScopeAttached);
 					if (tempItems [firstCell].ItemAmount > 1) {
 						tempItems = InventoryItemFunctions.RemoveInventoryItemAtSlotNumber (tempItems, firstCell, 1);
-						firstCell = InventoryItemFunctions.GetFirstEmptyOrStackableInventorySlotNumber (tempItems, detatchItem);
+						firstCell = InventoryItemFunctions.GetFirstEmptyOrStackableInventorySlotNumber (tempItems, detachItem);
 						if (firstCell == -1) {
 							UIFunctions.DoStatusBarWarning (Languages.instance.Translate ("You have no empty slots in inventory to take this item") + ".");
 							return;
 						}
 					}
-					tempItems [firstCell] = detatchItem;
+					tempItems [firstCell] = detachItem;
 					gunManager.ChangeScopeOnGun (heldItem.ItemName, currentScope.ItemName);
 					InventoryItemFunctions.SetInventoryItems (tempItems);
 				}
