@@ -244,32 +244,32 @@ public class CraftingRecipes : MonoBehaviour {
 			
 			Inventory_Item _craftItem = _item.ItemsNeededToCraft[i];
 			
-			string _itemToCraftName = _craftItem.ItemName;
+			string _ingredientName = _craftItem.ItemName;
 			
 			// check if an item is available (could be 2-4 building requirements)
-			if (_itemToCraftName != "empty") {
+			if (_ingredientName != "empty") {
 				
-				int _itemsNeededToMakeOne = 0;
+				int _quantityFromIngredient = 0;
 				
 				// pestle and mortar exception
-				if (_itemToCraftName == "Pestle and mortar") {
+				if (_ingredientName == "Pestle and mortar") {
 					
 					// Pestle and mortar is counted as if 1000 were held, whatever the inventory
 					// contains. Needing 1 yields 1000.
-					_itemsNeededToMakeOne = 1000 / (int)_craftItem.ItemAmount;
+					_quantityFromIngredient = 1000 / (int)_craftItem.ItemAmount;
 					
 					
 				} else {
 					
-					_itemsNeededToMakeOne = InventoryItemFunctions.GetTotalItemAmountInInventory(_craftItem) / (int)_craftItem.ItemAmount;
+					_quantityFromIngredient = InventoryItemFunctions.GetTotalItemAmountInInventory(_craftItem) / (int)_craftItem.ItemAmount;
 					
 				}
 				
 				
 				// get lowest amount for recipe that can be made
-				if (_quantityCraftable == -1 || _itemsNeededToMakeOne < _quantityCraftable) {
+				if (_quantityCraftable == -1 || _quantityFromIngredient < _quantityCraftable) {
 					
-					_quantityCraftable = _itemsNeededToMakeOne;
+					_quantityCraftable = _quantityFromIngredient;
 					
 				}
 				
