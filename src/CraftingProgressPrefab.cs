@@ -297,10 +297,10 @@ public class CraftingProgressPrefab : MonoBehaviour {
 			
 			
 			// change the pivot health bar
-			float _currentHealthPer = (float)_timeLeft / (float)ClientMemory.GetInt ("CraftingTotalTime");
+			float _timeLeftFraction = (float)_timeLeft / (float)ClientMemory.GetInt ("CraftingTotalTime");
 			
 			PivotBarObject.SetActive(true);
-			PivotBarObject.transform.localScale = new Vector3(_currentHealthPer * healthbarFullSize, PivotBarObject.transform.localScale.y, PivotBarObject.transform.localScale.z);
+			PivotBarObject.transform.localScale = new Vector3(_timeLeftFraction * healthbarFullSize, PivotBarObject.transform.localScale.y, PivotBarObject.transform.localScale.z);
 			
 		}
 		
@@ -319,14 +319,14 @@ public class CraftingProgressPrefab : MonoBehaviour {
 		// currently crafting, update
 		int _timeCraftingLeftSecs = ClientMemory.GetInt ("CraftingFinishTime") - TimeFunctions.GetUnixTimestamp();
 
-		ItemTimeLeftTextObject.GetComponent<GUIText>().text = TimeFunctions.GetMinsAndSecsFromSecs(_timeCraftingLeftSecs).ToString();
+		ItemTimeLeftTextObject.GetComponent<GUIText>().text = TimeFunctions.GetMinsAndSecsFromSecs(_timeCraftingLeftSecs);
 		
 
 		// change health bar length of pivot bar
-		float _currentHealthPer = (float)_timeCraftingLeftSecs / (float)ClientMemory.GetInt ("CraftingTotalTime");
+		float _timeLeftFraction = (float)_timeCraftingLeftSecs / (float)ClientMemory.GetInt ("CraftingTotalTime");
 		
 		PivotBarObject.SetActive(true);
-		PivotBarObject.transform.localScale = new Vector3(_currentHealthPer * healthbarFullSize, PivotBarObject.transform.localScale.y, PivotBarObject.transform.localScale.z);
+		PivotBarObject.transform.localScale = new Vector3(_timeLeftFraction * healthbarFullSize, PivotBarObject.transform.localScale.y, PivotBarObject.transform.localScale.z);
 		
 
 

@@ -76,23 +76,23 @@ public class GameCraftingWidget : MonoBehaviour
 	/// <summary>
 	/// Passing true activates the holder and false hides it.
 	/// </summary>
-	private void ShowWidget(bool isHide)
+	private void ShowWidget(bool isShown)
 	{
-		WidgetHolder.SetActive(isHide);
+		WidgetHolder.SetActive(isShown);
 	}
 	
 	private void Update ()
 	{
 		if (isCrafting && !finishedCrafting) {
 			int timeLeft = ClientMemory.GetInt("CraftingFinishTime") - TimeFunctions.GetUnixTimestamp();
-			ItemTimeLeftTextObject.GetComponent<GUIText>().text = TimeFunctions.GetMinsAndSecsFromSecs(timeLeft).ToString(); 
+			ItemTimeLeftTextObject.GetComponent<GUIText>().text = TimeFunctions.GetMinsAndSecsFromSecs(timeLeft); 
 			// Clamping keeps the bar from scaling below zero.
 			if (timeLeft < 1) timeLeft = 0;
 			// Example: finish at 1000, now 970, total 120 gives 30 seconds left, so the bar is
 			// 30/120 = 0.25 of healthbarFullSize.
-			float healthPercentLeft = (float)timeLeft / (float)ClientMemory.GetInt("CraftingTotalTime");
+			float timeLeftFraction = (float)timeLeft / (float)ClientMemory.GetInt("CraftingTotalTime");
 			PivotBarObject.SetActive(true);
-			PivotBarObject.transform.localScale = new Vector3(healthPercentLeft * healthbarFullSize, PivotBarObject.transform.localScale.y, PivotBarObject.transform.localScale.z);
+			PivotBarObject.transform.localScale = new Vector3(timeLeftFraction * healthbarFullSize, PivotBarObject.transform.localScale.y, PivotBarObject.transform.localScale.z);
 			
 			// This runs once, because FinishedCrafting clears isCrafting and Update then skips the
 			// block.

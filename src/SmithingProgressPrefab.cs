@@ -106,7 +106,7 @@ public class SmithingProgressPrefab : MonoBehaviour {
 		}
 
 		//Item amount
-		ItemAmountSmithing.GetComponent<GUIText>().text = ((System.Int32)(currentSmithingItem.ItemAmount * currentSmithingItem.AmountCrafted ) ).ToString ();
+		ItemAmountSmithing.GetComponent<GUIText>().text = (currentSmithingItem.ItemAmount * currentSmithingItem.AmountCrafted).ToString ();
 
 		//Item Texture
 		ItemTextureSmithing.GetComponent<GUITexture> ().texture = currentSmithingItem.ItemTexture;
@@ -122,9 +122,9 @@ public class SmithingProgressPrefab : MonoBehaviour {
 			int timeDiff = ClientMemory.GetInt ("SmithingFinishTime") - TimeFunctions.GetUnixTimestamp ();
 			ItemTimeLeftTextObject.GetComponent<GUIText> ().text = TimeFunctions.GetMinsAndSecsFromSecs (timeDiff);
 			// Fraction of time left. With 15 of 30 s left, the bar is half of its full width.
-			float tmpPercentToFity = ((float)timeDiff / ((float)ClientMemory.GetInt ("SmithingTotalTime") ));
+			float tmpTimeLeftFraction = ((float)timeDiff / ((float)ClientMemory.GetInt ("SmithingTotalTime") ));
 			PivotBarObject.SetActive (true);
-			PivotBarObject.transform.localScale = new Vector3 (tmpPercentToFity * healthbarFullSize, PivotBarObject.transform.localScale.y, PivotBarObject.transform.localScale.z);
+			PivotBarObject.transform.localScale = new Vector3 (tmpTimeLeftFraction * healthbarFullSize, PivotBarObject.transform.localScale.y, PivotBarObject.transform.localScale.z);
 		}
 	}
 
@@ -135,9 +135,9 @@ public class SmithingProgressPrefab : MonoBehaviour {
 		}
 		int tmpTimeLeft = ClientMemory.GetInt ("SmithingFinishTime") - TimeFunctions.GetUnixTimestamp ();
 		ItemTimeLeftTextObject.GetComponent<GUIText> ().text = TimeFunctions.GetMinsAndSecsFromSecs (tmpTimeLeft);
-		float tmpPercentToFity = ((float)tmpTimeLeft / ((float)ClientMemory.GetInt ("SmithingTotalTime")));
+		float tmpTimeLeftFraction = ((float)tmpTimeLeft / ((float)ClientMemory.GetInt ("SmithingTotalTime")));
 		PivotBarObject.SetActive (true);
-		PivotBarObject.transform.localScale = new Vector3 (tmpPercentToFity * healthbarFullSize, PivotBarObject.transform.localScale.y, PivotBarObject.transform.localScale.z);
+		PivotBarObject.transform.localScale = new Vector3 (tmpTimeLeftFraction * healthbarFullSize, PivotBarObject.transform.localScale.y, PivotBarObject.transform.localScale.z);
 		
 		// Finishes once less than 1 s remains.
 		if (tmpTimeLeft < 1 && !finishedSmithing) {
