@@ -87,8 +87,7 @@ public class ConsumeUI : MonoBehaviour
                     InventoryItemFunctions.DamageUseInventoryItem(1);
                     ChatFunctions.AddChatMessage("game", "You used some " + currentItem.ItemName+ "!");
                     // Painkillers regenerate health until 480 s from now.
-                    float _time = Time.time + 480f;
-                    GameObject.Find("_PlayerManager").GetComponent<Player>().StartRegeningHealth(_time);
+                    GameObject.Find("_PlayerManager").GetComponent<Player>().StartRegeningHealth(Time.time + 480f);
                     GameObject.Find("_Controllers").GetComponent<WeaponController>().WearWeapon(InventoryItemFunctions.GetSelectedConstantInventoryItem());
                     UIFunctions.UpdatePlayerProgressBars();
                     UIFunctions.RefreshConstantInventory();

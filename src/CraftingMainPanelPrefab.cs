@@ -96,62 +96,48 @@ public class CraftingMainPanelPrefab : MonoBehaviour {
 		// tools tab
 		if (_currentTab == 0) {
 
-			string _category = "tools";
-
-			currentTabCraftableItems = CraftingRecipes.GetCraftableItems(_category);
+			currentTabCraftableItems = CraftingRecipes.GetCraftableItems("tools");
 
 
 				
 			// miscellaneous tab
 		} else if (_currentTab == 1) {
 
-			string _category = "misc";
-
-			currentTabCraftableItems = CraftingRecipes.GetCraftableItems(_category);
+			currentTabCraftableItems = CraftingRecipes.GetCraftableItems("misc");
 
 
 			
 			// building tab
 		} else if (_currentTab == 2) {
 
-			string _category = "building";
-
-			currentTabCraftableItems = CraftingRecipes.GetCraftableItems(_category);
+			currentTabCraftableItems = CraftingRecipes.GetCraftableItems("building");
 
 			
 			// weaponry tab
 		} else if (_currentTab == 3) {
 
-			string _category = "weaponry";
-
-			currentTabCraftableItems = CraftingRecipes.GetCraftableItems(_category);
+			currentTabCraftableItems = CraftingRecipes.GetCraftableItems("weaponry");
 
 			
 			
 			// materials tab
 		} else if (_currentTab == 4) {
 
-			string _category = "materials";
-
-			currentTabCraftableItems = CraftingRecipes.GetCraftableItems(_category);
+			currentTabCraftableItems = CraftingRecipes.GetCraftableItems("materials");
 
 
 			
 			// male clothing
 		} else if (_currentTab == 5) {
 
-			string _category = "male clothing";
-
-			currentTabCraftableItems = CraftingRecipes.GetCraftableItems(_category);
+			currentTabCraftableItems = CraftingRecipes.GetCraftableItems("male clothing");
 
 			
 			
 			// female clothing
 		} else if (_currentTab == 6) {
 
-			string _category = "female clothing";
-
-			currentTabCraftableItems = CraftingRecipes.GetCraftableItems(_category);
+			currentTabCraftableItems = CraftingRecipes.GetCraftableItems("female clothing");
 
 		}
 

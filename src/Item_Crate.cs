@@ -16,7 +16,6 @@ public class Item_Crate : MonoBehaviour
             return;
         }
         GetComponent<InworldItem>().IsBeingUsed = true;
-        string[] temp = transform.name.Split(new char[] { '_' });
         ClientMemory.Set("CurrentSelectedObjectName", transform.name);
         // The RPC sends the object name that was just stored in ClientMemory.
         GameObject.Find("MULTIPLAYER").GetComponent<RpcHandler>().ChangeObjectUsingBusyStatus(PhotonTargets.Others, ClientMemory.GetString("CurrentSelectedObjectName"), true);

@@ -51,11 +51,9 @@ public class SmithingMainPanelPrefab : MonoBehaviour {
 		// Tab 0 is iron and tab 1 is steel, matching the tabNames order. Any other index keeps the
 		// previous list.
 		if (_currentTab == 0) {
-			string category = "iron";
-			currentTabSmithableItems = SmithingRecipes.GetSmithableItems (category);
+			currentTabSmithableItems = SmithingRecipes.GetSmithableItems ("iron");
 		} else if (_currentTab == 1) {
-			string category = "steel";
-			currentTabSmithableItems = SmithingRecipes.GetSmithableItems (category);
+			currentTabSmithableItems = SmithingRecipes.GetSmithableItems ("steel");
 		}
 
 		refreshingItems = true;
