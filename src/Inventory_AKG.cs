@@ -54,9 +54,9 @@ public class Inventory_AKG : Inventory_Item
 		this.CraftTimePer = 10.0f;
 		this.CraftingTabType = "Weaponry";
 
-		Inventory_SteelIngot b = new Inventory_SteelIngot();
-		b.ItemAmount = 10;
-		this.ItemsNeededToCraft.Add(b);
+		Inventory_SteelIngot steelIngot = new Inventory_SteelIngot();
+		steelIngot.ItemAmount = 10;
+		this.ItemsNeededToCraft.Add(steelIngot);
 
 		Inventory_WoodLogs wl = new Inventory_WoodLogs ();
 

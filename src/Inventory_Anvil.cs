@@ -33,10 +33,10 @@ public class Inventory_Anvil : Inventory_Item
 
 		this.CraftingTabType = "Miscellaneous";
 
-		Inventory_IronIngot st = new Inventory_IronIngot();
+		Inventory_IronIngot ironIngot = new Inventory_IronIngot();
 
-		st.ItemAmount = 2;
-		this.ItemsNeededToCraft.Add(st);
+		ironIngot.ItemAmount = 2;
+		this.ItemsNeededToCraft.Add(ironIngot);
 
 		Inventory_WoodLogs wl = new Inventory_WoodLogs ();
 

@@ -41,18 +41,18 @@ public class Inventory_WaterWell : Inventory_Item
 
 		wl.ItemAmount = 10;
 
-		Inventory_IronIngot ci = new Inventory_IronIngot();
+		Inventory_IronIngot ironIngot = new Inventory_IronIngot();
 
-		ci.ItemAmount = 10;
+		ironIngot.ItemAmount = 10;
 
-		Inventory_WoodenBucket b = new Inventory_WoodenBucket ();
-		b.ItemAmount = 10;
+		Inventory_WoodenBucket bucket = new Inventory_WoodenBucket ();
+		bucket.ItemAmount = 10;
 
 		// Entries are added in this order, so the recipe list reads stone, logs, ingots, buckets.
 		this.ItemsNeededToCraft.Add (st);
 		this.ItemsNeededToCraft.Add (wl);
-		this.ItemsNeededToCraft.Add (ci);
-		this.ItemsNeededToCraft.Add (b);
+		this.ItemsNeededToCraft.Add (ironIngot);
+		this.ItemsNeededToCraft.Add (bucket);
 
 		this.isTakeable = true;
 		this.fireTime = 0.5f;
