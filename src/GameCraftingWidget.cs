@@ -142,8 +142,7 @@ public class GameCraftingWidget : MonoBehaviour
 					GameObject.FindWithTag ("CraftPanel").GetComponent<CraftingPanelPrefab> ().StopCraftingProgress ();
 				}
 	
-				// The cast drops any fraction. Any amount other than 1, including 0, uses
-				// PluralName.
+				// Any amount other than 1, including 0, uses PluralName.
 				int amountCrafted = (int)item.ItemAmount;
 				string itemName = string.Empty;
 				if (amountCrafted == 1) {
