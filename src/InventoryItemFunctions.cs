@@ -290,36 +290,36 @@ backpackString = backpackString.Remove((backpackString.Length - 1));
 	/// </summary>
 	public static int GetFirstEmptyOrStackableInventorySlotNumber(List<Inventory_Item> _inventoryItems, Inventory_Item _inventoryItem = null)
 	{
-		int emptySlotExists = -1;
-		int stackableSlotExists = -1;
-		for (int i = 0; i < _inventoryItems.Count && emptySlotExists == - 1; i++) 
+		int firstEmptySlot = -1;
+		int firstStackableSlot = -1;
+		for (int i = 0; i < _inventoryItems.Count && firstEmptySlot == - 1; i++) 
 		{
 			if (_inventoryItems[i].ItemName == "empty")
 			{
-				emptySlotExists = i;
+				firstEmptySlot = i;
 			}
 		}
-		if (_inventoryItem == null){stackableSlotExists = - 1;}
+		if (_inventoryItem == null){firstStackableSlot = - 1;}
 		else if (_inventoryItem.ItemIsStackable)
 		{
-			for (int i = 0; i < _inventoryItems.Count && stackableSlotExists == - 1; i++) 
+			for (int i = 0; i < _inventoryItems.Count && firstStackableSlot == - 1; i++) 
 			{
 				if (_inventoryItems[i].ItemName == _inventoryItem.ItemName)
 				{
-					stackableSlotExists = i;
+					firstStackableSlot = i;
 				}
 			}
 		}
 		
 		int _availableItemCellToAddTo = - 1;
 		
-		if (stackableSlotExists > -1)
+		if (firstStackableSlot > -1)
 		{
-			_availableItemCellToAddTo = stackableSlotExists;
+			_availableItemCellToAddTo = firstStackableSlot;
 		}
-		else if (emptySlotExists > -1)
+		else if (firstEmptySlot > -1)
 		{
-			_availableItemCellToAddTo = emptySlotExists;
+			_availableItemCellToAddTo = firstEmptySlot;
 		}
 		else
 		{
@@ -536,12 +536,12 @@ backpackString = backpackString.Remove((backpackString.Length - 1));
         return new Inventory_Empty();
     }
 
-	public static Inventory_Item CheckForFirstItemByItem(string _item)
+	public static Inventory_Item CheckForFirstItemByItem(string _itemName)
 	{
 		List<Inventory_Item> _invItems = GetInventoryItems();
 		for (int i = 0; i < _invItems.Count; i++)
 		{
-			if (_invItems[i].ItemName == _item)
+			if (_invItems[i].ItemName == _itemName)
 			{
 				return _invItems[i];
 			}
@@ -549,12 +549,12 @@ backpackString = backpackString.Remove((backpackString.Length - 1));
 		return new Inventory_Empty();
 	}
 	
-	public static int CheckForFirstItemByItemReturnCellNum(string _item)
+	public static int CheckForFirstItemByItemReturnCellNum(string _itemName)
 	{
 		List<Inventory_Item> _invItems = GetInventoryItems();
 		for (int i = 0; i < _invItems.Count; i++)
 		{
-			if (_invItems[i].ItemName == _item)
+			if (_invItems[i].ItemName == _itemName)
 			{
 				return i;
 			}
