@@ -96,10 +96,10 @@ public class InventoryCellEffect : MonoBehaviour
                 {
                     // set current cell
                     string[] nameSplit = transform.name.Split(' ');
-                    int itemInt = int.Parse(nameSplit[1]);
-                    GameObject.Find("ConstantInventory").GetComponent<ConstantInventoryPrefab>().SetNewCellActive(itemInt);
+                    int cellNum = int.Parse(nameSplit[1]);
+                    GameObject.Find("ConstantInventory").GetComponent<ConstantInventoryPrefab>().SetNewCellActive(cellNum);
 
-                    Inventory_Item item = InventoryItemFunctions.GetInventoryItems(Inventory.Mode.Constant)[itemInt];
+                    Inventory_Item item = InventoryItemFunctions.GetInventoryItems(Inventory.Mode.Constant)[cellNum];
                     WeaponController.instance.WearWeapon(item);
                 }
 

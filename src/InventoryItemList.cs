@@ -509,9 +509,9 @@ public class Inventory_Cloth : Inventory_Item
         // safe.
         ItemsNeededToCraft.Add(temp);
 
-        Inventory_AnimalHide tempItem7 = new Inventory_AnimalHide();
-        tempItem7.ItemAmount = 1;
-        ItemsNeededToCraft.Add(tempItem7);
+        Inventory_AnimalHide animalHide = new Inventory_AnimalHide();
+        animalHide.ItemAmount = 1;
+        ItemsNeededToCraft.Add(animalHide);
     }
 }
 

@@ -201,9 +201,9 @@ public class ItemDetailsPrefab : MonoBehaviour
 	/// </summary>
 	public void ItemDetailsButtonFired(string _buttonName)
 	{
-		int cellNum = int.Parse(_buttonName.Split(' ')[1]);
+		int buttonNum = int.Parse(_buttonName.Split(' ')[1]);
 		
-		string functionName = UsageButtons[cellNum].GetComponentInChildren<GUIText>().text;
+		string functionName = UsageButtons[buttonNum].GetComponentInChildren<GUIText>().text;
 		
 		if(functionName == "Drop")
 		{	
