@@ -4,8 +4,7 @@ public class TimeFunctions : UnityEngine.MonoBehaviour
 {
 	public static string GetMinsAndSecsFromSecs(int _secs)
 	{
-		TimeSpan _getSecsRemaining = TimeSpan.FromSeconds((double)_secs);
-		return _getSecsRemaining.ToString();
+		return TimeSpan.FromSeconds((double)_secs).ToString();
 	}
 	
 	public static int GetUnixTimestamp()
@@ -13,8 +12,7 @@ public class TimeFunctions : UnityEngine.MonoBehaviour
 		// Unix seconds: counted from 1970-01-01 00:00 UTC.
 		DateTime epochStart = new DateTime(1970, 1, 1, 0, 0, 0);
 		
-		TimeSpan _timestamp = (DateTime.UtcNow - epochStart);
-		return (int)_timestamp.TotalSeconds;
+		return (int)(DateTime.UtcNow - epochStart).TotalSeconds;
 	}
 	
 	public static string GetReadableTimeFromUnixTime(int _unixTime)
@@ -26,8 +24,6 @@ public class TimeFunctions : UnityEngine.MonoBehaviour
 		long __unixTimeTicks = ((long)_unixTime * __tickSeconds) + __unixTimeStampInTicks;
 		DateTime __dtDateTime = new DateTime(__unixTimeTicks, DateTimeKind.Utc);
 		
-		string _readableTime = string.Format("{0:F}", __dtDateTime);
-		
-		return _readableTime;
+		return string.Format("{0:F}", __dtDateTime);
 	}
 }
