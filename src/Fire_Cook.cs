@@ -41,10 +41,10 @@ public class Fire_Cook : MonoBehaviour
             }
             return;
         }
-        Inventory_Item IIF = InventoryItemFunctions.GetSelectedConstantInventoryItem();
-        if (IIF.isCookable)
+        Inventory_Item selectedItem = InventoryItemFunctions.GetSelectedConstantInventoryItem();
+        if (selectedItem.isCookable)
         {
-            currentCookingItem = IIF;
+            currentCookingItem = selectedItem;
             // Heat time in whole seconds: TimeToCook - 100/TimeToCook + 1, with each part
             // truncated to int. For example, TimeToCook 20 gives 20 - 5 + 1 = 16 s.
             int timeCalc = (int)currentCookingItem.TimeToCook - (int)(100f / currentCookingItem.TimeToCook) + 1;
@@ -53,7 +53,7 @@ public class Fire_Cook : MonoBehaviour
             ChatFunctions.AddChatMessage("game", Languages.instance.Translate("You started to heat") + " " + currentCookingItem.ItemName + "..");
             // One unit is removed from the selected slot, and the serialised inventory is stored
             // before the UI refresh.
-            List<Inventory_Item> UpdatedInventory = InventoryItemFunctions.RemoveInventoryItemAtSlotNumber(InventoryItemFunctions.GetInventoryItems(0), InventoryItemFunctions.GetSelectedConstantInventoryCellNum(), 1);
+            List<Inventory_Item> UpdatedInventory = InventoryItemFunctions.RemoveInventoryItemAtSlotNumber(InventoryItemFunctions.GetInventoryItems(Inventory.Mode.Constant), InventoryItemFunctions.GetSelectedConstantInventoryCellNum(), 1);
             MultiplayerMemory.instance.PlayerInventory = InventoryItemFunctions.ParseInventoryItemsToString(UpdatedInventory);
             UIFunctions.RefreshConstantInventory();
         }

@@ -290,36 +290,36 @@ backpackString = backpackString.Remove((backpackString.Length - 1));
 	/// </summary>
 	public static int GetFirstEmptyOrStackableInventorySlotNumber(List<Inventory_Item> _inventoryItems, Inventory_Item _inventoryItem = null)
 	{
-		int emptySlotExists = -1;
-		int stackableSlotExists = -1;
-		for (int i = 0; i < _inventoryItems.Count && emptySlotExists == - 1; i++) 
+		int firstEmptySlot = -1;
+		int firstStackableSlot = -1;
+		for (int i = 0; i < _inventoryItems.Count && firstEmptySlot == - 1; i++) 
 		{
 			if (_inventoryItems[i].ItemName == "empty")
 			{
-				emptySlotExists = i;
+				firstEmptySlot = i;
 			}
 		}
-		if (_inventoryItem == null){stackableSlotExists = - 1;}
+		if (_inventoryItem == null){firstStackableSlot = - 1;}
 		else if (_inventoryItem.ItemIsStackable)
 		{
-			for (int i = 0; i < _inventoryItems.Count && stackableSlotExists == - 1; i++) 
+			for (int i = 0; i < _inventoryItems.Count && firstStackableSlot == - 1; i++) 
 			{
 				if (_inventoryItems[i].ItemName == _inventoryItem.ItemName)
 				{
-					stackableSlotExists = i;
+					firstStackableSlot = i;
 				}
 			}
 		}
 		
 		int _availableItemCellToAddTo = - 1;
 		
-		if (stackableSlotExists > -1)
+		if (firstStackableSlot > -1)
 		{
-			_availableItemCellToAddTo = stackableSlotExists;
+			_availableItemCellToAddTo = firstStackableSlot;
 		}
-		else if (emptySlotExists > -1)
+		else if (firstEmptySlot > -1)
 		{
-			_availableItemCellToAddTo = emptySlotExists;
+			_availableItemCellToAddTo = firstEmptySlot;
 		}
 		else
 		{
@@ -374,7 +374,7 @@ backpackString = backpackString.Remove((backpackString.Length - 1));
 	
 	private static Inventory_Item GetItemTypeFromID(int itemID)
    	{
-		return InventoryItemList.getItemNameFromId(itemID);
+		return InventoryItemList.getItemFromId(itemID);
 	}
 	
 	public static string GetThisInventoryItemString(Inventory_Item _item)
@@ -432,17 +432,17 @@ backpackString = backpackString.Remove((backpackString.Length - 1));
 		else
 		{
 			item.CurrentHealth = item.CurrentHealth - _damage;
-			// Health below 1 breaks the item. It becomes its isReusable item when one is set, or
+			// Health below 1 breaks the item. It becomes its ItemAfterUsedUp item when one is set, or
 			// an empty slot otherwise. For example, health 5 with damage 7 gives -2, so it breaks.
 			if (item.CurrentHealth < 1)
 			{
-				if(item.isReusable == null)
+				if(item.ItemAfterUsedUp == null)
 				{
 					item = new Inventory_Empty();
 				}
 				else
 				{
-					item = item.isReusable;
+					item = item.ItemAfterUsedUp;
 				}
 			}
 		}
@@ -536,12 +536,12 @@ backpackString = backpackString.Remove((backpackString.Length - 1));
         return new Inventory_Empty();
     }
 
-	public static Inventory_Item CheckForFirstItemByItem(string _item)
+	public static Inventory_Item CheckForFirstItemByItem(string _itemName)
 	{
 		List<Inventory_Item> _invItems = GetInventoryItems();
 		for (int i = 0; i < _invItems.Count; i++)
 		{
-			if (_invItems[i].ItemName == _item)
+			if (_invItems[i].ItemName == _itemName)
 			{
 				return _invItems[i];
 			}
@@ -549,12 +549,12 @@ backpackString = backpackString.Remove((backpackString.Length - 1));
 		return new Inventory_Empty();
 	}
 	
-	public static int CheckForFirstItemByItemReturnCellNum(string _item)
+	public static int CheckForFirstItemByItemReturnCellNum(string _itemName)
 	{
 		List<Inventory_Item> _invItems = GetInventoryItems();
 		for (int i = 0; i < _invItems.Count; i++)
 		{
-			if (_invItems[i].ItemName == _item)
+			if (_invItems[i].ItemName == _itemName)
 			{
 				return i;
 			}
@@ -596,12 +596,12 @@ backpackString = backpackString.Remove((backpackString.Length - 1));
 	{
 		List <Inventory_Item> inventory = GetInventoryItems ();
 		
-		object[] lootCreateInstantiationData = GameObject.Find ((ClientMemory.GetString("CurrentSelectedObjectName"))).GetComponent<PhotonView>().instantiationData;
-		string loot = (string)lootCreateInstantiationData[0];
+		object[] lootCrateInstantiationData = GameObject.Find ((ClientMemory.GetString("CurrentSelectedObjectName"))).GetComponent<PhotonView>().instantiationData;
+		string loot = (string)lootCrateInstantiationData[0];
 		List <Inventory_Item> lootItems = ParseInventoryItemsFromString(loot);
 		
 		// The crate gets an item built from the ID, with amount and health copied across.
-		Inventory_Item itemToPutInLoot = InventoryItemList.getItemNameFromId(inventory[_fromCellNum].ItemID);
+		Inventory_Item itemToPutInLoot = InventoryItemList.getItemFromId(inventory[_fromCellNum].ItemID);
 		itemToPutInLoot.ItemAmount = inventory[_fromCellNum].ItemAmount;
 		itemToPutInLoot.CurrentHealth = inventory[_fromCellNum].CurrentHealth;
 		
