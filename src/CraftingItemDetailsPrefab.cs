@@ -51,23 +51,13 @@ public class CraftingItemDetailsPrefab : MonoBehaviour {
 	/// </summary>
 	public void UpdateDisplay(string _panelType){
 		
-		if(selectedItem==null){
-			
-			selectedItem = GetCraftableItemFromPlayerPrefsString ();
-			
-		}
-		else if(selectedItem.ItemName != GetCraftableItemFromPlayerPrefsString ().ItemName){
-			
-			selectedItem = GetCraftableItemFromPlayerPrefsString ();
+		if(selectedItem != null && selectedItem.ItemName != GetCraftableItemFromPlayerPrefsString ().ItemName){
 			
 			currentAmountToCraft = 1;
 			
 		}
-		else{
-			
-			selectedItem = GetCraftableItemFromPlayerPrefsString ();
-			
-		}
+		
+		selectedItem = GetCraftableItemFromPlayerPrefsString ();
 		
 		SetupDisplay();
 	}

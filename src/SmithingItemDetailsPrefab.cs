@@ -42,14 +42,10 @@ public class SmithingItemDetailsPrefab : MonoBehaviour {
 	/// name is selected, so reopening the same item keeps the chosen quantity.
 	/// </summary>
 	public void UpdateDisplay(string _panelType) {
-		if (selectedItem == null) {
-			selectedItem = GetSmithableItemFromPlayerPrefsString();
-		} else if (selectedItem.ItemName != GetSmithableItemFromPlayerPrefsString().ItemName) {
-			selectedItem = GetSmithableItemFromPlayerPrefsString();
+		if (selectedItem != null && selectedItem.ItemName != GetSmithableItemFromPlayerPrefsString().ItemName) {
 			currentAmountToSmith = 1;
-		} else {
-			selectedItem = GetSmithableItemFromPlayerPrefsString();
 		}
+		selectedItem = GetSmithableItemFromPlayerPrefsString();
 		SetupDisplay();
 	}
 
